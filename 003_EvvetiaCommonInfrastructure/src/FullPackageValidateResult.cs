@@ -1,0 +1,20 @@
+using System;
+
+namespace Evvetia.Common.Infrastructure
+{
+    /// <summary>
+    /// Error bits combine. For example, 10 means ExamDateWrong and StationCodeWrong together.
+    /// </summary>
+    [Flags]
+    public enum FullPackageValidateResult
+    {
+        None = 0,
+        Ok = 1,
+        ExamDateWrong = 2,
+        RegionCodeWrong = 4,
+        StationCodeWrong = 8,
+        SubjectCodeWrong = 16,
+        HasError = 32,
+        NoMatchReserveType = 64,
+    }
+}

@@ -1,0 +1,29 @@
+namespace Evvetia.Voice.Client.Core.Utils
+{
+    using iTextSharp.text;
+    using iTextSharp.text.pdf;
+    public static class PdfExt
+    {
+
+        /// <summary>
+        /// Bottom padding of 5 keeps cell text off the border below. The default of bottom
+        /// alignment lines up header rows that have different heights.
+        /// </summary>
+        public static PdfPCell SetDefaultStyle(this PdfPCell cell, int rowSpan = 1, int hAlign = Element.ALIGN_CENTER, int vAlign = Element.ALIGN_BOTTOM)
+        {
+            cell.PaddingBottom = 5f;
+            cell.HorizontalAlignment = hAlign;
+            cell.VerticalAlignment = vAlign;
+            cell.Rowspan = rowSpan;
+            return cell;
+        }
+
+        public static PdfPCell SetCenterTopStyle(this PdfPCell cell)
+        {
+            cell.PaddingBottom = 5f;
+            cell.HorizontalAlignment = Element.ALIGN_CENTER;
+            cell.VerticalAlignment = Element.ALIGN_TOP;
+            return cell;
+        }
+    }
+}

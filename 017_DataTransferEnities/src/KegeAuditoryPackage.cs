@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using ProtoBuf;
+
+namespace Data.Transfer.Enities
+{
+	[DataContract]
+	[ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+	public sealed class KegeAuditoryPackage : AuditoryPackageBase
+	{
+		public int WorksCount { get; set; }
+
+		public List<AnswerPackage> AnswerPackages { get; set; }
+
+		public int? ParticipantCount { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using Evvetia.Entities.Packages;
+using System.Collections.Generic;
+using Evvetia.Creator.Infrastructure;
+
+namespace Evvetia.Creator.Package
+{
+  public class FullPackageSelectArgument : IFullPackageSelectArgument
+  {
+    public PackageType PackageType { get; set; }
+    public IEnumerable<int> PositionInPackage { get; set; }
+
+
+    public bool IsValid(PackageMetadata metadata, int? currentItem = null)
+    {
+      return PackageType == metadata.PackageType;
+    }
+  }
+}

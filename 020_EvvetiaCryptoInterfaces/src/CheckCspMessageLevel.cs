@@ -1,0 +1,13 @@
+namespace Evvetia.Crypto.Interfaces
+{
+    /// <summary>
+    /// Severity for messages sent to ICheckTokenService and ICspMessage.
+    /// </summary>
+    public enum CheckCspMessageLevel
+    {
+        Warning,
+        Error,
+
+        Info
+    }
+}
