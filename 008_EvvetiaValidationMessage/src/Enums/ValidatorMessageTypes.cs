@@ -102,7 +102,20 @@ namespace Evvetia.ValidationMessage.Enums
         [Description("ЭМ предназначен для другого предмета.")]
         Type_505 = 505,
         [Description("Неправильный формат ЭМ.")]
-        Type_506 = 506
+        Type_506 = 506,
+
+        /// <summary>
+        /// Names of the key password checks (002), aliases of the codes above with the same texts,
+        /// whichever name ToString gives.
+        /// </summary>
+        [Description("Ключ доступа к ЭМ загружен успешно.")]
+        Success = Type_100,
+        [Description("Ошибка загрузки пароля доступа к ЭМ. Неправильный формат файла.")]
+        DevicePasswordInvalid = Type_401,
+        [Description("В файле отсутствуют пароли для текущей станции")]
+        DevicePasswordIPAddressNotMatch = Type_406,
+        [Description("В файле отсутствуют пароли для текущего кода предмета")]
+        DevicePasswordSubjectNotMatch = Type_411
 
     }
 }

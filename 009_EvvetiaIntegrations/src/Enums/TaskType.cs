@@ -8,5 +8,7 @@ namespace Evvetia.Integrations.Enums
         Simple = 0,
         Multiple = 1,
         SelectOne = 2,
+
+        Multy = Multiple,
     }
 }

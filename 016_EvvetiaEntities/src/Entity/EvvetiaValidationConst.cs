@@ -21,6 +21,24 @@ namespace Evvetia.Entities.Entity
         ValidationListeningKey = 3,
 
         [Description("VALIDATION_KEGE_KEY_PLACEHOLDER")]
-        ValidationKEGEKey = 4
+        ValidationKEGEKey = 4,
+
+        /// <summary>
+        /// Names the creator (018) uses, aliases of the keys above with the same texts.
+        /// </summary>
+        [Description("VALIDATION_BLANK_R_KEY_PLACEHOLDER")]
+        OldVersion = ValidationBlankRKey,
+
+        [Description("VALIDATION_PRINT_KEY_PLACEHOLDER")]
+        FullPrint = ValidationPrintKey,
+
+        [Description("VALIDATION_VOICE_KEY_PLACEHOLDER")]
+        Voice = ValidationVoiceKey,
+
+        [Description("VALIDATION_LISTENING_KEY_PLACEHOLDER")]
+        FullListening = ValidationListeningKey,
+
+        [Description("VALIDATION_KEGE_KEY_PLACEHOLDER")]
+        Kege = ValidationKEGEKey
     }
 }

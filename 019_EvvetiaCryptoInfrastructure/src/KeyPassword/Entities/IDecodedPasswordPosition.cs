@@ -11,7 +11,18 @@ namespace Evvetia.Crypto.Infrastructure.KeyPassword.Entities
         Distribution = 1,
 
         [Description("Р")]
-        Reserve = 2
+        Reserve = 2,
+
+        /// <summary>
+        /// Names the key password checks (002) use: the subject password, the position
+        /// distribution and the reserve station; the same codes, whichever name ToString gives.
+        /// </summary>
+        [Description("П")]
+        Subject = Password,
+        [Description("О")]
+        Position = Distribution,
+        [Description("Р")]
+        IP = Reserve
     }
 
     public interface IDecodedPasswordPosition

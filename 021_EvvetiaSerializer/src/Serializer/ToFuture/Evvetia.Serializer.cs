@@ -46,7 +46,7 @@ namespace Evvetia.Serializer.Serializer.ToFuture
 // ─────────────────────────────────────────────────────────────────────────────
 namespace Evvetia.Serializer.Serializer.ToFuture
 {
-    public abstract class CryptoSerializerBase
+    public abstract class CryptoSerializerBase : IBSerializer
     {
         private readonly CryptoSerializerEncryptor encryptor;
         private readonly CryptoSerializerDecryptor decryptor;
@@ -95,95 +95,83 @@ namespace Evvetia.Serializer.Serializer.ToFuture
                 throw _exc;
             }
         }
-        public byte[] _Serialize<T>(T source)
+        public byte[] Serialize<T>(T source)
         {
-            var serializer = new XmlSerializer(typeof(T));
-
             using (var _objectStream = new MemoryStream())
             {
-                serializer.Serialize(_objectStream, source);
+                SerializerProtoBuf.Serialize(source, _objectStream);
                 return encryptor.Encrypt(_objectStream);
             }
         }
 
-        public void _Serialize<T>(T source, Stream destination)
+        public void Serialize<T>(T source, Stream destination)
         {
-            var serializer = new XmlSerializer(typeof(T));
-
             using (var objectStream = new MemoryStream())
             {
-                serializer.Serialize(objectStream, source);
+                SerializerProtoBuf.Serialize(source, objectStream);
                 encryptor.Encrypt(objectStream, destination);
             }
         }
 
-        public async Task<byte[]> _SerializeAsync<T>(T source)
+        public async Task<byte[]> SerializeAsync<T>(T source)
         {
-            var serializer = new XmlSerializer(typeof(T));
-
             using (var sourceStream = new MemoryStream())
             {
-                serializer.Serialize(sourceStream, source);
+                SerializerProtoBuf.Serialize(source, sourceStream);
                 return await encryptor.EncryptAsync(sourceStream);
             }
         }
 
-        public async Task _SerializeAsync<T>(T source, Stream destination)
+        public async Task SerializeAsync<T>(T source, Stream destination)
         {
-            var serializer = new XmlSerializer(typeof(T));
-
             using (var sourceStream = new MemoryStream())
             {
-                serializer.Serialize(sourceStream, source);
+                SerializerProtoBuf.Serialize(source, sourceStream);
                 await encryptor.EncryptAsync(sourceStream, destination);
             }
         }
 
-        public T _Deserialize<T>(byte[] source)
+        public T Deserialize<T>(byte[] source)
             where T : class
         {
             using (var sourceStream = new MemoryStream())
             {
                 decryptor.Decrypt(source, sourceStream);
                 sourceStream.Position = 0;
-                var serializer = new XmlSerializer(typeof(T));
-                return serializer.Deserialize(sourceStream) as T;
+                return SerializerProtoBuf.Deserialize<T>(sourceStream);
             }
         }
 
-        public T _Deserialize<T>(Stream source)
+        public T Deserialize<T>(Stream source)
             where T : class
         {
             using (var sourceStream = new MemoryStream())
             {
                 decryptor.Decrypt(source, sourceStream);
                 sourceStream.Position = 0;
-                var serializer = new XmlSerializer(typeof(T));
-                return serializer.Deserialize(sourceStream) as T;
+                return SerializerProtoBuf.Deserialize<T>(sourceStream);
             }
         }
 
-        public async Task<T> _DeserializeAsync<T>(byte[] source)
+        public async Task<T> DeserializeAsync<T>(byte[] source)
             where T : class
         {
             using (var msout = new MemoryStream())
             {
                 await decryptor.DecryptAsync(source, msout);
                 msout.Position = 0;
-                var serializer = new XmlSerializer(typeof(T));
-                return serializer.Deserialize(msout) as T;
+                return SerializerProtoBuf.Deserialize<T>(msout);
             }
         }
 
-        public async Task<T> _DeserializeAsync<T>(Stream source)
+        public async Task<T> DeserializeAsync<T>(Stream source)
             where T : class
         {
             using (var msout = new MemoryStream())
             {
                 await decryptor.DecryptAsync(source, msout);
                 msout.Position = 0;
-                var serializer = new XmlSerializer(typeof(T));
-                return serializer.Deserialize(msout) as T;
+                return SerializerProtoBuf.Deserialize<T>(msout);
             }
         }
     }
@@ -380,7 +368,7 @@ namespace Evvetia.Serializer.Serializer.ToFuture
                 {
                     using (ICryptoTransform _transform = _aes.CreateEncryptor(Key, IV))
                     {
-                        using (var cryptoStream = new CryptoStream(destination, _transform, CryptoStreamMode.Write))
+                        using (var cryptoStream = new CryptoStream(destination, _transform, CryptoStreamMode.Write, true))
                         {
                             sourceStream.CopyTo(cryptoStream);
                             cryptoStream.FlushFinalBlock();
@@ -404,7 +392,7 @@ namespace Evvetia.Serializer.Serializer.ToFuture
                 {
                     using (ICryptoTransform _transform = _aes.CreateEncryptor(Key, IV))
                     {
-                        using (var cryptoStream = new CryptoStream(destination, _transform, CryptoStreamMode.Write))
+                        using (var cryptoStream = new CryptoStream(destination, _transform, CryptoStreamMode.Write, true))
                         {
                             await sourceStream.CopyToAsync(cryptoStream);
                             cryptoStream.FlushFinalBlock();

@@ -1,0 +1,11 @@
+namespace Scheduler.Core.Enums
+{
+    /// <summary>
+    /// Вид экзамена
+    /// </summary>
+    public enum ExamType
+    {
+        Ege,
+        Oge
+    }
+}
