@@ -58,6 +58,7 @@ namespace Evvetia.Extension
         /// <param name="value"></param>
         /// <returns></returns>
         public static string GetDescription<TEnum, tval>(this TEnum enumType, tval value)
+            where tval : struct
         {
             return typeof(TEnum).GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.GetField)
                 .Where(field => ((tval)field.GetValue(null)).Equals(value))
