@@ -121,7 +121,7 @@ namespace Evvetia.PdfViewer
             HotKeyFilter.Attach(sender as System.Windows.Forms.Control, RedirecthotKeyTo);
         }
 
-        private void pdfViewer1_LinkClicked(object sender, LinkClickedEventArgs e)
+        private void pdfViewer1_LinkClicked(object sender, Foxit.PDF.Viewer.LinkClickedEventArgs e)
         {
             e.Cancel = true;
         }

@@ -11,7 +11,7 @@ using Evvetia.Print.PdfHelper;
 
 namespace Evvetia.PdfViewer
 {
-	public class PdfViewer:UserControl
+	public partial class PdfViewer:UserControl
 	{
 		public event Action OnEndDocument;
 		public event Action OnPageChange;

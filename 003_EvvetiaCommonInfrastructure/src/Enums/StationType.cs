@@ -35,6 +35,18 @@ namespace Evvetia.Common.Infrastructure.Enums
         ///     Станция КЕГЭ
         /// </summary>
         [Description("Станция КЕГЭ")]
-        KegeStation = 5
+        KegeStation = 5,
+
+        /// <summary>
+        ///     Станция с ЭМ на компакт-диске
+        /// </summary>
+        [Description("Станция с ЭМ на компакт-диске")]
+        CDStation = 6,
+
+        /// <summary>
+        ///     Имя станции записи ответов, которым ее называет клиент станции
+        /// </summary>
+        [Description("Станция записи ответов")]
+        ExamRecorder = VoiceStation
     }
 }

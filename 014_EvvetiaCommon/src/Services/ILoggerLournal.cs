@@ -1,0 +1,9 @@
+namespace Evvetia.Common.Services
+{
+    /// <summary>
+    /// Запись журнала станции, сохраняемая IDatasourceService.SaveJournal
+    /// </summary>
+    public interface ILoggerLournal
+    {
+    }
+}
