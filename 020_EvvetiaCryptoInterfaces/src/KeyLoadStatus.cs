@@ -18,7 +18,17 @@ namespace Evvetia.Crypto.Interfaces
         /// <summary>
         /// Нужна загрузка - Пароль
         /// </summary>
-        LoadPassword
+        LoadPassword,
+
+        /// <summary>
+        /// Ключ доступа к ЭМ не загружен
+        /// </summary>
+        NotLoaded,
+
+        /// <summary>
+        /// Ключ доступа к ЭМ загружен
+        /// </summary>
+        KeyLoaded
     }
 
     /// <summary>

@@ -300,5 +300,142 @@ namespace Evvetia.Common.Infrastructure.Enums
         /// Has no Description.
         /// </summary>
         GetCertificate = 92,
+
+        // Names of the voice station's journal: aliases where an action above means the same,
+        // new values from 93 on.
+        [Description("Информация о компьютере")]
+        ComputerInfo = ComputerInfoSaved,
+
+        [Description("Запрос пароля технического специлиста")]
+        TechnicalLogin = TechSpecLogin,
+
+        [Description("Выведена страница с инструкцией")]
+        InstructionShow = InstructionStart,
+
+        [Description("Просмотр инструкции закончен")]
+        InstructionClosed = InstructionEnd,
+
+        [Description("Начата запись номера КИМ")]
+        StartRecordEvvetiaNumber = EVVETIARecordStart,
+
+        [Description("Запись номера КИМ закончена")]
+        EndRecordEvvetiaNumber = EVVETIARecordEnd,
+
+        [Description("Начата запись ответа")]
+        StartRecordAnswer = AnswerStart,
+
+        [Description("Запись ответа завершена")]
+        EndRecordAnswer = AnswerEnd,
+
+        [Description("Выбран Cd-Rom")]
+        CdRom = SelectedCdRom,
+
+        [Description("Введён номер бланка регистрации")]
+        RegistrationEnter = LogIn,
+
+        [Description("Выход из системы")]
+        ExamExitApp = Exit,
+
+        [Description("Настройка аудиоустройства")]
+        AudioDeviceSetup = 93,
+
+        [Description("Выбрано устройство записи")]
+        AuditoriaEnvSetDevice = 94,
+
+        [Description("Проверен номер бланка")]
+        BarcodeVerifide = 95,
+
+        [Description("Проверка чтения CD")]
+        CdRomCheck = 96,
+
+        [Description("Настройка принтера")]
+        ConfigurePrinter = 97,
+
+        [Description("Удаление пакета")]
+        DeletePackage = 98,
+
+        [Description("КИМ для решения")]
+        EVVETIA_FOR_SOLVING = 99,
+
+        [Description("Подготовка КИМ")]
+        EVVETIA_STARTUP = 100,
+
+        [Description("Изменены сведения")]
+        Edit = 101,
+
+        [Description("Прослушивание записи закончено")]
+        EndPlayRecord = 102,
+
+        [Description("Проверен номер КИМ")]
+        EvvetiaNumberVerifide = 103,
+
+        [Description("КИМ прочитан на компьютере")]
+        EvvetiaReadOnComputer = 104,
+
+        [Description("Начат экзамен")]
+        ExamStart = 105,
+
+        [Description("Обновлен файл записи")]
+        ExamUpdateRecordFile = 106,
+
+        [Description("Сохранен журнал")]
+        ExportJournal = 107,
+
+        [Description("Снимок экрана")]
+        ExportScreen = 108,
+
+        [Description("Подключение к интернету")]
+        InternetConnected = 109,
+
+        [Description("Ключ доступа к ЭМ загружен")]
+        LoadKeyExamSuccess = 110,
+
+        [Description("Ключ по паролю загружен")]
+        LoadKeyPassExamSuccess = 111,
+
+        [Description("Источник КИМ")]
+        LoadingEvvetiaFrom = 112,
+
+        [Description("Пакет удален")]
+        RemovePackage = 113,
+
+        [Description("Сохранен код активации")]
+        SaveFileOfActivationCode = 114,
+
+        [Description("Переход к шагу")]
+        SetupStep = 115,
+
+        [Description("Начат ответ")]
+        StartAnswer = 116,
+
+        [Description("Запуск организатора")]
+        StartOrginazator = 117,
+
+        [Description("Запись остановлена")]
+        StopRecordFile = 118,
+
+        [Description("Проверка записи")]
+        T_RW_5 = 119,
+
+        [Description("Проверка криптосредств")]
+        TestCrypro = 120,
+
+        [Description("Используется пакет")]
+        UsedPackage = 121,
+
+        [Description("Ответ на проверку тестового КИМ")]
+        UserResponseOnTestEvvetia = 122,
+
+        [Description("Проверка токена члена ГЭК")]
+        UsetokenCheck = 123,
+
+        [Description("Уровень громкости")]
+        VOLUME_LEVEL = 124,
+
+        [Description("Тип громкости")]
+        VOLUME_TYPE = 125,
+
+        [Description("Загружен шаг")]
+        ViewLoaded = 126,
     }
 }

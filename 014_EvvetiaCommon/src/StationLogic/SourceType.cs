@@ -14,6 +14,22 @@ namespace Evvetia.Common.StationLogic
         [Description("Флеш-накопитель")]
         Flash,
         [Description("Интернет")]
-        Internet
+        Internet,
+        [Description("Интернет-пакет")]
+        FullPackage,
+        [Description("Интернет-пакет")]
+        Full = FullPackage,
+        [Description("Файл")]
+        File,
+        [Description("ОГЭ")]
+        Oge,
+        [Description("Защищенный канал")]
+        Secret,
+        [Description("USB или ViPNet")]
+        UsbOrVipNet,
+        [Description("Папка данных приложения")]
+        AppData,
+        [Description("CD-диск")]
+        CdRom = Cd
     }
 }

@@ -1,0 +1,120 @@
+using System.ComponentModel;
+
+namespace Evvetia.Voice.Datasource.Data
+{
+    /// <summary>
+    /// Шаги мастера; WizardStepsBuilder orders the steps by these values, so each value is distinct
+    /// and the steps the program registers stand in their order first.
+    /// </summary>
+    public enum WizardPresenterStepEnum
+    {
+        None = 0,
+        CheckAuditorium,
+        CheckRequirements,
+        KEYS,
+        RecordWrite,
+        DemoEvvetiaPrepare,
+        DemoEvvetiaShow,
+        CheckToken,
+        RegnumberCheck,
+        VerifideSelectedEvvetia,
+        EvvetiaInstructions,
+        VolumeLeveMusicStep,
+        BackGroundMusicShow,
+        EvvetiaNumberRecorder,
+        ActivatExam,
+        Evvetia,
+        EvvetiaResultPlayer,
+        Finish,
+        SaveResult,
+        Export,
+
+        Step10 = 100,
+        Step13,
+        Step14,
+        Step18,
+        RecordTest,
+        RecordState,
+        EvvetiaDisc,
+        EvvetiaInfo,
+        SummaryPresenter,
+        KeyProcessingPresenter,
+        StartupTestFont32Presenter,
+        DemoEvvetiaShowPresenter,
+        DemoEvvetiaShowKeyPresenter,
+        VerifideSelectedStep,
+        WorkCompliteSessionNext,
+        Staff,
+        Preparation,
+        Places,
+        PrepearingScanningAuditory,
+        FinalProtocol,
+        SelectType,
+        EndExam,
+        Pincode,
+        Setup,
+        LoadEvvetia,
+        InfoNewScan,
+        ExamInfo
+    }
+
+    /// <summary>
+    /// Состояние участника (КИМ)
+    /// </summary>
+    public enum EvvetiaInfoStatusEnum
+    {
+        [Description("Не задано")]
+        None = 0,
+        [Description("Получен номер КИМ")]
+        EvvetiaNumberGet,
+        [Description("Получен номер КИМ по талону")]
+        EvvetiaNumberTalonGet,
+        [Description("Начата запись номера КИМ")]
+        EvvetiaNumberStarted,
+        [Description("Показ КИМ")]
+        IsShowing,
+        [Description("Неявка")]
+        IsTruancy,
+        [Description("Экзамен")]
+        Exam,
+        [Description("Тренировка пройдена")]
+        TrainingPassed,
+        [Description("Тренировка завершена")]
+        TrainingFinished,
+        [Description("Экзамен не завершен")]
+        ExamNotFinished,
+        [Description("Экзамен прерван")]
+        ExamInterrupted,
+        [Description("Экзамен завершен")]
+        ExamComplete,
+        [Description("Заблокирован для печати")]
+        BlockedForPrinting
+    }
+
+    /// <summary>
+    /// Результат акта (паспорта) станции; 0 - ещё не заполнен
+    /// </summary>
+    public enum AnswerState
+    {
+        [Description("Ожидание")]
+        None = 0,
+        [Description("Да")]
+        Yes,
+        [Description("Нет")]
+        No,
+        [Description("Неудовлетворительно")]
+        Bad,
+        [Description("Внимание")]
+        Warning,
+        [Description("Отменено")]
+        Cancel,
+        [Description("Выполняется")]
+        AnswerRun,
+        [Description("Ошибка")]
+        AnswerError,
+        [Description("Акт уже сохранен")]
+        Exists,
+        [Description("Акт скопирован")]
+        Copied
+    }
+}
