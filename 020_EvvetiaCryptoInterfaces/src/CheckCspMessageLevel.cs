@@ -8,6 +8,7 @@ namespace Evvetia.Crypto.Interfaces
         Warning,
         Error,
 
-        Info
+        Info,
+        Ok
     }
 }

@@ -46,5 +46,29 @@ namespace Evvetia.Crypto.Interfaces.Entities
         /// </summary>
         CertificateExpired = 256,
 
+        /// <summary>
+        /// Names of the token check (012) and of the station's log-in dialog: aliases where a state
+        /// above means the same.
+        /// </summary>
+        Ok = Good,
+        CheckTokenSuccessfully = Good,
+        Denied = BadPassword,
+        RuntimeError = GeneralError,
+
+        /// <summary>
+        /// Ошибка криптопровайдера: лицензия или пробное шифрование
+        /// </summary>
+        CspError = 512,
+
+        /// <summary>
+        /// Контейнер не выбран или не проверен
+        /// </summary>
+        CheckContainerFail = 1024,
+
+        /// <summary>
+        /// Проверка не выполнялась
+        /// </summary>
+        InitilizationError = 2048,
+
     }
 }
