@@ -1,11 +1,12 @@
 using Autofac;
 using Evvetia.Crypto.Gost.Helpers;
+using Evvetia.Crypto.UI;
 using Evvetia.Crypto.Interfaces;
 
 namespace Evvetia.Crypto.Gost.Module.Module
 {
     /// <summary>
-    /// The GOST crypto services. With singleInstance one crypto service is shared, so the container
+    /// The GOST crypto services and the token log-in. With singleInstance one crypto service is shared, so the container
     /// that one step loads is the one that the export uses.
     /// </summary>
     public class GostModules : Autofac.Module
@@ -24,6 +25,7 @@ namespace Evvetia.Crypto.Gost.Module.Module
                 cryptoService.SingleInstance();
             builder.RegisterType<GostCheckTokenService>().As<ICheckTokenService>();
             builder.RegisterType<CryptoHelper>().As<ICryptoHelper>();
+            builder.RegisterType<LogInFormService>();
         }
     }
 }

@@ -1,6 +1,5 @@
 using Evvetia.Common.Infrastructure;
 using Evvetia.Voice.Client.Core.Core.Loggers;
-using Evvetia.Voice.Client.Core.Services.Abstraction;
 using System;
 using System.IO;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Evvetia.Compress.Exceptions;
-using Evvetia.Voice.Client.Core.Services.Abstraction;
 using Evvetia.Voice.Datasource;
 using System;
 using System.Threading;

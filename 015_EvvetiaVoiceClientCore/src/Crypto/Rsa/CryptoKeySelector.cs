@@ -4,9 +4,7 @@ using Evvetia.Crypto.Interfaces;
 using Evvetia.Serializer.Serializer;
 using Evvetia.Voice.Client.Core.Core.KeyFullPackageValidators;
 
-using Evvetia.Crypto.UI.MachineCryptoWorkflow;
 using System.Linq;
-using Evvetia.Crypto.UI.OgeTekCryptoWorkflow;
 
 namespace Evvetia.Voice.Client.Core.Crypto.Rsa
 {

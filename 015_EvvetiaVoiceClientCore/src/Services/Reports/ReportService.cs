@@ -1,7 +1,6 @@
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Evvetia.Extension;
-using Evvetia.Integrations.kis.ccoko.oge.federal.xsd;
 using Evvetia.Print.PdfHelper.Reports;
 using Evvetia.Voice.Client.Core.Utils;
 using Evvetia.Voice.Datasource.Data;

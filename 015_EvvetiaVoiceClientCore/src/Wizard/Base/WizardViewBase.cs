@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using Evvetia.Common.View.Interfaces;
 using Evvetia.Voice.Client.Core.Wizard.Configuration;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;

@@ -16,10 +16,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
     using Evvetia.Compress.Sources;
     using Evvetia.Extension;
     using Evvetia.Voice.Client.Core.Core.VersionConfiguration;
-    using Evvetia.Voice.Client.Core.Mapper;
-    using Evvetia.Voice.Client.Core.Models;
     using Evvetia.Voice.Client.Core.Services;
-    using Evvetia.Voice.Client.Core.Services.CsharpWrapperService;
     using Evvetia.Voice.Client.Core.Wizard.Dialogs;
     using Evvetia.Voice.Datasource.Data;
 

@@ -1,5 +1,3 @@
-using Evvetia.Common.LoggerEx;
-using Evvetia.Voice.Client.Core.Enums;
 
 namespace Evvetia.Voice.Client.Core.Wizard.Configuration
 {

@@ -1,4 +1,3 @@
-using Evvetia.Voice.Client.Core.Wizard.Services;
 
 namespace Evvetia.Voice.Client.Core.Wizard.Configuration
 {

@@ -8,7 +8,6 @@ using Evvetia.Voice.Client.Core.Common;
 using Evvetia.Voice.Client.Core.Core;
 using Evvetia.Voice.Client.Core.Core.KeyFullPackageValidators;
 using Evvetia.Voice.Client.Core.Services.RegionSourceManagers;
-using Evvetia.Voice.Client.Core.Ui.Services.KeyServices;
 using Evvetia.Voice.Datasource;
 
 namespace Evvetia.Voice.Client.Core.Wizard.Configuration

@@ -1,7 +1,5 @@
 namespace Evvetia.Voice.Client.Core.Wizard.Controls
 {
-    using Evvetia.Common.ContainerControls;
-    using Evvetia.Common.ContainerControls.Controls;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;

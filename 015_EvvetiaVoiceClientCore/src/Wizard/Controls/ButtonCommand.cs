@@ -1,6 +1,5 @@
 namespace Evvetia.Voice.Client.Core.Wizard.Controls
 {
-    using Evvetia.Common.ContainerControls.Controls;
     using Evvetia.Voice.Client.Core.Properties;
     using System;
     using System.Windows.Forms;

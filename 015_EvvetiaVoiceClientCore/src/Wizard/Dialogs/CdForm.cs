@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Evvetia.Common.ExceptionHandling;
 using Evvetia.Common.Services;
 using Evvetia.Voice.Client.Core.Core;
 using Evvetia.Voice.Client.Core.Properties;

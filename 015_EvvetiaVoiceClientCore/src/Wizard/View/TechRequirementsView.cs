@@ -13,7 +13,6 @@ using Evvetia.Common.Infrastructure.Enums;
 using Evvetia.Common.Services;
 using Evvetia.Crypto.Interfaces;
 using Evvetia.Extension;
-using Evvetia.ValidationMessages.Infrastructure;
 using Evvetia.Voice.Client.Core.Core.Common;
 using Evvetia.Voice.Client.Core.Core.Loggers;
 using Evvetia.Voice.Client.Core.Properties;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Evvetia.Voice.Client.Core.Services;
-using Evvetia.Voice.Client.Core.Wizard.Services;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.View.RecordState;
 using VoiceApi;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Evvetia.ValidationMessage;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
-using Evvetia.Voice.Client.Core.Wizard.Services;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
 using VoiceApi;

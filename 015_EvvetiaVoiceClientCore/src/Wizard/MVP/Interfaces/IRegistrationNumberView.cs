@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Evvetia.ValidationMessage;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
-using Evvetia.Voice.Client.Core.Wizard.Services;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
 using Evvetia.Voice.Datasource.Data;

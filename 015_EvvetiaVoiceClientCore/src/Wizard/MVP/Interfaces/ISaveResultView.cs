@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using Evvetia.ValidationMessage;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Presenters;
-using Evvetia.Voice.Client.Core.Wizard.Services;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
 using Evvetia.Voice.Datasource.Data;

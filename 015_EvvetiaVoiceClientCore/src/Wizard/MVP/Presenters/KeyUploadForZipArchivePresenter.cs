@@ -4,7 +4,6 @@ using System.IO;
 using Evvetia.Serializer.Serializer;
 using Evvetia.Voice.Client.Core.Core.Common;
 using Evvetia.Voice.Client.Core.Wizard.Configuration;
-using Evvetia.Voice.Client.Core.Wizard.MVP.Configurator;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
 using Evvetia.Voice.Datasource;

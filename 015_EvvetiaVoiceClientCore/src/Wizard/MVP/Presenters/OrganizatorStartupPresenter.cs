@@ -1,5 +1,4 @@
 using Evvetia.Common.Infrastructure.Enums;
-using Evvetia.Voice.Client.Common;
 using Evvetia.Voice.Client.Core.Common;
 using Evvetia.Voice.Client.Core.Core.Loggers;
 using Evvetia.Voice.Client.Core.Properties;
@@ -17,10 +16,8 @@ using Evvetia.Common;
 using Evvetia.Common.Services;
 using Evvetia.Extension;
 using Evvetia.Voice.Client.Core.Core.FactoryThread;
-using Evvetia.Voice.Client.Core.Services.Timers;
 using MACTrackBarLib;
 using VoiceApi;
-using VoiceApi.Scheduler.Jobs;
 using Evvetia.Common.Infrastructure;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Voice.Client.Core.Core.VersionConfiguration.ApplicationTechnologyText;

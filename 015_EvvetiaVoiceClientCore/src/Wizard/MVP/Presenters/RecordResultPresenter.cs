@@ -2,7 +2,6 @@ using System;
 using Evvetia.Voice.Client.Core.Core.Loggers;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;
-using Evvetia.Voice.Client.Core.Wizard.MVP.Views;
 using Evvetia.Voice.Datasource;
 using Evvetia.Common.Infrastructure;
 using Evvetia.Voice.Datasource.Data;

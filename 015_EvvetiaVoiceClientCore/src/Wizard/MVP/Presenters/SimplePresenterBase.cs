@@ -1,6 +1,5 @@
 using Clients.Common.ContainerControls.Core;
 using Evvetia.Common.Infrastructure;
-using Evvetia.Voice.Client.Wizard.Base;
 using Evvetia.Voice.Datasource;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using Evvetia.Voice.Client.Wizard.Base;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Data;
 using Evvetia.Voice.Client.Core.Core.Loggers;

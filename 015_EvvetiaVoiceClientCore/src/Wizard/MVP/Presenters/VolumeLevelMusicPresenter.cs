@@ -2,14 +2,12 @@ using Evvetia.Voice.Client.Core.Core.Loggers;
 using Evvetia.Voice.Client.Core.Properties;
 using Evvetia.Voice.Client.Core.Wizard.Configuration;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;
-using Evvetia.Voice.Client.Core.Wizard.MVP.Views;
 using Evvetia.Voice.Client.Core.Wizard.View.RecordState;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Loggers;
 using Evvetia.Common.Infrastructure.Enums;
 using Evvetia.Common.Infrastructure;
 using Evvetia.Voice.Datasource.Data;
-using Evvetia.Voice.Client.Core.Core.AppStep;
 
 namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
 {

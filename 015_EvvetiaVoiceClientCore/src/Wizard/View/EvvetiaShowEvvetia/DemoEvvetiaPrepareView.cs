@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;
-using Evvetia.Voice.Client.Core.Wizard.MVP.Views.Base;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 
 using Evvetia.Common.Controls;

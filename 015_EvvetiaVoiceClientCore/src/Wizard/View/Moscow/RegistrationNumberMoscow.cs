@@ -17,7 +17,6 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
     using global::Evvetia.Common.Extensions;
     using global::Evvetia.Voice.Client.Core.Core;
     using global::Evvetia.Voice.Client.Core.Wizard.Configuration;
-    using global::Evvetia.Voice.Client.Core.Wizard.Configuration.Schema;
     using global::Evvetia.Voice.Client.Core.Wizard.Controls;
     using global::Evvetia.Voice.Client.Core.Wizard.Dialogs;
     using global::Evvetia.Voice.Datasource.Data;

@@ -1,5 +1,4 @@
 using Clients.Common.ContainerControls.Core;
-using Evvetia.Voice.Client.Wizard.Base;
 using Evvetia.Crypto.Interfaces.Entities;
 using System;
 
