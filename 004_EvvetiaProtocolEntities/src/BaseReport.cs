@@ -13,6 +13,7 @@ namespace Evvetia.ProtocolEntities
     /// </summary>
     [DataContract, ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     [ProtoInclude(100, typeof(ActReport))]
+    [ProtoInclude(101, typeof(Protocols.ProtocolVoiceReport))]
     public abstract class BaseReport
     {
         [DataMember]

@@ -20,6 +20,9 @@ namespace Evvetia.ProtocolEntities.Enums
         ScannerAct,
 
         [Description("Акт клиентской станции")]
-        StationClientAct
+        StationClientAct,
+
+        [Description("Протокол станции записи ответов")]
+        VoiceProtocol
     }
 }

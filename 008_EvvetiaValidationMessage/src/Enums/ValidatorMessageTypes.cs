@@ -115,7 +115,37 @@ namespace Evvetia.ValidationMessage.Enums
         [Description("В файле отсутствуют пароли для текущей станции")]
         DevicePasswordIPAddressNotMatch = Type_406,
         [Description("В файле отсутствуют пароли для текущего кода предмета")]
-        DevicePasswordSubjectNotMatch = Type_411
+        DevicePasswordSubjectNotMatch = Type_411,
+
+        /// <summary>
+        /// Names the station's key and KIM checks use (015), aliases of the codes above with the same texts.
+        /// </summary>
+        [Description("Ключ доступа к ЭМ загружен успешно.")]
+        IsValid = Type_100,
+        [Description("Ошибка загрузки ключа доступа к ЭМ. Неправильный формат ключа.")]
+        ErrorLoadKeyFile = Type_101,
+        [Description("Дата ключа доступа к ЭМ не соответствует дате экзамена на станции.\nЗагрузите ключ с правильной датой или выберите экзамен, соответствующий дате ключа.")]
+        ActualDate = Type_103,
+        [Description("Ключ доступа к ЭМ предназначен для другого региона.\nЗагрузите ключ своего региона или исправьте регион.")]
+        WrongKeyRegion = Type_104,
+        [Description("Ошибка загрузки ключа доступа к ЭМ. Некорректный ключ.\nНеобходимо обратиться на горячую линию.")]
+        CrcError = Type_110,
+        [Description("Ошибка загрузки ключа доступа к ЭМ. Некорректный ключ.\nНеобходимо обратиться на горячую линию.")]
+        InvalidHashControlWord = Type_110,
+        [Description("Невозможно расшифровать ЭМ.")]
+        ErrorRawMedia = Type_301,
+        [Description("Диск не содержит файлы с ЭМ.")]
+        NotExistStructFolder = Type_302,
+        [Description("Дата ключа доступа к ЭМ не соответствует дате экзамена на станции.\nЗагрузите ключ с правильной датой или выберите экзамен, соответствующий дате ключа.")]
+        IncorrctExamDatePassWordKey = Type_103,
+        [Description("Ключ доступа к ЭМ предназначен для другого региона.\nЗагрузите ключ своего региона или исправьте регион.")]
+        IncorrectInRegionPasswordKey = Type_104,
+        [Description("Неправильный формат ЭМ.")]
+        NotExistValidFiles = Type_306,
+        [Description("Отсутствует электронный носитель (компакт-диск в приводе CD-ROM).")]
+        NotExistMediaStorageId = Type_307,
+        [Description("Ошибка загрузки пароля доступа к ЭМ. Неправильный формат файла.")]
+        FileNotRead = Type_401
 
     }
 }

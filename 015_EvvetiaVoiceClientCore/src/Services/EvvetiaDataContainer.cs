@@ -7,6 +7,7 @@ using Evvetia.Creator;
 using Evvetia.Integrations.Enums;
 using Evvetia.Integrations.EvvetiaInterface;
 using Evvetia.Print.PdfHelper;
+using Evvetia.Voice.Client.Core.Services.Evvetia;
 using Evvetia.Voice.Client.Core.Core.Common;
 
 namespace Evvetia.Voice.Client.Core.Services

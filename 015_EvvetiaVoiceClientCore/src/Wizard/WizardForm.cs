@@ -60,10 +60,6 @@ using EvvetiaWizardPresenterStepEnum = Evvetia.Voice.Datasource.Data.WizardPrese
 
 namespace Evvetia.Voice.Client.Core.Wizard
 {
-    /// <summary>
-    /// Receives the full path of the package copy saved on the station.
-    /// </summary>
-    public delegate void EvvetiaPackageLoaded(string packageFilePath);
 
     /// <summary>
     /// Main wizard window. It hosts one step at a time, shows side links according to the current
@@ -114,7 +110,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
         /// </summary>
         private bool _altF4Pressed;
 
-        private IContainer components;
+        private System.ComponentModel.IContainer components;
         private Panel pnl_Container;
         private Panel pnl_MainPanel;
         private Panel pnl;

@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using Evvetia.Voice.Client.Core.Core.VersionConfiguration.ApplicationTechnologyText;
+using Evvetia.Voice.Client.Core.Wizard.Controls;
 using Evvetia.Voice.Client.Core.Wizard.View.Plugin;
 using Plugins;
 

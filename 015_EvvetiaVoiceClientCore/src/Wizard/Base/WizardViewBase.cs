@@ -15,7 +15,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Base
     /// Базовая реализация представления.
     /// Все представления (WizardViewXX), доступные во время выполнения, наследуются от этого класса
     /// </summary>
-    public abstract class WizardViewBase : UserControl, IWizardView
+    public abstract partial class WizardViewBase : UserControl, IWizardView
     {
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Base
         /// Each view decides what counts as complete input; showMessages is false when the caller
         /// wants the result without any message boxes.
         /// </summary>
-        public abstract bool ValidateForm(bool showMessages);
+        public virtual bool ValidateForm(bool showMessages) => true;
 
         /// <summary>
         /// Показать модальный диалог

@@ -64,6 +64,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
 
         public event Action<TimeSpan> SoundPlayerOnPlaybackStopped = (a) => { };
 
+        public event Action<TimeSpan> SoundPlayerOnPlaybackStoppedBackground = (a) => { };
+
         public event NextEventHandler NextSecond = (a, b) => { };
 
         public event Action OnException = () => { };

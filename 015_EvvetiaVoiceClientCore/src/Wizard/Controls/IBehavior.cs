@@ -1,10 +1,15 @@
 namespace Evvetia.Voice.Client.Core.Wizard.Controls
 {
     /// <summary>
-    /// Exposes the TechTraining value of a behaviour.
+    /// The behaviour of the station's build (plug-in): its station kind and header colour, and the
+    /// TechTraining value.
     /// </summary>
-    interface IBehavior
+    public interface IBehavior
     {
         int TechTraining { get; }
+
+        Plugins.Station GetStation();
+
+        System.Drawing.Color PageHeader { get; }
     }
 }

@@ -7,7 +7,6 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
     public partial class TerminationExamForm : Form { }
     public partial class EndAnswerForm : Form { }
     public partial class ExportProgressForm : Form { }
-    public abstract partial class PasswordForm : Form { }
     public partial class MessageWindow : Form { }
     public partial class DeviceForm : Form { }
     public partial class VerificationForm : Form { }

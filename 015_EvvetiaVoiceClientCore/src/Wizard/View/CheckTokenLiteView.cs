@@ -15,6 +15,7 @@ using Evvetia.Voice.Datasource.Data;
 using Evvetia.Voice.Datasource.Enums;
 using Evvetia.Voice.Datasource.Services;
 using UICommon;
+using Evvetia.Voice.Client.Core.Wizard.Base;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View
 {

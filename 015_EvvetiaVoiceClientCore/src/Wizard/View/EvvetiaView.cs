@@ -13,6 +13,7 @@ using Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ.Logic;
 using Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts;
 using GlobalResources = Evvetia.Voice.Client.Core.Resources.Strings;
 using ResourceSounds = Evvetia.Voice.Client.Core.Resources.Waves;
+using Evvetia.Voice.Client.Core.Wizard.Base;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View
 {

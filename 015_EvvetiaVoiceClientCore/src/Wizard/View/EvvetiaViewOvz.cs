@@ -35,7 +35,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         private ViewHeaderOvz _evvetiaViewHeader;
         private ViewPrepareOvz _evvetiaViewPrepare;
         private ViewTitleOvz _evvetiaViewTitle;
-        private IContainer components;
+        private System.ComponentModel.IContainer components;
         private int _titleTimerCount = 5;
 
         public EvvetiaViewOvz(IApplicationConfiguration applicationConfiguration, IBackGroundMelodyConfiguration melodyConfiguration)

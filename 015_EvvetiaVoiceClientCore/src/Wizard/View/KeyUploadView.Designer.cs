@@ -209,7 +209,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         private System.Windows.Forms.FlowLayoutPanel _flpMain;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel pnlAuditorium;
-        private Common.Controls.NumericTextBox tb_AuditoriumCode;
+        private global::Evvetia.Common.Controls.NumericTextBox tb_AuditoriumCode;
         private System.Windows.Forms.Label label2;
     }
 }

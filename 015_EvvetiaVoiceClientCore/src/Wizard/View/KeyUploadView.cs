@@ -14,6 +14,7 @@ using Processor = Evvetia.Voice.Client.Core.Core.Common.Processor;
 using UIUtility = Evvetia.Voice.Client.Core.Core.Common.UIUtility;
 using VoiceApplicationContainer = Evvetia.Voice.Client.Core.Wizard.Configuration.VoiceApplicationContainer;
 using Evvetia.Voice.Datasource.Data;
+using Evvetia.Voice.Client.Core.Wizard.Base;
 namespace Evvetia.Voice.Client.Core.Wizard.View
 {
 	/// <summary>

@@ -16,7 +16,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
 		private Label label3;
 
-		private Common.Controls.ColoredButton btn_Print;
+		private global::Evvetia.Common.Controls.ColoredButton btn_Print;
 
 		/// <summary>
 		/// Starts with an empty handler, so the click can raise it without a null check even before

@@ -17,7 +17,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
 		private Panel panel10;
 
-		private Common.Controls.ColoredButton btn_Start;
+		private global::Evvetia.Common.Controls.ColoredButton btn_Start;
 
 		private Panel panel4;
 

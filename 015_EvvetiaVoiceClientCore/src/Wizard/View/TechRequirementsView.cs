@@ -28,6 +28,7 @@ using Evvetia.Voice.Datasource.Loggers;
 using Evvetia.Common.Extensions;
 using Evvetia.Common.Infrastructure;
 using AnswerState = Evvetia.Voice.Datasource.Data.AnswerState;
+using Evvetia.Voice.Client.Core.Wizard.Base;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View
 {
@@ -796,13 +797,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             DisableControls(true);
         }
 
-        public override void CompleteProcess(WorkerProcessorArg workerProcessorArg)
+        public override void CompleteProcess(Services.WorkerProcessorArg workerProcessorArg)
         {
             DisableControls(false);
             RefreshVerificationInfo();
         }
 
-        public override void CancelProcess(WorkerProcessorArg workerProcessorArg)
+        public override void CancelProcess(Services.WorkerProcessorArg workerProcessorArg)
         {
             DisableControls(false);
             RefreshVerificationInfo();

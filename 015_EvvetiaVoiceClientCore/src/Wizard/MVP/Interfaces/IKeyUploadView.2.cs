@@ -15,7 +15,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces
     {
         event Action<string> SaveKeyData;
 
-        event Action<Crypto.Infrastructure.PasswordData> SavePasswordData;
+        event Action<global::Evvetia.Crypto.Infrastructure.PasswordData> SavePasswordData;
 
         event Action<int> OnAuditoriumCodeChanged;
 
@@ -33,7 +33,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces
     /// Key upload step. OnCheckPassword is a Func, so the view gets the validation message back
     /// from the single handler.
     /// </summary>
-    public interface IKeyUploadView : IWizardView
+    public partial interface IKeyUploadView : IWizardView
     {
         event Action<string> CheckKey;
 

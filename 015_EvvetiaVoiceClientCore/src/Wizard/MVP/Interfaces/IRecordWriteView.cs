@@ -1,6 +1,6 @@
 using System;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
-using Evvetia.Voice.Client.Core.Wizard.Controls.ButtonCommandPanel;
+using static Evvetia.Voice.Client.Core.Wizard.Controls.ButtonCommandPanel;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.View.RecordState;
 using Evvetia.Voice.Datasource.Data;

@@ -1,6 +1,7 @@
 using Evvetia.Common;
 using Evvetia.Common.Extensions;
 using Evvetia.Voice.Client.Core.Services;
+using Evvetia.Voice.Client.Core.Services.Evvetia;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;

@@ -24,7 +24,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
     /// requests, and supplies default button captions and panel visibility that derived steps
     /// override.
     /// </summary>
-    public abstract class WizardPresenterBase<TWizardControlView> : IWizardStep
+    public abstract partial class WizardPresenterBase<TWizardControlView> : IWizardStep
         where TWizardControlView : class, IWizardView
     {
         private Color? _labelColor;

@@ -6,6 +6,7 @@ using Evvetia.Common.Services;
 using Evvetia.Voice.Client.Core.Properties;
 using Evvetia.Voice.Client.Core.Services;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;
+using Evvetia.Voice.Client.Core.Wizard.Base;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
 {

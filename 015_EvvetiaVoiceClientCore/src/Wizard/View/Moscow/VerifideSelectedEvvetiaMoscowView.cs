@@ -7,6 +7,7 @@ using Evvetia.Voice.Client.Core.Services;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces;
 using Evvetia.Common.Controls;
+using Evvetia.Voice.Client.Core.Wizard.Base;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
 {
