@@ -28,7 +28,7 @@ namespace Evvetia.Extension
         /// <summary>
         /// Хеш потока от позиции position до конца; поток остается в конце
         /// </summary>
-        public static string GetMd5Hash(this Stream stream, long position)
+        public static string GetMd5Hash(this Stream stream, long position = 0)
         {
             stream.Position = position;
             using (var md5 = MD5.Create())

@@ -16,5 +16,20 @@ namespace Evvetia.Common.Infrastructure
         SubjectCodeWrong = 16,
         HasError = 32,
         NoMatchReserveType = 64,
+        WrongPackageType = 128,
+
+        // Names the station's package checks (015) use, aliases of the results above.
+        Success = Ok,
+        Valid = Ok,
+        Error = HasError,
+        ErrorInvalidDate = ExamDateWrong,
+        InvalidDate = ExamDateWrong,
+        ErrorInvalidRegion = RegionCodeWrong,
+        InvalidRegion = RegionCodeWrong,
+        ErrorInvalidStation = StationCodeWrong,
+        ErrorInvalidSubject = SubjectCodeWrong,
+        SubjectCode = SubjectCodeWrong,
+        ErrorInvalidPackageType = WrongPackageType,
+        InvalidReservePackageUsing = NoMatchReserveType,
     }
 }

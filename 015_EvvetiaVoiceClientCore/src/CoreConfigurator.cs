@@ -347,7 +347,6 @@ namespace Evvetia.Voice.Client.Core
                     z.Instance.OnActivated(z.Context.Resolve<IVersionConfiguration>().BaseFolderName());
                 }).SingleInstance();
 
-                x.RegisterType<ApplicationCore>().AsSelf().SingleInstance().AutoActivate();
                 x.RegisterType<ApplicationConfiguration>().As<IApplicationConfiguration>().AutoActivate().SingleInstance();
 
                 x.RegisterType<VersionWindow>().AsSelf();

@@ -8,6 +8,9 @@ namespace Evvetia.Crypto.Infrastructure
         Ege = 5,
 
         [Description("ОГЭ")]
-        OGE_20 = 6
+        OGE_20 = 6,
+
+        [Description("Ответы ОГЭ")]
+        OgeResponses = 7
     }
 }

@@ -26,9 +26,25 @@ namespace Evvetia.Crypto.Interfaces
         NotLoaded,
 
         /// <summary>
-        /// Ключ доступа к ЭМ загружен
+        /// Ключ доступа к ЭМ загружен из файла
         /// </summary>
-        KeyLoaded
+        KeyLoaded,
+
+        /// <summary>
+        /// Загружен ключ по паролю
+        /// </summary>
+        Password,
+
+        NoGts,
+        OnlyFromArchive,
+        WithCryptopro,
+
+        // Names of the same states in the station's views.
+        Empty = NotLoaded,
+        Key = KeyLoaded,
+        Success = KeyLoaded,
+        Ok = KeyLoaded,
+        StringKey = Password
     }
 
     /// <summary>

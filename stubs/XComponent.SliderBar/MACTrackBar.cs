@@ -10,7 +10,7 @@ namespace XComponent.SliderBar
 
     public class MACTrackBar : Control
     {
-        private decimal _value;
+        private int _value;
 
         public MACTrackBar()
         {
@@ -31,12 +31,12 @@ namespace XComponent.SliderBar
         public Size TrackerSize { get; set; } = new Size(3, 20);
         public TickStyle TextTickStyle { get; set; }
         public TickStyle TickStyle { get; set; }
-        public decimal Minimum { get; set; }
-        public decimal Maximum { get; set; } = 100;
-        public decimal LargeChange { get; set; } = 1;
+        public int Minimum { get; set; }
+        public int Maximum { get; set; } = 100;
+        public int LargeChange { get; set; } = 1;
         public decimal TickFrequency { get; set; }
 
-        public decimal Value
+        public int Value
         {
             get => _value;
             set
@@ -58,7 +58,7 @@ namespace XComponent.SliderBar
             using (var line = new SolidBrush(TrackLineColor))
                 e.Graphics.FillRectangle(line, IndentWidth, y - TrackLineHeight / 2, Math.Max(0, width + TrackerSize.Width), TrackLineHeight);
             var range = Maximum - Minimum;
-            var x = IndentWidth + (range == 0 ? 0 : (int)((Value - Minimum) / range * width));
+            var x = IndentWidth + (range == 0 ? 0 : (Value - Minimum) * width / range);
             using (var tracker = new SolidBrush(TrackerColor))
                 e.Graphics.FillRectangle(tracker, x, y - TrackerSize.Height / 2, TrackerSize.Width, TrackerSize.Height);
         }

@@ -2,7 +2,7 @@
  * Stand-in for the Windows desktop calls (user32.dll, gdi32.dll) that the station imports, for
  * Mono on Linux, which has no such libraries. It answers as a desktop with one screen would: one
  * display mode, the size of the X screen; no native window has the focus; a font file that exists
- * is taken. Mono maps the DLL names to this library with dllmap in each importing assembly's config.
+ * is taken; there are no system-wide hot keys, no taskbar window and no screen saver to switch. Mono maps the DLL names to this library with dllmap in each importing assembly's config.
  */
 #include <dlfcn.h>
 #include <stdint.h>
@@ -91,4 +91,32 @@ int AddFontResource(const uint16_t *file)
     }
     path[n] = 0;
     return access(path, R_OK) == 0 ? 1 : 0;
+}
+
+/* Hot keys of the whole desktop cannot be taken here: registering one fails. */
+int RegisterHotKey(void *window, int32_t id, uint32_t modifiers, uint32_t key)
+{
+    return 0;
+}
+
+int UnregisterHotKey(void *window, int32_t id)
+{
+    return 1;
+}
+
+/* The screen saver setting is accepted; there is none to switch. */
+int SystemParametersInfo(uint32_t action, uint32_t param, void *pv, uint32_t winini)
+{
+    return 1;
+}
+
+/* No taskbar window exists to find or show. */
+void *FindWindow(const uint16_t *class_name, const uint16_t *window_name)
+{
+    return NULL;
+}
+
+int ShowWindow(void *window, int32_t command)
+{
+    return 0;
 }

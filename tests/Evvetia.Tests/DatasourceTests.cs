@@ -28,8 +28,17 @@ namespace Evvetia.Tests
         public DatasourceTests()
         {
             var builder = new ContainerBuilder();
+            RegisterStore(builder, _baseFolder);
+            AutofacBuilder.Init(builder);
+        }
+
+        /// <summary>
+        /// The store, its folders and the schedule, as the program's configurators register them
+        /// </summary>
+        internal static void RegisterStore(ContainerBuilder builder, string baseFolder)
+        {
             builder.RegisterType<EnvironmentSpecialFolder>().As<IEnvironmentSpecialFolder>()
-                .OnActivating(z => z.Instance.OnActivated(_baseFolder)).SingleInstance();
+                .OnActivating(z => z.Instance.OnActivated(baseFolder)).SingleInstance();
             builder.RegisterType<DatasourceService>().As<IVoiceDatasourceService>().SingleInstance()
                 .OnActivating(z => z.Instance.Configure(DbVersion)).AutoActivate();
             builder.RegisterType<ScheduleLoaderService>().As<IScheduleLoaderService>().SingleInstance()
@@ -39,7 +48,6 @@ namespace Evvetia.Tests
             builder.RegisterType<SubjectSourceEge>().As<ISubjectSource>();
             builder.RegisterType<WaveSourceEge>().As<IWaveSource>();
             builder.RegisterType<ScheduleManager>().As<IScheduleManager>().SingleInstance();
-            AutofacBuilder.Init(builder);
         }
 
         private IVoiceDatasourceService Store => AutofacBuilder.Get<IVoiceDatasourceService>();

@@ -8,6 +8,8 @@ namespace Evvetia.Common.Infrastructure.Enums
         Standart = 0,
         Reserve = 1,
         AbsenceExaminee = 2,
-        Defect = 3
+        Defect = 3,
+
+        None = Standart
     }
 }

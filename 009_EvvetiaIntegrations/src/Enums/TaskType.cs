@@ -10,5 +10,22 @@ namespace Evvetia.Integrations.Enums
         SelectOne = 2,
 
         Multy = Multiple,
+
+        // Task kinds the station's views name: the choice of one variant (select-one in the KIM
+        // metadata), and kinds of their own that this metadata does not give.
+        Chooser = SelectOne,
+        Choice = SelectOne,
+        SelectAnswer = SelectOne,
+        SingleChoice = SelectOne,
+        Voice = 3,
+        Speech = 4,
+        Speaking = 5,
+        Read = 6,
+        Reading = 7,
+        Audio = 8,
+        Understanding = 9,
+        QuestionReading = 10,
+        QuestionWriting = 11,
+        SinglePlanned = 12,
     }
 }

@@ -22,7 +22,11 @@ namespace Evvetia.Common.Controls
         {
             Blue,
             Green,
-            Red
+            Red,
+            Gray,
+            Orange,
+            blue = Blue,
+            green = Green
         }
 
         private ButtonColorEnum _colorSchema;

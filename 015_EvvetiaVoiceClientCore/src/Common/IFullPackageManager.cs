@@ -24,14 +24,14 @@ namespace Evvetia.Voice.Client.Core.Common
 
         string TempReservePackageFolder { get; }
 
-        void RemoveReservePackage(ExamInfo exam, bool removePackInfo);
+        void RemoveReservePackage(ExamInfo exam, bool removePackInfo = true);
 
         /// <summary>
         /// May return an empty string or null when no package file matches the exam.
         /// </summary>
         string GetFullPackage(ExamInfo ei);
 
-        void RemovePackage(ExamInfo exam, bool removePackInfo);
+        void RemovePackage(ExamInfo exam, bool removePackInfo = true);
 
         IEnumerable<Tuple<Guid, int, IEnumerable<PackageEvvetia>>> GetEvvetiaReservePackage(ExamInfo exam);
 

@@ -85,10 +85,10 @@ namespace Evvetia.Voice.Client.Core.Services
                 {
                     try // claims процесс распаковки
                     {
-                        var array = Evvetia.Compress.CompressFiles.ZipDeCompress(
-                            new Evvetia.Compress.Items.DecompressArgument()
+                        var array = global::Evvetia.Compress.CompressFiles.ZipDeCompress(
+                            new global::Evvetia.Compress.Items.DecompressArgument()
                             {
-                                Source = new Evvetia.Compress.Sources.ZipFileSource(fileInfo.FullName),
+                                Source = new global::Evvetia.Compress.Sources.ZipFileSource(fileInfo.FullName),
                                 Password = password.Password
                             }).ToList();
 
@@ -99,7 +99,7 @@ namespace Evvetia.Voice.Client.Core.Services
 
                     catch (ArgumentException)
                     { }
-                    catch (Evvetia.Compress.Exceptions.BadPasswordException ex)
+                    catch (global::Evvetia.Compress.Exceptions.BadPasswordException ex)
                     {
                         state = EvvetiaArchiveState.BadPassword;
                     }

@@ -95,7 +95,7 @@ namespace Evvetia.Voice.Client.Core.Services
                         }
                         catch(Exception ex)
                         {
-                            AutofacBuilder.Get<Common.Infrastructure.ILogger>().Error(ex, true);
+                            AutofacBuilder.Get<global::Evvetia.Common.Infrastructure.ILogger>().Error(ex, true);
                         }
                         
                     }

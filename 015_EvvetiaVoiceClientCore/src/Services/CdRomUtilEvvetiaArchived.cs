@@ -1,4 +1,4 @@
-using Evvetia.Compress.Exceptions;
+using global::Evvetia.Compress.Exceptions;
 using Evvetia.Voice.Datasource;
 using System;
 using System.Threading;
@@ -50,9 +50,9 @@ namespace Evvetia.Voice.Client.Core.Services
                 try // claims процесс распаковки
                 {
                     var array = CompressFiles.ZipDeCompress(
-                        new Evvetia.Compress.Items.DecompressArgument()
+                        new global::Evvetia.Compress.Items.DecompressArgument()
                         {
-                            Source = new Evvetia.Compress.Sources.ZipFileSource(fileInfo.FullName),
+                            Source = new global::Evvetia.Compress.Sources.ZipFileSource(fileInfo.FullName),
                             Password = password.Password
                         }).ToList();
 
@@ -120,9 +120,9 @@ namespace Evvetia.Voice.Client.Core.Services
                                 if (!source.IsCancellationRequested)
                                 {
                                     var array = CompressFiles.ZipDeCompress(
-                                        new Evvetia.Compress.Items.DecompressArgument()
+                                        new global::Evvetia.Compress.Items.DecompressArgument()
                                         {
-                                            Source = new Evvetia.Compress.Sources.ZipFileSource(cdFile.FullName),
+                                            Source = new global::Evvetia.Compress.Sources.ZipFileSource(cdFile.FullName),
                                             Password = password.Password
                                         });
                                     // One archive can hold several KIMs. Entries that fail to
@@ -166,7 +166,7 @@ namespace Evvetia.Voice.Client.Core.Services
         {
             // The configured CD list is refreshed from the current drives before it is read, so
             // changed discs are picked up.
-            AutofacBuilder.Get<IConfigurator>().CdRom.SetCdRom(this.CdRomService.GetCdRomes().ToArray());
+            AutofacBuilder.Get<IConfigurator>().CdRom.SetCdRom(CdRomService.GetCdRomes().ToArray());
 
             Dictionary<string, List<byte[]>> kims;
             var result = new DecryptEvvetiaState();

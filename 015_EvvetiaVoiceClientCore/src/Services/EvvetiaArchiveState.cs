@@ -13,6 +13,9 @@ namespace Evvetia.Voice.Client.Core.Services
         [Description("Пароль к КИМ подходит")]
         Ok=0,
 
+        [Description("Пароль к КИМ подходит")]
+        Success = Ok,
+
         /// <summary>
         /// пароль не подходит
         /// </summary>

@@ -104,7 +104,7 @@ namespace Evvetia.Voice.Client.Core.Services
                     }
                     else
                     {
-                        File.Delete(i.FullFileName);
+                        System.IO.File.Delete(i.FullFileName);
                     }
                 });
             }

@@ -40,7 +40,7 @@ namespace Evvetia.Voice.Client.Core.Services
                 // but was never registered is not registered again.
                 if (!File.Exists(Path.Combine(fontDir.FullName, "segoeuil")))
                 {
-                    File.WriteAllBytes(Path.Combine(fontDir.FullName, "segoeuil"), Resources.segoeuil);
+                    File.WriteAllBytes(Path.Combine(fontDir.FullName, "segoeuil"), Properties.Resources.segoeuil);
                     var answer1 = AddFontResource(Path.Combine(fontDir.FullName, "segoeuil"));
                     // AddFontResource returns the number of fonts added; zero means registration
                     // failed.
@@ -48,7 +48,7 @@ namespace Evvetia.Voice.Client.Core.Services
                 }
                 if (!File.Exists(Path.Combine(fontDir.FullName, "Segoe_UI")))
                 {
-                    File.WriteAllBytes(Path.Combine(fontDir.FullName, "Segoe_UI"), Resources.Segoe_UI);
+                    File.WriteAllBytes(Path.Combine(fontDir.FullName, "Segoe_UI"), Properties.Resources.Segoe_UI);
                     var answer2 = AddFontResource(Path.Combine(fontDir.FullName, "Segoe_UI"));
                     isInstall |= answer2 > 0;
                 }

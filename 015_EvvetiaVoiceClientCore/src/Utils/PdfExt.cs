@@ -25,5 +25,14 @@ namespace Evvetia.Voice.Client.Core.Utils
             cell.VerticalAlignment = Element.ALIGN_TOP;
             return cell;
         }
+    
+        /// <summary>
+        /// iTextSharp 4.1.6 (the LGPL port) cannot bind a range of rows to one page; the nearest it
+        /// offers is moving a row that does not fit whole to the next page.
+        /// </summary>
+        public static void KeepRowsTogether(this PdfPTable table, int start, int end)
+        {
+            table.SplitLate = true;
+        }
     }
 }

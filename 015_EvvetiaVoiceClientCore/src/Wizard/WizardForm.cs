@@ -331,7 +331,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
             {
                 // For FCT exams the EVVETIA info is cleared, and the wizard always restarts at
                 // SelectType whatever step was saved.
-                if (Core.Loggers.Events.IsFCTExam())
+                if (Core.Loggers.Events.IsTORNETORExam())
                 {
                     Core.Loggers.Events.ClearEvvetiaInfo();
                     LoadControl(wsb.GetControl(EvvetiaWizardPresenterStepEnum.SelectType));
@@ -452,7 +452,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
             linkTech.Visible = stept == EvvetiaWizardPresenterStepEnum.Setup;
             llbl_SaveJournal.Visible = (stept == EvvetiaWizardPresenterStepEnum.EndExam && _versionConfiguration.IsUseCsp);
             _llChangeKey.Visible = stept == EvvetiaWizardPresenterStepEnum.Pincode;
-            lbl_PrepareForCheckEM.Visible = stept == EvvetiaWizardPresenterStepEnum.SelectType && Core.Loggers.Events.IsFCTExam();
+            lbl_PrepareForCheckEM.Visible = stept == EvvetiaWizardPresenterStepEnum.SelectType && Core.Loggers.Events.IsTORNETORExam();
             // The reserve-package link is offered only on SelectType, for Full-source exams, and
             // outside Omega and OGE.
             llLoadReservePack.Visible = stept == EvvetiaWizardPresenterStepEnum.SelectType && ei != null &&
@@ -889,7 +889,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
                         // The package is saved under the application data folder, in Packs,
                         // keeping its original file name.
                         var fileName = Path.Combine(GetAppFolder(), "Packs", Path.GetFileName(file.Key));
-                        Files.Core.FileManager.SaveFile(fileName, file.Value.Item1, true, false, false);
+                        global::Files.Core.FileManager.SaveFile(fileName, file.Value.Item1, true, false, false);
                         PackageMetadata pm = null;
                         using (var fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                         {
@@ -975,7 +975,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
                         {
                             var pathReservePackage =
                                 Path.Combine(_fullPackageManager.ReservePackageFolder, Path.GetFileName(file.Key));
-                            Files.Core.FileManager.SaveFile(pathReservePackage, file.Key, true, false, true);
+                            global::Files.Core.FileManager.SaveFile(pathReservePackage, file.Key, true, false, true);
                             var md5 = _fullPackageManager.GetFullPackageFileMd5(pathReservePackage);
                             // The reserve package is recorded only when the package check passes
                             // and a file hash could be computed. Otherwise exam info is left

@@ -17,6 +17,10 @@ namespace Evvetia.Entities.Packages
         Listening = 3,
 
         [Description("КЕГЭ")]
-        KEGE = 4
+        KEGE = 4,
+        [Description("Видеозапись ответов")]
+        AnswerVideoFull = 5,
+        [Description("Ответы станции записи")]
+        VoyageAnswerFull = 6
     }
 }

@@ -163,7 +163,9 @@ namespace Evvetia.Voice.Datasource.Data
         public DateTime KeyUploadTime { get; set; }
 
         public KeyLoadStatus Status =>
-            SymmetricKey != null || (KeyPassword != null && KeyPassword.Length > 0) ? KeyLoadStatus.KeyLoaded : KeyLoadStatus.NotLoaded;
+            SymmetricKey != null ? KeyLoadStatus.KeyLoaded
+            : KeyPassword != null && KeyPassword.Length > 0 ? KeyLoadStatus.Password
+            : KeyLoadStatus.NotLoaded;
     }
 
     /// <summary>

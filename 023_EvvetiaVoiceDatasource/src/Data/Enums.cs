@@ -8,7 +8,6 @@ namespace Evvetia.Voice.Datasource.Data
     /// </summary>
     public enum WizardPresenterStepEnum
     {
-        None = 0,
         CheckAuditorium,
         CheckRequirements,
         KEYS,
@@ -55,7 +54,10 @@ namespace Evvetia.Voice.Datasource.Data
         Setup,
         LoadEvvetia,
         InfoNewScan,
-        ExamInfo
+        ExamInfo,
+
+        // No step is registered under it, so it must not come first: start-up begins at the first step
+        None = 1000
     }
 
     /// <summary>

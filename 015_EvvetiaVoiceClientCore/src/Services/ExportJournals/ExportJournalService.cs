@@ -155,7 +155,7 @@ namespace Evvetia.Voice.Client.Core.Services.ExportJournals
             try
             {
                 // The file name comes from the report itself, not from CreateNameFile.
-                FileManager.SaveFile(Path.Combine(fullFilePath, report.GetReportName()), _serializer.Serialize(report), true, false, true);
+                global::Files.Core.FileManager.SaveFile(Path.Combine(fullFilePath, report.GetReportName()), _serializer.Serialize(report), true, false, true);
             }
             catch (Exception e)
             {

@@ -396,7 +396,7 @@ namespace Evvetia.Voice.Client.Core.Services.ExportJournals
             {
                 // The report name comes from the act itself, and the file is placed in the
                 // per-exam folder built in Export.
-                Files.Core.FileManager.SaveFile(Path.Combine(folder, act.GetReportName()), Serializer.Serialize(act));
+                global::Files.Core.FileManager.SaveFile(Path.Combine(folder, act.GetReportName()), Serializer.Serialize(act));
             }
             catch (Exception ex)
             {

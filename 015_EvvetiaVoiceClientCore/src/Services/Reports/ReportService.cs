@@ -29,7 +29,7 @@ namespace Evvetia.Voice.Client.Core.Services.Reports
 			_headerFont = new Font(baseFont, 14, Font.BOLD);
 			_boldFont = new Font(baseFont, 10, Font.BOLD);
 			_regularFont = new Font(baseFont, 10);
-			_singFont = new Font(baseFont, 6, Font.NORMAL, FpBaseColor.GRAY);
+			_singFont = new Font(baseFont, 6, Font.NORMAL, FpBaseColor.Gray);
 			_cellHeaderFont = new Font(baseFont, 9, Font.BOLD);
 		}
 
@@ -84,7 +84,7 @@ namespace Evvetia.Voice.Client.Core.Services.Reports
 			tableHeader.AddCell(new PdfPHeaderCell() { Phrase = new Phrase("к флеш-накопителю с ответами участников экзамена", _headerFont), HorizontalAlignment = Element.ALIGN_CENTER, Border = Rectangle.NO_BORDER });
 			tableHeader.AddCell(new PdfPHeaderCell() { Phrase = new Phrase("по устному иностранному языку", _headerFont), HorizontalAlignment = Element.ALIGN_CENTER, Border = Rectangle.NO_BORDER });
 
-			var spaceCell = new PdfPCell(new Phrase(Chunk.NEWLINE)) { Border = Rectangle.NO_BORDER };
+			var spaceCell = new PdfPCell(new Phrase(Chunk.Newline)) { Border = Rectangle.NO_BORDER };
 			tableHeader.AddCell(spaceCell);
 			// Header values come from the first distinct region, station and date combination;
 			// packages from other combinations are still counted below but not named. Throws if
@@ -200,9 +200,9 @@ namespace Evvetia.Voice.Client.Core.Services.Reports
 			table.AddCell(new Phrase($"/", _regularFont));
 			table.AddCell(cell);
 			table.AddCell(cell);
-			table.AddCell(new PdfPCell(sing) { VerticalAlignment = PdfPCell.ALIGN_TOP, HorizontalAlignment = PdfPCell.ALIGN_CENTER, BorderColor = FpBaseColor.BLACK, Border = PdfPCell.TOP_BORDER });
+			table.AddCell(new PdfPCell(sing) { VerticalAlignment = PdfPCell.ALIGN_TOP, HorizontalAlignment = PdfPCell.ALIGN_CENTER, BorderColor = FpBaseColor.Black, Border = PdfPCell.TOP_BORDER });
 			table.AddCell(cell);
-			table.AddCell(new PdfPCell(fio) { VerticalAlignment = PdfPCell.ALIGN_TOP, HorizontalAlignment = PdfPCell.ALIGN_CENTER, BorderColor = FpBaseColor.BLACK, Border = PdfPCell.TOP_BORDER });
+			table.AddCell(new PdfPCell(fio) { VerticalAlignment = PdfPCell.ALIGN_TOP, HorizontalAlignment = PdfPCell.ALIGN_CENTER, BorderColor = FpBaseColor.Black, Border = PdfPCell.TOP_BORDER });
 		}
 
 		private void AddAnswersPage(Document doc, IEnumerable<Data.Transfer.Enities.DataPackage> packages)

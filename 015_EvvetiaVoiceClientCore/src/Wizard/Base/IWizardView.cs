@@ -32,7 +32,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Base
         /// showMessages set to false allows a silent check that only reports whether the form is
         /// valid.
         /// </summary>
-        bool ValidateForm(bool showMessages);
+        bool ValidateForm(bool showMessages = false);
 
         void SetStepCompleted(bool completed);
 

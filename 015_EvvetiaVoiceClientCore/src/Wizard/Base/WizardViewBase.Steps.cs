@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Evvetia.Common.Infrastructure;
 using Evvetia.Voice.Client.Core.Services;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
+using Evvetia.Voice.Client.Core.Wizard.Workflow.Base;
 using AutofacBuilder = Evvetia.Common.AutofacImpl.AutofacBuilder;
 
 namespace Evvetia.Voice.Client.Core.Wizard.Base
@@ -71,5 +72,9 @@ namespace Evvetia.Voice.Client.Core.Wizard.Base
         public virtual void OnClosing()
         {
         }
+
+        protected void DoInvoke(Action action) => global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, action);
+
+        protected void DoBeginInvoke(Action action) => global::Evvetia.Common.Extensions.EnumExtensions.DoBeginInvoke(this, action);
     }
 }

@@ -61,7 +61,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Base
         {
             // Resolved from the container on the first read and then reused for the life of the
             // view.
-            get { return _applicationConfiguration ?? (_applicationConfiguration = AutofacBuilder.Resolve<IApplicationConfiguration>()); }
+            get { return _applicationConfiguration ?? (_applicationConfiguration = AutofacBuilder.Get<IApplicationConfiguration>()); }
         }
 
         public virtual bool PackWorkedFilesOnSwitchToStep(IWizardStep step)

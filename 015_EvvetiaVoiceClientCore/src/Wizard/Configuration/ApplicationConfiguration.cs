@@ -15,6 +15,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
     using Evvetia.Compress.Outputs;
     using Evvetia.Compress.Sources;
     using Evvetia.Extension;
+    using global::Evvetia.Files.Core;
     using Evvetia.Voice.Client.Core.Core.VersionConfiguration;
     using Evvetia.Voice.Client.Core.Services;
     using Evvetia.Voice.Client.Core.Wizard.Dialogs;

@@ -19,6 +19,7 @@ using Evvetia.Voice.Client.Core.Core.Loggers;
 using Evvetia.Voice.Client.Core.Core.VersionConfiguration;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Data;
+using StageExam = Evvetia.Voice.Client.Core.Wizard.Configuration.ProcessExam;
 
 namespace Evvetia.Voice.Client.Core.Wizard.Configuration
 {

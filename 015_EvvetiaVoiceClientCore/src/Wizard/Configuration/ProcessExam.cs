@@ -10,6 +10,10 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
 		[Description("Подготовка")]
 		Preparation,
 		[Description("Сдача экзамена")]
-		Exam
+		Exam,
+		/// <summary>
+		/// Подготовка, в которой идет тестовая запись
+		/// </summary>
+		Test = Preparation
 	}
 }

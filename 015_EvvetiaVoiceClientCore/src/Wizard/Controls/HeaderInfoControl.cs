@@ -40,7 +40,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
 		/// </summary>
 		public bool Bind()
 		{
-			var examInfo = Events.GetAuditoriumInfo();
+			var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
 
 			if (examInfo == null || examInfo.AuditoriumInfo == null)
 				return false;

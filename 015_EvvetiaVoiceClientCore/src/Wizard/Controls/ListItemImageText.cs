@@ -19,7 +19,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
         public ListItemImageText()
         {
             InitializeComponent();
-            label1.Image = Resources.task_circle;
+            label1.Image = Properties.Resources.task_circle;
             label5.Paint += label5_Paint;
         }
 

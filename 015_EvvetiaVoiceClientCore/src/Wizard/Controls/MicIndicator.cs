@@ -42,7 +42,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
                 return;
             }
 
-            var z = ColorSchema == ColorSchemaEnum.White ? Resources.mic_07 : Resources.mic_10;
+            var z = ColorSchema == ColorSchemaEnum.White ? Properties.Resources.mic_07 : Properties.Resources.mic_10;
             var point = new Point((Width - z.Width) / 2 + 1, (Height - z.Height) / 2);
             e.Graphics.DrawImage(z, new Rectangle(point, z.Size));
 

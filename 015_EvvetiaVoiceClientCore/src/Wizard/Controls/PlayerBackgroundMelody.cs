@@ -255,7 +255,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
             {
                 return;
             }
-            pnImage.BackgroundImage = Resources.OK2_24;
+            pnImage.BackgroundImage = Properties.Resources.OK2_24;
         }
         #endregion
 
@@ -266,7 +266,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
             {
                 return;
             }
-            pnImage.BackgroundImage = Resources.ok1_24;
+            pnImage.BackgroundImage = Properties.Resources.ok1_24;
         }
         #endregion 
 
@@ -292,7 +292,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
             AppManager.Instance.Invoke(() =>
             {
                 SelectMelody = false;
-                pnImage.BackgroundImage = Resources.ok1_24;
+                pnImage.BackgroundImage = Properties.Resources.ok1_24;
                 btnCommand.ButtonCommand = ButtonCommandPanel.ButtonCommandEnum.Play;
             });
         }
@@ -302,9 +302,9 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
             SelectMelody = true;
 
             // A player whose image has been cleared to null keeps no image.
-            if (pnImage.BackgroundImage != null && pnImage.BackgroundImage != Resources.OK2_32)
+            if (pnImage.BackgroundImage != null && pnImage.BackgroundImage != Properties.Resources.OK2_32)
             { 
-                pnImage.BackgroundImage = Resources.OK2_32;
+                pnImage.BackgroundImage = Properties.Resources.OK2_32;
             }
         }
         #endregion
@@ -315,7 +315,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
         {
             SelectMelody = false;
             prgBar.Value = 0;
-            pnImage.BackgroundImage = Resources.ok1_24;
+            pnImage.BackgroundImage = Properties.Resources.ok1_24;
             btnCommand.ButtonCommand = ButtonCommandPanel.ButtonCommandEnum.Play;
         }
 
@@ -370,7 +370,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
             // pnImage
             // 
             pnImage.BackColor = Color.Transparent;
-            pnImage.BackgroundImage = Resources.ok1_24;
+            pnImage.BackgroundImage = Properties.Resources.ok1_24;
             pnImage.BackgroundImageLayout = ImageLayout.Center;
             pnImage.Dock = DockStyle.Left;
             pnImage.Location = new Point(0, 0);

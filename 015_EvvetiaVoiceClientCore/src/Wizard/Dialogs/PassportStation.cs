@@ -13,6 +13,7 @@ using Evvetia.Voice.Client.Core.Core.Loggers;
 using Evvetia.Voice.Client.Core.Core.VersionConfiguration;
 using Evvetia.Voice.Client.Core.Services;
 using Evvetia.Voice.Client.Core.Services.ExportJournals;
+using Evvetia.Voice.Client.Core.Wizard.Controls;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Data;
 using System;
@@ -120,7 +121,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             {
                 // Replaces the number hint with a generated name, so the number check in
                 // FormCorrect passes unless the user types the hint text back in.
-                tb_Number.Text = _exportPassport.PassportName(Events.GetAuditoriumInfo());
+                tb_Number.Text = _exportPassport.PassportName(Core.Loggers.Events.GetAuditoriumInfo());
             }
             ResetAllChecks();
         }
@@ -269,9 +270,9 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             var passportData = new PassportData
             {
                 Number = tb_Number.Text.Trim(),
-                Region = Events.GetAuditoriumInfo().AuditoriumInfo.RegionCode,
+                Region = Core.Loggers.Events.GetAuditoriumInfo().AuditoriumInfo.RegionCode,
                 RegionName = RegionName(),
-                StationCode = Events.GetAuditoriumInfo().AuditoriumInfo.StationCode,
+                StationCode = Core.Loggers.Events.GetAuditoriumInfo().AuditoriumInfo.StationCode,
                 QualityDisplay = GetCheckboxTag(pn_QualityDisplay),
                 QualityMelody = GetCheckboxTag(pn_QualityMelody),
                 QualitySpeak = GetCheckboxTag(pn_QualitySpeak),
@@ -311,7 +312,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
                 {
                     try
                     {
-                        await _exportPassport.Export(passportData, Events.GetAuditoriumInfo(),
+                        await _exportPassport.Export(passportData, Core.Loggers.Events.GetAuditoriumInfo(),
                             driveDialog.SelectedDrive);
                     }
                     catch (Exception er)
@@ -362,7 +363,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
         /// </summary>
         private string RegionName()
         {
-            ExamInfo info = Events.GetAuditoriumInfo();
+            ExamInfo info = Core.Loggers.Events.GetAuditoriumInfo();
             // For a numeric region code, the "00" format pads it to two digits, so region 7
             // becomes "07 - " followed by the region name.
             return $"{info.AuditoriumInfo.RegionCode:00} - {info.AuditoriumInfo.GetRegionName()}";

@@ -228,7 +228,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                                 tiemCount = AutofacBuilder.Get<IEvvetiaDataService>().Container.SelectedVariant.GetOvzDuration();
                                 if (tiemCount == 0)
                                 {
-                                    tiemCount = Events.GetAuditoriumInfo().SubjectCode.ExamTime;
+                                    tiemCount = Core.Loggers.Events.GetAuditoriumInfo().SubjectCode.ExamTime;
                                 }
                             }
 

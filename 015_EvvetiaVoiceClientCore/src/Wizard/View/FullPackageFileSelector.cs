@@ -368,7 +368,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             CheckRuleResult result;
 
             //выводим ошибку, если подложили чужой архив 
-            var examInfo = Loggers.Events.GetAuditoriumInfo();
+            var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
 
             // The station's date, region, station and subject are compared against the package,
             // and useReservePack tells the validator which kind of package to expect.
@@ -447,7 +447,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
         private static Item InvalidFormat(KeyValuePair<string, FullPackageMetadata> file)
         {
-            var examInfo = Loggers.Events.GetAuditoriumInfo();
+            var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
             // The format pads numeric codes for the hotline report, so region 5 shows as "05" and,
             // below, station 77 as "0077".
             var regionName = string.Format("{0:00} - {1}", examInfo.AuditoriumInfo.RegionCode, examInfo.AuditoriumInfo.RegionCode.GetRegionName());

@@ -62,7 +62,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 			var message = new System.Text.StringBuilder();
 
 			// Only Empty counts as not loaded, so both a file key and a password key pass.
-			if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == Crypto.Interfaces.KeyLoadStatus.Empty)
+			if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == global::Evvetia.Crypto.Interfaces.KeyLoadStatus.Empty)
 				message.Append("Необходимо загрузить ключ доступа к ЭМ\n");
 
 			var examInfo = Loggers.Events.GetAuditoriumInfo();
@@ -139,7 +139,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 			//Данная проверка нужна для станции ОЭ
 			if (Loggers.Events.IsInternet())
 			{
-				Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+				global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 				{
 					_flpMain.Controls.Clear();
 					_flpMain.Controls.Add(UIUtility.CreateRowItem("Чтение интернет-пакета...", Color.Black, Enum.ImageType.Find));
@@ -165,7 +165,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
 					if (fullPackageMetadata == null)
 					{
-						Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+						global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 						{
 							_flpMain.Controls.Clear();
 							var action = isLoadKey ? "" : " по паролю";
@@ -188,7 +188,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 			Logger.Info(string.Format("Загрузка ключа по пути {0}", fileName));
 			
 
-			Common.Extensions.EnumExtensions.DoInvoke(this, () => { 
+			global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () => { 
 				_flpMain.Controls.Clear();
 				_flpMain.Controls.Add(UIUtility.CreateRowItem("Загрузка ключа ...", Color.Black, Enum.ImageType.Find));
 			});
@@ -197,7 +197,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 			System.Threading.Thread.Sleep(500);
 			// Перезапись ключа
 			
-			Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+			global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 			{
 				Logger.Info(string.Format("Начало перезаписи ключа"));
 
@@ -271,12 +271,12 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 		/// </summary>
 		public void RefreshKeyUploadStatus()
 		{
-			Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+			global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 			{
 				AppConfigContainer.RefreshKey();
 				IEnumerable<EvvetiaValidatorMessage> errors = AppConfigContainer.GetErrors();
 				_flpMain.Controls.Clear();
-				if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == Crypto.Interfaces.KeyLoadStatus.Empty)
+				if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == global::Evvetia.Crypto.Interfaces.KeyLoadStatus.Empty)
 				{
 					string mes = string.Empty;
 					// Key metadata is added only when some error is neither ActualDate nor
@@ -290,13 +290,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 						$"Ключ доступа к ЭМ не загружен: {AppConfigContainer.GetKeyFileName()}{mes}",
 						Color.Red, Enum.ImageType.Bad));
 				}
-				else if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == Crypto.Interfaces.KeyLoadStatus.Success)
+				else if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == global::Evvetia.Crypto.Interfaces.KeyLoadStatus.Success)
 				{
 					_flpMain.Controls.Add(UIUtility.CreateRowItem(
 						$"Ключ доступа к ЭМ загружен: {AppConfigContainer.GetKeyFileName()}.{UIUtility.GetMessageKeyMetadata()}",
 						Color.Black, Enum.ImageType.Good));
 				}
-				else if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == Crypto.Interfaces.KeyLoadStatus.Password)
+				else if (AppConfigContainer.IsKeyToDecryptEvvetiaLoad() == global::Evvetia.Crypto.Interfaces.KeyLoadStatus.Password)
 				{
 					_flpMain.Controls.Add(UIUtility.CreateRowItem(
 						$"Ключ по паролю загружен: {AppConfigContainer.GetKeyFileName()}",
@@ -342,7 +342,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 				{
 					if (IsFullPackageOk(isLoadKey:false))
 					{
-						Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+						global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 						{
 							var result = OnCheckPassword(fd.OpenFile().ReadFully(false), fd.FileName);
 							// A non-null result is an error and is shown as two rows. With a null
@@ -363,7 +363,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
 		public void RefreshAuditorium(ExamInfo examInfo)
 		{
-			Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+			global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 			{
 				if (examInfo != null && examInfo.AuditoriumInfo != null)
 				{
@@ -387,7 +387,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
 		public void SetAuditoriumEnable(bool enable)
 		{
-			Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+			global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 			{
 				tb_AuditoriumCode.Enabled = enable;
 			}); 
@@ -405,7 +405,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 		/// </summary>
 		private void tb_AuditoriumCode_Validated(object sender, EventArgs e)
 		{
-			Common.Extensions.EnumExtensions.DoInvoke(this, () =>
+			global::Evvetia.Common.Extensions.EnumExtensions.DoInvoke(this, () =>
 			{
 				OnAuditoriumCodeChanged(tb_AuditoriumCode.Value);
 			}); 

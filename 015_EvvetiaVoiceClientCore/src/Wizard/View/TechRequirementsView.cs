@@ -110,7 +110,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             // AppData.
             VisibleChanged += (s, e) =>
             {
-                var examInfo = Events.GetAuditoriumInfo();
+                var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
                 this.Enabled = true;
                 lbl_SelectContainerText.Visible = false;
                 btn_CheckCdRom.BorderColor = examInfo != null && !examInfo.EvvetiaSourceIsAppData
@@ -167,7 +167,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         /// </summary>
         private bool IsRegion()
         {
-            return Events.GetAuditoriumInfo()!=null && !_notRegionsCodes.Contains(Events.GetAuditoriumInfo().AuditoriumInfo.RegionCode);
+            return Core.Loggers.Events.GetAuditoriumInfo()!=null && !_notRegionsCodes.Contains(Core.Loggers.Events.GetAuditoriumInfo().AuditoriumInfo.RegionCode);
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             {
                 lbl_CdRomInfo.Text = "Загрузка КИМ";
                 btn_CheckCdRom.Text = "Загрузить";
-                var examInfo = Events.GetAuditoriumInfo();
+                var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
                 var loadedEvvetia = examInfo.LoadedEvvetia;
                 if (loadedEvvetia != null && EvvetiaIsExists(loadedEvvetia))
                 {
@@ -199,7 +199,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
                 // The VisibleChanged handler reads this flag to choose the button border colour.
                 examInfo.EvvetiaSourceIsAppData = true;
-                Events.SaveAuditoriumInfo(examInfo);
+                Core.Loggers.Events.SaveAuditoriumInfo(examInfo);
             }
             else
             {
@@ -208,11 +208,11 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                 btn_CheckCdRom.Text = "Проверить";
                 // An empty drive name makes SetCdRom report the stored EvvetiaSourcePath without
                 // saving anything.
-                SetCdRom(Events.GetAuditoriumInfo().EvvetiaSourcePath != null, string.Empty);
-                var examInfo = Events.GetAuditoriumInfo();
+                SetCdRom(Core.Loggers.Events.GetAuditoriumInfo().EvvetiaSourcePath != null, string.Empty);
+                var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
                 examInfo.LoadedEvvetia = null;
                 examInfo.EvvetiaSourceIsAppData = false;
-                Events.SaveAuditoriumInfo(examInfo);
+                Core.Loggers.Events.SaveAuditoriumInfo(examInfo);
             }
         }
 
@@ -279,17 +279,17 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         /// <returns>true -если данные валидны, false - если есть ошибка</returns>
         public override bool ValidateForm(bool showMessages)
         {
-            var examInfo = Events.GetAuditoriumInfo();
+            var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
             var sbError = new StringBuilder();
             #region Преферки
-            if (Events.GetAuditoriumInfo() == null || Events.GetAuditoriumInfo().SystemDateSuccess != true)
+            if (Core.Loggers.Events.GetAuditoriumInfo() == null || Core.Loggers.Events.GetAuditoriumInfo().SystemDateSuccess != true)
                 sbError.Append("Не подтверждена корректность системного времени\n");
 
-            if (Events.GetAuditoriumInfo() == null || (Events.GetAuditoriumInfo().FullPackage == null && Events.IsInternet()))
+            if (Core.Loggers.Events.GetAuditoriumInfo() == null || (Core.Loggers.Events.GetAuditoriumInfo().FullPackage == null && Core.Loggers.Events.IsInternet()))
                 sbError.Append("Необходимо загрузить интернет-пакет\n");
             // Find means the download is still running. This blocks the step even if FullPackage
             // is already set.
-            if (img_FullPackage.ImageType == ImageType.Find && Events.IsInternet())
+            if (img_FullPackage.ImageType == ImageType.Find && Core.Loggers.Events.IsInternet())
             {
                 sbError.Append("Необходимо дождаться завершения загрузки интернет-пакета\n");
             }
@@ -299,7 +299,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             {
                 if(UseCsp || !IsRegion())
                 {
-                    if ((!_configurator.CdRom.IsCdRomSelected && Events.IsCd()))
+                    if ((!_configurator.CdRom.IsCdRomSelected && Core.Loggers.Events.IsCd()))
                     {
                         sbError.Append("Не указан источник КИМ\n");
                     }
@@ -321,7 +321,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                 sbError.Append("Не пройдена проверка аудиооборудования\n");
             if (!examInfo.TestEvvetiaShow)
                 sbError.Append("Не пройдена проверка качества отображения КИМ\n");
-            var package = AutofacImpl.AutofacBuilder.Get<ICertificatePackageService>()
+            var package = global::Evvetia.Common.AutofacImpl.AutofacBuilder.Get<ICertificatePackageService>()
                 .GetCertPackage(examInfo.AuditoriumInfo.RegionCode);
             if (package == null)
                 sbError.Append("Необходимо загрузить пакет сертификатов РЦОИ\n");
@@ -344,7 +344,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
             #endregion
 
-            if (sbError.Length > 0 && !Events.IsTORNETORExam())
+            if (sbError.Length > 0 && !Core.Loggers.Events.IsTORNETORExam())
             {
                 // The header is inserted only after all checks run, so the listed items keep their
                 // order.
@@ -369,13 +369,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                 lbCdRomMessageError.ForeColor = Color.FromName( "242; 242; 242");
                 CdRomToState(ImageType.Good,
                     string.Format("Проверка привода CD-ROM {0} успешно завершена.",
-                        cdRom==string.Empty? Events.GetAuditoriumInfo().EvvetiaSourcePath: cdRom));
+                        cdRom==string.Empty? Core.Loggers.Events.GetAuditoriumInfo().EvvetiaSourcePath: cdRom));
                 comboBoxCdRom.Visible = false;
                 if (!string.IsNullOrEmpty(cdRom))
                 {
-                    var examInfo = Events.GetAuditoriumInfo();
+                    var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
                     examInfo.EvvetiaSourcePath = cdRom;
-                    Events.SaveAuditoriumInfo(examInfo);
+                    Core.Loggers.Events.SaveAuditoriumInfo(examInfo);
                 }
             }
             // Written on both success and failure, so a failed check clears an earlier selection.
@@ -632,7 +632,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         /// </summary>
         private void SwitchCdRomToState(ImageType state, string message)
         {
-            if (Events.IsUsb())
+            if (Core.Loggers.Events.IsUsb())
                 state = ImageType.Good;
             SwitchToState(state, message, img_CdRom, lbl_CdRomStatus, lbl_CdRomMessage, null, lbl_CdRomInfo);
         }
@@ -819,7 +819,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             TaskPool.WorkItem(() => _datasource.SaveJournal(ActionEnum.CdRomCheck.Set()));
             if (!UseCsp && IsRegion())
             {
-                var examInfo = Events.GetAuditoriumInfo();
+                var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
                 OnCopyEvvetiaArchive(examInfo.ExamDateDate, examInfo.SubjectCode, examInfo.WaveCode >= 90 ? (int?) null : (int?) examInfo.AuditoriumInfo.RegionCode);
             }
             else
@@ -916,10 +916,10 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                     img_ActivationCode.SetImage(ImageType.Good);
                     img_ActivationCode.ImageType = ImageType.Good;
                     lb_ActivationCodeStatus.Text = "Выполнено";
-                    var examInfo = Events.GetAuditoriumInfo();
+                    var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
                     examInfo.AuditoriumInfo.IsChange = true;
                     examInfo.ActivatiCodeState = true;
-                    Events.SaveAuditoriumInfo(examInfo);
+                    Core.Loggers.Events.SaveAuditoriumInfo(examInfo);
                 }
             }
         }
@@ -1044,7 +1044,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         /// </summary>
         public void RefreshStatePassport()
         {
-            var examInfo = Events.GetAuditoriumInfo();
+            var examInfo = Core.Loggers.Events.GetAuditoriumInfo();
             // IsChange is set when the activation-code report is saved. It clears IsPassport and
             // StatePassport and persists them, so ValidateForm will demand a new passport.
             // IsChange itself is not cleared here.
@@ -1054,7 +1054,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                 imgPassport.ImageType = ImageType.Warning;
                 examInfo.IsPassport = false;
                 examInfo.StatePassport = 0;
-                Events.SaveAuditoriumInfo(examInfo);
+                Core.Loggers.Events.SaveAuditoriumInfo(examInfo);
                 LockedProtocol();
                 lb_Passport.Text = "Ожидание";
             }
@@ -1118,8 +1118,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         /// </summary>
         public void RefreshStateActiveCode()
         {
-            if (string.IsNullOrEmpty(Events.GetAuditoriumInfo().ActivationCode)
-                || !Events.GetAuditoriumInfo().ActivatiCodeState)
+            if (string.IsNullOrEmpty(Core.Loggers.Events.GetAuditoriumInfo().ActivationCode)
+                || !Core.Loggers.Events.GetAuditoriumInfo().ActivatiCodeState)
             {
                 img_ActivationCode.SetImage(ImageType.Warning);
                 img_ActivationCode.ImageType = ImageType.Warning;
@@ -1127,7 +1127,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             }
             else
             {
-                SetActivationCode(Events.GetAuditoriumInfo().ActivationCode);
+                SetActivationCode(Core.Loggers.Events.GetAuditoriumInfo().ActivationCode);
                 img_ActivationCode.SetImage(ImageType.Good);
                 img_ActivationCode.ImageType = ImageType.Good;
                 lb_ActivationCodeStatus.Text = "Выполнено";
@@ -1163,7 +1163,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                                     img_TestRecord.ImageType == ImageType.Good &&
                                     img_CertPackage.ImageType == ImageType.Good && imgDateStatus.ImageType == ImageType.Good
                                     && (img_FullPackage.ImageType == ImageType.Good
-                                        || !Events.IsInternet())
+                                        || !Core.Loggers.Events.IsInternet())
                                     && (!UseCsp || img_Csp.ImageType == ImageType.Good);
 
                 cmdPassport.Enabled = computerReady;

@@ -4,6 +4,7 @@ using Evvetia.Common;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Helper;
 using Evvetia.Common.Infrastructure;
+using Evvetia.Common.Services;
 
 namespace Evvetia.Voice.Client.Core.Core.Common.AppEnvironments
 {
@@ -18,13 +19,13 @@ namespace Evvetia.Voice.Client.Core.Core.Common.AppEnvironments
 
         public void Restart()
         {
-            SingleInstance.CloseMutex();
+            SingleRun.Dispose();
             Application.Restart();
         }
 
         public void Exit()
         {
-            SingleInstance.CloseMutex();
+            SingleRun.Dispose();
             Application.Exit();
         }
 

@@ -163,7 +163,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs.MVP
                         // The file is copied into the package folder under its own name.
                         // FileMd5Hash is taken from the saved copy, while DataMd5Hash comes from
                         // the package metadata.
-                        var saveResult = Files.Core.FileManager.SaveFile(Path.Combine(VoiceApplicationContainer.Instance.FullPackageManager.FullPackageFolder, Path.GetFileName(fileData.Key)), fileData.Key, true);
+                        var saveResult = global::Files.Core.FileManager.SaveFile(Path.Combine(VoiceApplicationContainer.Instance.FullPackageManager.FullPackageFolder, Path.GetFileName(fileData.Key)), fileData.Key, true);
 
                         var fullpackage = new FullPackage
                         {

@@ -20,7 +20,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Interfaces
         /// <summary>
         /// Controls whether the reading thread is stopped.
         /// </summary>
-        void BreakThread(bool breakThread);
+        void BreakThread(bool breakThread = true);
 
         void ClearProcess();
 

@@ -274,7 +274,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
                     var pack = fileSelector.Files.First();
                     try
                     {
-                        var result = FileManager.SaveFile(Path.Combine(_fullPackageManager.FullPackageFolder, Path.GetFileName(pack.Key)), pack.Key, true, false, true);
+                        var result = global::Files.Core.FileManager.SaveFile(Path.Combine(_fullPackageManager.FullPackageFolder, Path.GetFileName(pack.Key)), pack.Key, true, false, true);
                         var fullPack = new FullPackage()
                         {
                             FullPackageFileName = Path.GetFileName(pack.Key),

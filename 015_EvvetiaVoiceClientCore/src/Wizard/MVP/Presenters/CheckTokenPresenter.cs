@@ -145,7 +145,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
       _evvetiaValidatorService.Message += _evvetiaValidatorService_Message;
       // When a package arrives through the wizard form, the package info and view are reloaded so
       // the step matches what is now on disk.
-      this.WizardForm.OnEvvetiaPackageLoaded +=new EvvetiaPackageLoaded(View_OnPackageLoaded);
+      WizardForm.OnEvvetiaPackageLoaded +=new EvvetiaPackageLoaded(View_OnPackageLoaded);
     }
 
     /// <summary>

@@ -228,7 +228,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
         private void StartOrganizatorArm()
         {
             Events.IsOrganizatorStarted = true;
-            EnvironmentService.AsyncRun(() => Datasource.SaveJournal(LoggerLournalExtensions.Set(Common.Infrastructure.Enums.ActionEnum.StartOrginazator)));
+            EnvironmentService.AsyncRun(() => Datasource.SaveJournal(LoggerLournalExtensions.Set(global::Evvetia.Common.Infrastructure.Enums.ActionEnum.StartOrginazator)));
             ToNextStep();
         }
 

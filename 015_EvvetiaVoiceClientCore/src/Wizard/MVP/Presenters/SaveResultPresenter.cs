@@ -102,8 +102,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
             _examRecorderImpl.Dispose();
             base.DisplayStep();
             string infoStr = _versionConfiguration.IsOmega() 
-                ? Resources.SaveResultView_InfoOmega
-                : Resources.SaveResultView_Info;
+                ? Properties.Resources.SaveResultView_InfoOmega
+                : Properties.Resources.SaveResultView_Info;
 
             View.SetInfoText(infoStr);
         }
@@ -137,7 +137,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
 
             string folder = audInfo.GetExamFolderName(_environmentSpecialFolder.RecordPath);
 
-            if (File.Exists(Path.Combine(folder, "header.xd")))
+            if (System.IO.File.Exists(Path.Combine(folder, "header.xd")))
             {
                 Exam = _examRecorderImpl.LoadExam(folder, false);
 
@@ -498,7 +498,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
                     if (i.IsDirectory)
                         Directory.Delete(i.FullFileName, true);
                     else
-                        File.Delete(i.FullFileName);
+                        System.IO.File.Delete(i.FullFileName);
                 });
             }
             catch (Exception e)

@@ -49,7 +49,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
 
             // The view is built from its type by a factory; if the result is not a UserControl,
             // View, Logger and WizardType all stay null.
-            var factory = ViewFactory.CreateObjectFactory(form);
+            var factory = global::Evvetia.Common.MVP.Wizard.ViewFactory.CreateObjectFactory(form);
 
             CurrentView = factory() as UserControl;
 

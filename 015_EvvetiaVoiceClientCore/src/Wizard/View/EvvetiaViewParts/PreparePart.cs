@@ -160,7 +160,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
 
         private void bt_Click(int variant)
         {
-            AutofacBuilder.Get<Common.Infrastructure.ILogger>().Info("Выбран вариант картинки - " + variant);
+            AutofacBuilder.Get<global::Evvetia.Common.Infrastructure.ILogger>().Info("Выбран вариант картинки - " + variant);
 
             // Buttons are grayed before the event is raised, so handlers see them already grayed.
             this.GrayButtons();
@@ -294,7 +294,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
                 catch (Exception ex)
                 {
                     // Errors are logged and the animation ends.
-                    AutofacBuilder.Get<Common.Infrastructure.ILogger>().Error(ex);
+                    AutofacBuilder.Get<global::Evvetia.Common.Infrastructure.ILogger>().Error(ex);
                 }
             });
         }

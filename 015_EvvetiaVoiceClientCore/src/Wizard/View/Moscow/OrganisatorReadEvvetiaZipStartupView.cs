@@ -32,7 +32,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
         {
             TreeVisual(false);
 
-            btn_KeyUpload.Image = Resources.StartExam_64;
+            btn_KeyUpload.Image = Properties.Resources.StartExam_64;
 
             lb_errorMessage.Text = string.Empty;
 

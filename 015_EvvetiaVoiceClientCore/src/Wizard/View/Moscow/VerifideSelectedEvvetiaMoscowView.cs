@@ -165,7 +165,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
             // 
             // cmdCorrect
             // 
-            this.cmdCorrect.BackgroundImage = Resources.button_over_32;
+            this.cmdCorrect.BackgroundImage = Properties.Resources.button_over_32;
             this.cmdCorrect.Dock = DockStyle.Left;
             this.cmdCorrect.FlatStyle = FlatStyle.Flat;
             this.cmdCorrect.Font = new Font("Segoe UI", 20F, FontStyle.Bold, GraphicsUnit.Pixel);
@@ -182,7 +182,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
             // panel16
             // 
             this.panel16.BackColor = Color.Transparent;
-            this.panel16.BackgroundImage = Resources.task_circle;
+            this.panel16.BackgroundImage = Properties.Resources.task_circle;
             this.panel16.BackgroundImageLayout = ImageLayout.None;
             this.panel16.Controls.Add(this.label10);
             this.panel16.Location = new Point(20, 107);
@@ -205,7 +205,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
             // panel17
             // 
             this.panel17.BackColor = Color.Transparent;
-            this.panel17.BackgroundImage = Resources.task_circle;
+            this.panel17.BackgroundImage = Properties.Resources.task_circle;
             this.panel17.BackgroundImageLayout = ImageLayout.None;
             this.panel17.Controls.Add(this.label11);
             this.panel17.Location = new Point(20, 33);
@@ -227,7 +227,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Moscow
             // 
             // pnlConfirm0
             // 
-            this.pnlConfirm0.BackgroundImage = Resources.big_wide;
+            this.pnlConfirm0.BackgroundImage = Properties.Resources.big_wide;
             this.pnlConfirm0.BackgroundImageLayout = ImageLayout.Stretch;
             this.pnlConfirm0.Controls.Add(this.panel16);
             this.pnlConfirm0.Controls.Add(this.panel17);

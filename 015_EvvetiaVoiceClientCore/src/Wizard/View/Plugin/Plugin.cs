@@ -16,7 +16,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Plugin
 
         public IBehavior GetBehavior()
         {
-            Enum.TryParse(ConfigurationManager.AppSettings["Station"], out Station station);
+            System.Enum.TryParse(ConfigurationManager.AppSettings["Station"], out Station station);
             return new StationBehavior(station);
         }
 

@@ -246,7 +246,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.RecordState
             {
                     if (_useBackgroundMelody)
                     {
-                        _muteBackgorund =  Events.GetAuditoriumInfo().MuteMelody;
+                        _muteBackgorund =  Core.Loggers.Events.GetAuditoriumInfo().MuteMelody;
                         // The handler is detached while Checked is set from the auditorium
                         // setting, so the confirmation dialog appears only for a change the user
                         // makes.

@@ -1,0 +1,154 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Autofac;
+using Data.Transfer.Enities;
+using Evvetia.Common.AutofacImpl;
+using Evvetia.Common.Infrastructure;
+using Evvetia.Serializer.Serializer;
+using Evvetia.Serializer.Serializer.ToFuture;
+using Evvetia.Voice.Client.Core.Core.Common;
+using Evvetia.Voice.Client.Core.Core.Loggers;
+using Evvetia.Voice.Client.Core.Services;
+using Evvetia.Voice.Client.Core.Utils;
+using Evvetia.Voice.Client.Core.Wizard;
+using Evvetia.Voice.Client.Core.Wizard.Base;
+using Evvetia.Voice.Client.Core.Wizard.Controls;
+using Evvetia.Voice.Client.Core.Wizard.Enum;
+using Evvetia.Voice.Datasource;
+using Evvetia.Voice.Datasource.Data;
+using Evvetia.Voice.Datasource.ScheduleInit;
+using Evvetia.Voice.Datasource.Services;
+using Scheduler;
+using Scheduler.Core;
+using Scheduler.Ege;
+using Xunit;
+
+namespace Evvetia.Tests
+{
+    /// <summary>
+    /// The rules the wizard shell rests on: the order of the steps, the activation code and the
+    /// names of exported answer folders.
+    /// </summary>
+    [Collection("Station container")]
+    public class CoreTests : IDisposable
+    {
+        private readonly string _baseFolder = "EvvetiaCoreTests-" + Guid.NewGuid().ToString("N");
+
+        public CoreTests()
+        {
+            // The program's way: registrations on OnInit, and Init sets the service locator too
+            AutofacBuilder.OnInit += Register;
+            AutofacBuilder.Init();
+            AutofacBuilder.OnInit -= Register;
+        }
+
+        private void Register(ContainerBuilder builder)
+        {
+            DatasourceTests.RegisterStore(builder, _baseFolder);
+            builder.RegisterType<CryptoSerializerEge>().As<IBSerializer>().SingleInstance();
+            builder.RegisterType<DataPackageSerialiser>().As<IDataPackageSerialiser>().SingleInstance();
+            builder.RegisterType<QuietLogger>().As<ILogger>();
+        }
+
+        [Fact]
+        public void StartupPassesCompletedStepsAndNextSkipsStepsOverTypeOneHundred()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterInstance(new Step(WizardType.TechSpec, true)).Keyed<IWizardStep>(WizardPresenterStepEnum.CheckAuditorium);
+            var requirements = new Step(WizardType.TechSpec, false);
+            builder.RegisterInstance(requirements).Keyed<IWizardStep>(WizardPresenterStepEnum.CheckRequirements);
+            builder.RegisterInstance(new Step(WizardType.RecordState, false)).Keyed<IWizardStep>(WizardPresenterStepEnum.RecordWrite);
+            var token = new Step(WizardType.Organizator, false);
+            builder.RegisterInstance(token).Keyed<IWizardStep>(WizardPresenterStepEnum.CheckToken);
+            builder.RegisterType<QuietLogger>().As<ILogger>();
+            builder.RegisterType<WizardStepsBuilder>().As<IWizardStepBuilder>();
+            var steps = builder.Build().Resolve<IWizardStepBuilder>();
+
+            Assert.Same(requirements, steps.GetStartupControl());
+            Assert.Same(token, steps.GetNextStepControl());
+        }
+
+        [Fact]
+        public void ActivationCodeFollowsTheDateAndTheAuditorium()
+        {
+            var exam = AutofacBuilder.Get<IVoiceDatasourceService>().GetAll<Exam>().First(x => x.ExamDate.Day == 31 && x.ExamDate.Month == 12);
+            var info = new ExamInfo { ExamGlobalId = exam.ExamGlobalId, AuditoriumInfo = new AuditoriumInfo { AuditoriumCode = 1 } };
+            Events.SaveAuditoriumInfo(info);
+            var codes = new ActivationCodeImpl(AutofacBuilder.Get<IVoiceDatasourceService>());
+
+            // 3112 xor 5551 = 6535; 6535 * 29 + 1258 = 190773
+            Assert.Equal("0773", codes.GenerateActivationCode());
+            info.AuditoriumInfo.AuditoriumCode = 2;
+            Assert.NotEqual("0773", codes.GenerateActivationCode());
+            info.AuditoriumInfo.IsReserve = true;
+            Assert.Equal($"{((3112 ^ 5555) * 29 + 1258) % 10000:0000}", codes.GenerateActivationCode());
+        }
+
+        [Fact]
+        public void ExportedAnswerFolderIsRecognisedByItsName()
+        {
+            var item = FileParser.Parse(Path.Combine("exam", "77-09-20181031-0003-0012-005"));
+
+            Assert.Equal("77", item.Region);
+            Assert.Equal("09", item.Subject);
+            Assert.Equal("31.10.2018", item.Date);
+            Assert.Equal("0003", item.Ppe);
+            Assert.Equal("0012", item.Auditorium);
+            Assert.Equal("005", item.Place);
+            Assert.Null(FileParser.Parse("77-09-20181031-0003-0012-5-О"));
+            Assert.Null(FileParser.Parse(string.Empty));
+        }
+
+        public void Dispose()
+        {
+            AutofacBuilder.Get<IVoiceDatasourceService>().Dispose();
+            Directory.Delete(Path.GetDirectoryName(AutofacBuilder.Get<IEnvironmentSpecialFolder>().RecordPath), true);
+        }
+
+        private class StepView : WizardViewBase
+        {
+        }
+
+        /// <summary>
+        /// A wizard step of the given type, completed or not
+        /// </summary>
+        private class Step : IWizardStep
+        {
+            public Step(WizardType type, bool completed)
+            {
+                WizardType = type;
+                IsStepCompleted = completed;
+            }
+
+            public event Action<IWizardStep> OnSwitchToStep;
+            public event Action OnToNextStep;
+            public event Action OnToBackStep;
+            public bool TryToNext() => true;
+            public bool TryToBack() => true;
+            public bool TryToClose() => true;
+            public WizardType WizardType { get; set; }
+            public string Title => string.Empty;
+            public string Description => string.Empty;
+            public string StepName => WizardType.ToString();
+            public bool IsStepCompleted { get; }
+            public void DisplayStep() { }
+            public void ValidateStep(bool showMessage) { }
+            public IWizardView WizardControl { get; } = new StepView();
+            public void SetupHeaderControl(WizardHeader ctrl) { }
+            public void SetupButtonsControl(ButtonsControl ctrl) { }
+            public void SetupBreadcumbControl(Breadcrumb ctrl) { }
+            public bool WizardHeaderIsVisible => true;
+            public bool WizardBreadcumbIsVisible => true;
+            public bool WizardButtonsIsVisible => true;
+            public bool ShowInFullScreenMode => false;
+            public bool ShowSourceType => false;
+            public bool BackButtonIsVisible => true;
+            public bool AudioSettingsIsVisible => false;
+            public Color BackColor { get; set; }
+            public Color? LabelColor { get; set; }
+            public void OnKeyDown(object sender, KeyPressedEventArgs keyEventArgs) { }
+        }
+    }
+}
