@@ -12,6 +12,7 @@ using Evvetia.Crypto.Interfaces;
 using Evvetia.Crypto.PasswordKeyServices;
 using Evvetia.Crypto.WinForm.UI.MessageWinForms;
 using Evvetia.Serializer.Serializer;
+using Evvetia.Serializer.Serializer.ToFuture;
 using Evvetia.Voice.Client.Core;
 using Evvetia.Voice.Client.Core.Common;
 using Evvetia.Voice.Client.Core.Core.Common;
@@ -46,6 +47,7 @@ using Scheduler.Ege;
 using System;
 using System.Windows.Forms;
 using EgeConstants = Evvetia.Common.CommonConstants.EgeConstants;
+using IWizardStep = Evvetia.Voice.Client.Core.Wizard.Base.IWizardStep;
 using ICommonConstants = Evvetia.Common.CommonConstants.ICommonConstants;
 
 namespace Evvetia.Voice.Client.Ege
@@ -119,7 +121,7 @@ namespace Evvetia.Voice.Client.Ege
                 });
                 builder.Register(c => config.CreateMapper())
                     .As<IMapper>();
-                builder.RegisterType<DemoEvvetiaService>().As<IDemoEvvetiaService>().SingleInstance();
+                builder.RegisterType<Evvetia.Voice.Client.Core.Services.Evvetia.EvvetiaDemoService>().As<IDemoEvvetiaService>().SingleInstance();
                 // Types registered without SingleInstance get a new object on every resolve.
                 builder.RegisterType<ComputerRequirements>().As<IComputerRequirements>();
                 builder.RegisterType<EvvetiaCreator>().As<IEvvetiaCreator>();
@@ -152,7 +154,7 @@ namespace Evvetia.Voice.Client.Ege
                 builder.RegisterType<RegistrationNumberPresenterEge>().Keyed<IWizardStep>(WizardPresenterStepEnum.RegnumberCheck).SingleInstance().AutoActivate();
                 builder.RegisterType<VolumeLevelMusicView>().As<IVolumeLeveMusicView>();
                 builder.RegisterType<BackGroundMusicView>().As<IBackGroundMusicView>();
-                builder.RegisterType<VerifideSelectedEvvetiaView>().As<IVerifideSelectedEvvetiaView>();
+                builder.RegisterType<VerifideSelectedEvvetiaMoscowView>().As<IVerifideSelectedEvvetiaView>();
                 builder.RegisterType<ActivationExam>().As<IActivationExam>();
 
                 // This replaces the item set in Main with a new object carrying the same values,
@@ -209,7 +211,7 @@ namespace Evvetia.Voice.Client.Ege
             }
             else
             {
-                builder.RegisterType<CheckTokenView>().As<ICheckTokenView>();
+                builder.RegisterType<CheckTokenLiteView>().As<ICheckTokenView>();
             }
             builder.RegisterType<CheckTokenPresenter>().Keyed<IWizardStep>(WizardPresenterStepEnum.CheckToken).SingleInstance().AutoActivate();
             builder.RegisterType<EvvetiaInstructionsPresenter>().Keyed<IWizardStep>(WizardPresenterStepEnum.EvvetiaInstructions).SingleInstance().AutoActivate();

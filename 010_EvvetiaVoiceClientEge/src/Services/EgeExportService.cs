@@ -138,7 +138,7 @@ namespace Evvetia.Voice.Client.Ege.Services
 
                     var dp = new DataPackage
                              {
-                                 File = TypeFile.VoicePackage,
+                                 File = TypeFile.Voice,
                                  CreateDate = DateTime.Now,
                                  SubjectName = subject.SubjectName,
                                  SubjectCode = subject.SubjectCode,

@@ -39,7 +39,9 @@ namespace Evvetia.Common.AutofacImpl
 
             foreach (var type in types)
             {
-                if (type == null)
+                // An interface that carries the marker (IKeyUploadView) is not itself registered:
+                // the classes that implement it are.
+                if (type == null || type.IsInterface || type.IsAbstract)
                     continue;
 
                 // Matching is by interface name, so the first interface with that generic name

@@ -28,7 +28,7 @@ namespace Evvetia.Voice.Client.Core.Services
 
         public KeyboardHook()
         {
-            CreateHandle(new CreateParams());
+            CreateHandle(new CreateParams { Caption = string.Empty });
         }
 
         public event EventHandler<KeyPressedEventArgs> KeyPressed;

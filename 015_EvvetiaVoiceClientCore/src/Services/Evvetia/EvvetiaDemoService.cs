@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using Evvetia.Print.PdfHelper;
+using Evvetia.Voice.Client.Core.Core.VersionConfiguration;
 
 namespace Evvetia.Voice.Client.Core.Services.Evvetia
 {
@@ -6,7 +9,7 @@ namespace Evvetia.Voice.Client.Core.Services.Evvetia
     /// Holds the document for the current EVVETIA demo. Each call to Instance replaces the previous
     /// one.
     /// </summary>
-    public class EvvetiaDemoService
+    public class EvvetiaDemoService : IDemoEvvetiaService
     {
         private readonly byte[] _evvetiaPdf;
 
@@ -23,6 +26,27 @@ namespace Evvetia.Voice.Client.Core.Services.Evvetia
         /// <summary>
         /// Parses the PDF again on each read.
         /// </summary>
+        private readonly IVersionConfiguration _versionConfiguration;
+
+        /// <summary>
+        /// The service of test KIMs and instructions: PDF files per subject in the instruction
+        /// folder beside the program, <c>SS_demo.pdf</c> and <c>SS_instruction.pdf</c>
+        /// </summary>
+        public EvvetiaDemoService(IVersionConfiguration versionConfiguration)
+        {
+            _versionConfiguration = versionConfiguration;
+        }
+
+        public byte[] GetDemoEvvetia(int subjectCode) => ReadSubjectFile(subjectCode, "demo");
+
+        public byte[] GetInstruction(int subjectCode) => ReadSubjectFile(subjectCode, "instruction");
+
+        private byte[] ReadSubjectFile(int subjectCode, string kind)
+        {
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _versionConfiguration.InstructionPath, $"{subjectCode:00}_{kind}.pdf");
+            return File.Exists(file) ? File.ReadAllBytes(file) : null;
+        }
+
         public int PageCount => PdfHelper.PdfPageCount(_evvetiaPdf);
 
         /// <summary>

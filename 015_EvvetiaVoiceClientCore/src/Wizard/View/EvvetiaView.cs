@@ -17,7 +17,7 @@ using Evvetia.Voice.Client.Core.Wizard.Base;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View
 {
-    public partial class EvvetiaView : WizardViewBase, IEvvetiaView
+    public partial class EvvetiaView : WizardViewBase, IEvvetiaView, IAutoRegystry<IEvvetiaView>
     {
         private readonly IApplicationConfiguration _applicationConfiguration;
         private readonly IBackGroundMelodyConfiguration _melodyConfiguration;

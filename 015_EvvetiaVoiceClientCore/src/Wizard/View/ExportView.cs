@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Dialog;
 using Evvetia.ValidationMessage;
 using Evvetia.ValidationMessage.Enums;
@@ -18,7 +19,7 @@ using Evvetia.Voice.Datasource.Data;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View
 {
-  internal class ExportView : WizardViewBase, IExportView
+  internal class ExportView : WizardViewBase, IExportView, IAutoRegystry<IExportView>
   {
     private List<KeyValuePair<Tuple<string, string, string>, bool>> _checkResults;
     private bool _packageIsLoaded;

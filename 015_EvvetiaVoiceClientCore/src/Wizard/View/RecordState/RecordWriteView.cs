@@ -30,7 +30,7 @@ using ButtonState = Evvetia.Voice.Client.Core.Wizard.Controls.ButtonState;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View.RecordState
 {
-    public class RecordWriteView : WizardViewBase, IRecordWriteView
+    public class RecordWriteView : WizardViewBase, IRecordWriteView, IAutoRegystry<IRecordWriteView>
     {
         private readonly IBackGroundMelodyConfiguration _melodyConfiguration;
 

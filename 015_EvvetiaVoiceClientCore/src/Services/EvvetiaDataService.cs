@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Evvetia.Creator;
+using Evvetia.Creator.ReadWriteCryptoEvvetia;
+using Evvetia.Crypto.Infrastructure.KeyExchangeItems.KeyExchangeEntities;
+using Evvetia.Crypto.Interfaces;
+using Evvetia.Crypto.Interfaces.Entities;
+using Evvetia.Common.Infrastructure;
+using Evvetia.Entities.Entity;
+using Evvetia.ValidationMessage;
+using Evvetia.ValidationMessage.Enums;
+using Evvetia.Voice.Client.Core.Dto;
+using Evvetia.Voice.Datasource.Data;
+
+namespace Evvetia.Voice.Client.Core.Services
+{
+    /// <summary>
+    /// Расшифровка КИМ: ключ сессии из загруженного ключа доступа импортируется на токен члена
+    /// ГЭК, тело КИМ расшифровывается, и прочитанные КИМ собираются в контейнер
+    /// </summary>
+    public class EvvetiaDataService : IEvvetiaDataService
+    {
+        private readonly ICryptoService _cryptoService;
+        private readonly ICryptoEvvetiaCreator _cryptoEvvetiaCreator;
+        private readonly IEvvetiaCreator _evvetiaCreator;
+        private readonly ILogger _logger;
+
+        public EvvetiaDataService(ICryptoService cryptoService, ICryptoEvvetiaCreator cryptoEvvetiaCreator,
+            IEvvetiaCreator evvetiaCreator, ILogger logger)
+        {
+            _cryptoService = cryptoService;
+            _cryptoEvvetiaCreator = cryptoEvvetiaCreator;
+            _evvetiaCreator = evvetiaCreator;
+            _logger = logger;
+        }
+
+        public event Action<string, CheckRuleResult, DataError> Message;
+
+        public EvvetiaDataContainer Container { get; } = new EvvetiaDataContainer();
+
+        public Task<bool> DecryptFiles(IEnumerable<IEvvetiaValidationItem> evvetiaOnDisk, IntPtr owner) =>
+            Task.Run(() => DecryptPackage(evvetiaOnDisk.Select(x => Tuple.Create(x.FileName, System.IO.File.ReadAllBytes(x.FileName))), owner));
+
+        public bool DecryptPackage(IEnumerable<Tuple<string, byte[]>> kims, IntPtr owner)
+        {
+            Container.Clear();
+            if (!ImportKeys())
+                return false;
+            foreach (var kim in kims)
+            {
+                try
+                {
+                    var crypto = _cryptoEvvetiaCreator.ReadCryptoEvvetia(kim.Item2);
+                    Container.Add(_evvetiaCreator.ReadEvvetia(_cryptoService.DecryptWithSalt(crypto.EncryptedEvvetia, true)));
+                }
+                catch (Exception ex)
+                {
+                    _logger.Error(ex, true);
+                    Message?.Invoke($"{EvvetiaValidatorMessage.GetByCode(ValidatorMessageTypes.FileNotRead)}: {System.IO.Path.GetFileName(kim.Item1)}", CheckRuleResult.Bad, null);
+                }
+            }
+            return !Container.IsEmpty;
+        }
+
+        /// <summary>
+        /// The session keys of the station's subject that were exported to the loaded token
+        /// </summary>
+        private bool ImportKeys()
+        {
+            var certificate = _cryptoService.IsContainerLoaded ? _cryptoService.GetCertificate() : null;
+            var keys = (AppConfigContainer.GetKey() ?? new KeyExchange[0])
+                .SelectMany(k => k.Receivers.Where(r => certificate != null && string.Equals(r.SerialNumber, certificate.SerialNumber, StringComparison.OrdinalIgnoreCase))
+                    .Select(r => new ExportedKey { SerialNumber = r.SerialNumber, PublicKey = k.SenderPublicKey, Vector = k.IV, SessionKey = r.SessionKey }))
+                .ToList();
+            if (keys.Count == 0)
+            {
+                Message?.Invoke(EvvetiaValidatorMessage.GetByCode(ValidatorMessageTypes.ErrorLoadKeyFile), CheckRuleResult.Bad, null);
+                return false;
+            }
+            keys.ForEach(_cryptoService.ImportSessionKey);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// Проверка КИМ: дата экзамена, регион и предмет станции
+    /// </summary>
+    public class EvvetiaValidatorService : IEvvetiaValidatorService
+    {
+        private readonly ICryptoEvvetiaCreator _cryptoEvvetiaCreator;
+
+        public EvvetiaValidatorService(ICryptoEvvetiaCreator cryptoEvvetiaCreator)
+        {
+            _cryptoEvvetiaCreator = cryptoEvvetiaCreator;
+        }
+
+        public event Action<string, CheckRuleResult, bool, DataError> Message;
+
+        public bool Validate(IEnumerable<IEvvetiaValidationItem> kims, bool emptyCd)
+        {
+            var items = kims.ToList();
+            if (items.Count == 0)
+            {
+                Message?.Invoke(EvvetiaValidatorMessage.GetByCode(emptyCd ? ValidatorMessageTypes.ErrorRawMedia : ValidatorMessageTypes.NotExistValidFiles), CheckRuleResult.Bad, true, null);
+                return false;
+            }
+            var exam = Core.Loggers.Events.GetAuditoriumInfo();
+            return items.All(x => ValidateEvvetia(x.Header, exam.ExamDateDate, null, exam.AuditoriumInfo.RegionCode,
+                exam.SubjectCode.SubjectCode, AppConfigContainer.GetKeyFileName(), Message));
+        }
+
+        public bool ValidateOG(EvvetiaHeader header)
+        {
+            var exam = Core.Loggers.Events.GetAuditoriumInfo();
+            return ValidateEvvetia(header, exam.ExamDateDate, null, exam.AuditoriumInfo.RegionCode, exam.SubjectCode.SubjectCode,
+                AppConfigContainer.GetKeyFileName(), Message);
+        }
+
+        /// <summary>
+        /// A KIM of another date (or of the alternative date), region or subject is refused
+        /// </summary>
+        public bool ValidateEvvetia(EvvetiaHeader header, DateTime keyDate, DateTime? alternativeExamDate, int regionCode, int subjCode,
+            string keyFileName, Action<string, CheckRuleResult, bool, DataError> message)
+        {
+            ValidatorMessageTypes? error = null;
+            if (header.ExamDate.Date != keyDate.Date && header.ExamDate.Date != alternativeExamDate?.Date)
+                error = ValidatorMessageTypes.ActualDate;
+            else if (header.Region != 0 && header.Region != regionCode)
+                error = ValidatorMessageTypes.WrongKeyRegion;
+            else if (header.SubjectCode != subjCode)
+                error = ValidatorMessageTypes.NotExistValidFiles;
+            if (error == null)
+                return true;
+            message?.Invoke($"{EvvetiaValidatorMessage.GetByCode(error.Value)} ({header.FileName}, {keyFileName})", CheckRuleResult.Bad, true, null);
+            return false;
+        }
+
+        public bool ValidateEvvetiaPackage(IEnumerable<Tuple<string, byte[]>> evvetiaPackage, out List<Tuple<string, byte[]>> correctedKims)
+        {
+            correctedKims = new List<Tuple<string, byte[]>>();
+            var exam = Core.Loggers.Events.GetAuditoriumInfo();
+            foreach (var kim in evvetiaPackage)
+            {
+                try
+                {
+                    var header = _cryptoEvvetiaCreator.ReadCryptoEvvetiaHeader(kim.Item2).EvvetiaHeader;
+                    if (ValidateEvvetia(header, exam.ExamDateDate, null, exam.AuditoriumInfo.RegionCode, exam.SubjectCode.SubjectCode,
+                            AppConfigContainer.GetKeyFileName(), Message))
+                        correctedKims.Add(kim);
+                }
+                catch (Exception)
+                {
+                    Message?.Invoke($"{EvvetiaValidatorMessage.GetByCode(ValidatorMessageTypes.FileNotRead)}: {System.IO.Path.GetFileName(kim.Item1)}", CheckRuleResult.Bad, true, null);
+                }
+            }
+            return correctedKims.Count > 0;
+        }
+    }
+}
