@@ -183,7 +183,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
             SuspendLayout();
             Controls.Clear();
             var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true };
-            panel.Controls.AddRange(controls.ToArray());
+            // The builder gives the steps last to first
+            panel.Controls.AddRange(Enumerable.Reverse(controls).ToArray());
             Controls.Add(panel);
             ResumeLayout();
             return Task.CompletedTask;

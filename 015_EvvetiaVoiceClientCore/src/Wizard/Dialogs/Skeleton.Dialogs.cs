@@ -725,6 +725,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             AddButton("Отмена", DialogResult.Cancel).Click += (s, e) => Cancel?.Invoke();
             AddButton("ОК", DialogResult.None).Click += (s, e) => Check();
             AcceptButton = Buttons.Controls.OfType<Button>().Last();
+            ActiveControl = _input;
             StartPosition = FormStartPosition.CenterScreen;
             TopMost = true;
         }

@@ -52,7 +52,14 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             Controls.Add(_table);
             _exam.Format += (s, e) => e.Value = e.ListItem is Exam exam ? $"{exam.ExamDate:dd.MM.yyyy}" : e.Value;
             _source.Format += (s, e) => e.Value = e.ListItem is SourceType source ? source.GetDescription() : e.Value;
-            _region.SelectedIndexChanged += (s, e) => Changed(() => OnRegionCodeChanged?.Invoke(GetRegionCode()));
+            _region.SelectedIndexChanged += (s, e) =>
+            {
+                // Without an exam record the presenter has nothing to compare, and the region's
+                // sources are offered here
+                if (!_binding && Core.Loggers.Events.GetAuditoriumInfo() == null)
+                    SetSourceType(GetRegionCode());
+                Changed(() => OnRegionCodeChanged?.Invoke(GetRegionCode()));
+            };
             _station.ValueChanged += (s, e) => Changed(() => OnStationCodeChanged?.Invoke(GetStationCode()));
             _wave.SelectedIndexChanged += (s, e) => Changed(FilterExams);
             _subject.SelectedIndexChanged += (s, e) => Changed(FilterExams);
