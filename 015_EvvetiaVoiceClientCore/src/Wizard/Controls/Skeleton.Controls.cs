@@ -450,7 +450,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
     /// </summary>
     public class SelectExamControl : UserControl
     {
-        private readonly ListBox _exams = new ListBox { Dock = DockStyle.Fill, Height = 160 };
+        private readonly ListBox _exams = new ListBox { Dock = DockStyle.Fill, Height = 160, FormattingEnabled = true };
 
         public SelectExamControl()
         {

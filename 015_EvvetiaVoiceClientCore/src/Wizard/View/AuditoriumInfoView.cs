@@ -234,7 +234,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             _table.Controls.Add(control);
         }
 
-        private static ComboBox List() => new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+        private static ComboBox List() => new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
 
         private static NumericUpDown Number(int maximum) => new NumericUpDown { Maximum = maximum };
     }

@@ -119,7 +119,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
     /// </summary>
     public class EvvetiaResultPlayerView : StationViewBase, IEvvetiaResultPlayerView, IAutoRegystry<IEvvetiaResultPlayerView>
     {
-        private readonly ListBox _records = new ListBox { Dock = DockStyle.Fill };
+        private readonly ListBox _records = new ListBox { Dock = DockStyle.Fill, FormattingEnabled = true };
         private ISoundPlayer _player;
 
         public EvvetiaResultPlayerView()

@@ -28,7 +28,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.Containers.Ege
     /// </summary>
     public class SourceTypeControl : UserControl, ISourceTypeView
     {
-        private readonly ComboBox _sources = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly ComboBox _sources = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
 
         public SourceTypeControl()
         {
