@@ -143,13 +143,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
         public SourceType GetSourceType() => _source.SelectedItem is SourceType source ? source : SourceType.None;
 
-        public int GetStationCode() => (int)_station.Value;
+        public int GetStationCode() => Read(_station);
 
-        public int GetAuditoriumCode() => (int)_auditorium.Value;
+        public int GetAuditoriumCode() => Read(_auditorium);
 
         public bool GetIsReserve() => _reserve.Checked;
 
-        public int GetPositionNumber() => (int)_position.Value;
+        public int GetPositionNumber() => Read(_position);
 
         public int GetWaveCode() => (_wave.SelectedItem as Wave)?.WaveCode ?? 0;
 
@@ -233,6 +233,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             control.Anchor = AnchorStyles.Left | AnchorStyles.Right;
             _table.Controls.Add(control);
         }
+
+        /// <summary>
+        /// The number as typed, also before the box has taken it as its value (Mono takes it only
+        /// when the box loses the focus)
+        /// </summary>
+        private static int Read(NumericUpDown number) =>
+            int.TryParse(number.Text, out var value) && value >= number.Minimum && value <= number.Maximum ? value : (int)number.Value;
 
         private static ComboBox List() => new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
 

@@ -214,7 +214,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
       }
 
       info.AppVersion = VersionHelper.ApplicationVersion(System.Reflection.Assembly.GetEntryAssembly());
-      var auditoriumInfo = info.AuditoriumInfo ?? new AuditoriumInfo();
+      var auditoriumInfo = info.AuditoriumInfo ?? (info.AuditoriumInfo = new AuditoriumInfo());
       var changeParam = false;
       var regionCode = View.GetRegionCode();
       if (auditoriumInfo.RegionCode != regionCode)
