@@ -79,12 +79,6 @@ namespace Evvetia.Voice.Client.Core.Wizard.Base
 
         public IWizardStep CurrentStep { get; set; }
 
-        /// <summary>
-        /// This auto-property hides Control.Visible, so setting it only stores the flag and doesn't
-        /// show or hide the control.
-        /// </summary>
-        public bool Visible { get; set; }
-
         #region Работа с кнопками
 
         /// <summary>
