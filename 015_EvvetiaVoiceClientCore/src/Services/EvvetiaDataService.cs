@@ -106,11 +106,12 @@ namespace Evvetia.Voice.Client.Core.Services
                 Message?.Invoke(EvvetiaValidatorMessage.GetByCode(emptyCd ? ValidatorMessageTypes.ErrorRawMedia : ValidatorMessageTypes.NotExistValidFiles), CheckRuleResult.Bad, true, null);
                 return false;
             }
-            var exam = Core.Loggers.Events.GetAuditoriumInfo();
-            return items.All(x => ValidateEvvetia(x.Header, exam.ExamDateDate, null, exam.AuditoriumInfo.RegionCode,
-                exam.SubjectCode.SubjectCode, AppConfigContainer.GetKeyFileName(), Message));
+            return items.All(x => ValidateOG(x.Header));
         }
 
+        /// <summary>
+        /// Against the station's current exam, its region and subject, and the loaded key
+        /// </summary>
         public bool ValidateOG(EvvetiaHeader header)
         {
             var exam = Core.Loggers.Events.GetAuditoriumInfo();
@@ -140,14 +141,11 @@ namespace Evvetia.Voice.Client.Core.Services
         public bool ValidateEvvetiaPackage(IEnumerable<Tuple<string, byte[]>> evvetiaPackage, out List<Tuple<string, byte[]>> correctedKims)
         {
             correctedKims = new List<Tuple<string, byte[]>>();
-            var exam = Core.Loggers.Events.GetAuditoriumInfo();
             foreach (var kim in evvetiaPackage)
             {
                 try
                 {
-                    var header = _cryptoEvvetiaCreator.ReadCryptoEvvetiaHeader(kim.Item2).EvvetiaHeader;
-                    if (ValidateEvvetia(header, exam.ExamDateDate, null, exam.AuditoriumInfo.RegionCode, exam.SubjectCode.SubjectCode,
-                            AppConfigContainer.GetKeyFileName(), Message))
+                    if (ValidateOG(_cryptoEvvetiaCreator.ReadCryptoEvvetiaHeader(kim.Item2).EvvetiaHeader))
                         correctedKims.Add(kim);
                 }
                 catch (Exception)

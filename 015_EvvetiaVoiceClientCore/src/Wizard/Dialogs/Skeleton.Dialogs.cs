@@ -139,6 +139,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
     {
         private readonly ListBox _drives = new ListBox { Dock = DockStyle.Fill };
         private readonly Label _error = new Label { Dock = DockStyle.Bottom, ForeColor = Color.DarkRed, Height = 36 };
+        private readonly Button _ok;
 
         public SelectDriveDialog()
         {
@@ -152,11 +153,11 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             Controls.Add(_error);
             _drives.BringToFront();
             AddButton("Отмена", DialogResult.Cancel);
-            var ok = AddButton("Выбрать", DialogResult.OK);
+            _ok = AddButton("Выбрать", DialogResult.OK);
             var refresh = new Button { Text = "Обновить", AutoSize = true };
             refresh.Click += (s, e) => LoadDrives();
             Buttons.Controls.Add(refresh);
-            _drives.SelectedIndexChanged += (s, e) => ok.Enabled = _drives.SelectedItem != null;
+            _drives.SelectedIndexChanged += (s, e) => _ok.Enabled = _drives.SelectedItem != null;
             Load += (s, e) => LoadDrives();
         }
 
@@ -180,8 +181,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             _error.Text = _drives.Items.Count == 0 ? "Диск не найден: " + ErrorInfo : string.Empty;
             if (_drives.Items.Count > 0)
                 _drives.SelectedIndex = 0;
-            else
-                AcceptButton.DialogResult = DialogResult.None;
+            // With no drive there is nothing to choose; a refresh that finds one enables it again
+            _ok.Enabled = _drives.SelectedItem != null;
         }
     }
 

@@ -61,8 +61,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                 Changed(() => OnRegionCodeChanged?.Invoke(GetRegionCode()));
             };
             _station.ValueChanged += (s, e) => Changed(() => OnStationCodeChanged?.Invoke(GetStationCode()));
-            _wave.SelectedIndexChanged += (s, e) => Changed(FilterExams);
-            _subject.SelectedIndexChanged += (s, e) => Changed(FilterExams);
+            _wave.SelectedIndexChanged += (s, e) => Changed(null, FilterExams);
+            _subject.SelectedIndexChanged += (s, e) => Changed(null, FilterExams);
             foreach (var control in new Control[] { _source, _auditorium, _position, _reserve, _exam })
                 control.Click += (s, e) => Changed(null);
             _exam.SelectedIndexChanged += (s, e) => Changed(null);
@@ -191,17 +191,16 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         }
 
         /// <summary>
-        /// A change by the user: the presenter compares it with the stored exam record, which
-        /// exists once an exam is chosen
+        /// A change by the user: the view's own reaction runs always, the presenter's only once an
+        /// exam is chosen, since it compares the change with the stored exam record
         /// </summary>
-        private void Changed(Action handler)
+        private void Changed(Action handler, Action own = null)
         {
             if (_binding)
                 return;
+            own?.Invoke();
             if (Core.Loggers.Events.GetAuditoriumInfo() != null)
                 handler?.Invoke();
-            else if (handler == FilterExams)
-                FilterExams();
             SetStepCompleted(ValidateForm(false));
         }
 
