@@ -83,7 +83,9 @@ namespace VoiceApi
         {
             _source = source;
             _volume = new VolumeSampleProvider(new PausableProvider(this)) { Volume = volume };
-            Played = from;
+            // A new source stands at its start; a stream of one page can't be sought at all
+            if (from > TimeSpan.Zero)
+                Played = from;
             _speakers = new Speakers(manager.PlayerDevice);
             _speakers.Stopped += (s, e) => Finish(null);
             _speakers.Play(_volume);

@@ -210,6 +210,17 @@ namespace Foxit.PDF.Viewer
             Invalidate();
         }
 
+        /// <summary>
+        /// A click on the lower half of the page turns to the next page, on the upper half to the
+        /// previous one, where the real viewer scrolls through them
+        /// </summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (_view != null)
+                GoTo(_view.StartPageNumber + (e.Y > ClientSize.Height / 2 ? 1 : -1));
+        }
+
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);

@@ -30,7 +30,7 @@ namespace Evvetia.Tests
                 AutofacBuilder.Init();
 
                 var steps = AutofacBuilder.Get<IIndex<WizardPresenterStepEnum, IWizardStep>>();
-                var registered = Enum.GetValues(typeof(WizardPresenterStepEnum)).Cast<WizardPresenterStepEnum>()
+                var registered = Enum.GetValues(typeof(WizardPresenterStepEnum)).Cast<WizardPresenterStepEnum>().Distinct()
                     .Where(x => steps.TryGetValue(x, out _)).ToArray();
                 Assert.Equal(new[]
                 {
@@ -42,7 +42,12 @@ namespace Evvetia.Tests
                     WizardPresenterStepEnum.EvvetiaResultPlayer, WizardPresenterStepEnum.Finish, WizardPresenterStepEnum.SaveResult,
                     WizardPresenterStepEnum.Export
                 }, registered);
-                Assert.Same(steps[WizardPresenterStepEnum.CheckAuditorium], AutofacBuilder.Get<IWizardStepBuilder>().GetStartupControl());
+                var builder = AutofacBuilder.Get<IWizardStepBuilder>();
+                Assert.Same(steps[WizardPresenterStepEnum.CheckAuditorium], builder.GetStartupControl());
+                // The names the technical preparation navigates by reach the registered steps
+                Assert.Same(steps[WizardPresenterStepEnum.RecordWrite], builder.GetControl(WizardPresenterStepEnum.RecordState));
+                Assert.Same(steps[WizardPresenterStepEnum.DemoEvvetiaPrepare], builder.GetControl(WizardPresenterStepEnum.EvvetiaDisc));
+                Assert.Same(steps[WizardPresenterStepEnum.CheckRequirements], builder.GetControl(WizardPresenterStepEnum.StartupTestFont32Presenter));
             }
             finally
             {

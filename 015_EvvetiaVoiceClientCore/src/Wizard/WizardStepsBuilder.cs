@@ -45,6 +45,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
             var orderedWizards =
                 System.Enum.GetValues(typeof(WizardPresenterStepEnum))
                     .Cast<WizardPresenterStepEnum>()
+                    .Distinct()
                     .Select(x => new {Order = (int) x, Value = x})
                     .OrderBy(x => x.Order)
                     .ToList();

@@ -474,6 +474,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
                 if (_exams.SelectedItem != null)
                 {
                     Core.Loggers.Events.SaveAuditoriumInfo((Voice.Datasource.Data.ExamInfo)_exams.SelectedItem);
+                    // The continued exam's recordings are opened, as a new exam's are after its workplace step
+                    Evvetia.Common.AutofacImpl.AutofacBuilder.Get<Configuration.IExamRecorderImpl>().Initialize((Voice.Datasource.Data.ExamInfo)_exams.SelectedItem);
                     Close(DialogResult.OK);
                 }
             };

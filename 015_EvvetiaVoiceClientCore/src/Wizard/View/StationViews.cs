@@ -97,6 +97,9 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
         public DemoEvvetiaShowView()
         {
             _viewer = AddDocument();
+            _viewer.PdfEnable = true;
+            // The preparation step offers "Выполнено" once the KIM was read to its last page
+            _viewer.OnEndDocument += () => Core.Loggers.Events.TestEvvetiaShowAllPages(true);
             AddButton("Назад", () => OnPreviosWindow?.Invoke());
             ButtonsPanel.Controls.Add(_pages);
         }

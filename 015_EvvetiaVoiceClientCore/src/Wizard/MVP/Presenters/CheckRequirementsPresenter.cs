@@ -391,7 +391,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
 
         private void View_CheckRecord()
         {
-            ToStep(WizardPresenterStepEnum.RecordTest);
+            ToStep(WizardPresenterStepEnum.RecordState);
         }
 
         private string DialogDevice(IEnumerable<string> iterator)
