@@ -14,6 +14,7 @@ using Evvetia.Voice.Client.Core.Services;
 using Evvetia.Voice.Client.Core.Utils;
 using Evvetia.Voice.Client.Core.Wizard;
 using Evvetia.Voice.Client.Core.Wizard.Base;
+using Evvetia.Voice.Client.Core.Wizard.Configuration;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
 using Evvetia.Voice.Datasource;
@@ -85,6 +86,61 @@ namespace Evvetia.Tests
             info.AuditoriumInfo.IsReserve = true;
             Assert.Equal($"{((3112 ^ 5555) * 29 + 1258) % 10000:0000}", codes.GenerateActivationCode());
         }
+
+        [Fact]
+        public void StartPasswordRefusedWhenWrongAndAcceptedWhenRight()
+        {
+            using (var form = new Evvetia.Voice.Client.Core.Wizard.Dialogs.InputForm(() => "secret"))
+            {
+                form.Show();
+                var ok = AllControls(form).OfType<System.Windows.Forms.Button>().First(x => x.Text == "ОК");
+                var accepted = 0;
+                form.Success += () => accepted++;
+
+                form.Password = "wrong";
+                ok.PerformClick();
+                Assert.False(form.IsSuccess);
+
+                form.Password = "secret";
+                ok.PerformClick();
+                Assert.True(form.IsSuccess);
+                Assert.Equal(1, accepted);
+            }
+        }
+
+        [Fact]
+        public void DemoKimReadToItsLastPageOffersDone()
+        {
+            // Events keeps the exam in the store the program's application container holds
+            var application = (VoiceApplicationContainer)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(VoiceApplicationContainer));
+            typeof(VoiceApplicationContainer).GetField("Datasource").SetValue(application, AutofacBuilder.Get<IVoiceDatasourceService>());
+            typeof(VoiceApplicationContainer).GetProperty("Instance").SetValue(null, application);
+            Events.SaveAuditoriumInfo(new ExamInfo { AuditoriumInfo = new AuditoriumInfo() });
+            // The shipped test KIM, from beside the tests (the service reads it beside the program)
+            var demo = File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(CoreTests).Assembly.Location), "Instructions", "29_demo.pdf"));
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var view = new Evvetia.Voice.Client.Core.Wizard.View.DemoEvvetiaShowView { Dock = System.Windows.Forms.DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                view.ShowPage(demo);
+                var viewer = AllControls(view).OfType<Evvetia.PdfViewer.PdfViewer>().Single();
+                Assert.Equal(2, viewer.PageCount);
+                Assert.False(Events.GetAuditoriumInfo().TestEvvetiaShowAllPages);
+
+                // The reader turns to the last page
+                AllControls(viewer).OfType<Foxit.PDF.Viewer.PdfViewer>().Single().GoTo(2);
+                for (var i = 0; i < 50 && !Events.GetAuditoriumInfo().TestEvvetiaShowAllPages; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.True(Events.GetAuditoriumInfo().TestEvvetiaShowAllPages);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control parent) =>
+            parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
 
         [Fact]
         public void ExportedAnswerFolderIsRecognisedByItsName()

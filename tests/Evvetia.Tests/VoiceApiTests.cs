@@ -76,6 +76,23 @@ namespace Evvetia.Tests
         }
 
         [Fact]
+        public void TestRecordingPromptPlaysToItsEnd()
+        {
+            var prompt = (byte[])new System.Resources.ResourceManager("Evvetia.Voice.Client.Core.Resources.Waves",
+                typeof(Evvetia.Voice.Client.Core.Core.Loggers.Events).Assembly).GetObject("TestRecord1");
+            using (var manager = new ExamManager(Path.Combine(_folder, "voiceapi.config")))
+            {
+                var record = manager.LoadOggFile(prompt);
+                var stopped = new ManualResetEventSlim();
+                using (var player = record.Play())
+                {
+                    player.PlaybackStopped += (s, e) => stopped.Set();
+                    Assert.True(stopped.Wait(record.Duration + TimeSpan.FromSeconds(2)));
+                }
+            }
+        }
+
+        [Fact]
         public void RecordingDecodedThroughWeakCryptedStreamGivesTheSamplesBack()
         {
             using (var manager = new ExamManager(Path.Combine(_folder, "voiceapi.config")))
