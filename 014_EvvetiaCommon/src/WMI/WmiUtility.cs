@@ -285,7 +285,9 @@ namespace Evvetia.Common.WMI
 		{
 			// "C:\" has its separator removed and becomes "C:" as GetSerialNumberFromDrive
 			// requires.
-			var drive = Directory.GetDirectoryRoot(Environment.GetFolderPath(Environment.SpecialFolder.Windows));
+			// Mono has no Windows folder: the root of the file system stands for its drive there
+			var windows = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
+			var drive = Directory.GetDirectoryRoot(windows.Length > 0 ? windows : "/");
 			var separator = Path.DirectorySeparatorChar;
 			return GetSerialNumberFromDrive(drive.Replace(separator.ToString(), string.Empty));
 		}
