@@ -21,7 +21,8 @@ namespace Evvetia.Common.Utils
         public static SysDiscInfo Calculate(long minSpace)
         {
             SysDiscInfo info = new SysDiscInfo();
-            DriveInfo drive = new DriveInfo(Path.GetPathRoot(Environment.SystemDirectory));
+            // Under Mono, which has no system folder, the root of the file system
+            DriveInfo drive = new DriveInfo(Path.GetPathRoot(Environment.SystemDirectory.Length > 0 ? Environment.SystemDirectory : "/"));
             info.Name = drive.Name;
             var avail = Calculate(new Space { Value = drive.AvailableFreeSpace,Dimension = Dimension.Bytes});
             var space = Calculate(new Space { Value = minSpace,Dimension = Dimension.MBytes});

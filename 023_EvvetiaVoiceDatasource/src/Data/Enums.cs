@@ -39,6 +39,12 @@ namespace Evvetia.Voice.Datasource.Data
         StartupTestFont32Presenter = CheckRequirements,
         DemoEvvetiaShowPresenter = DemoEvvetiaShow,
         DemoEvvetiaShowKeyPresenter = DemoEvvetiaPrepare,
+        // and the names WizardForm shows its side links by: the technical setup, the key upload
+        // that "Изменить ключ" returns to, the token step that asks the PIN, the end of the exam
+        Setup = CheckRequirements,
+        SelectType = KEYS,
+        Pincode = CheckToken,
+        EndExam = SaveResult,
 
         EvvetiaInfo = 104,
         SummaryPresenter,
@@ -50,10 +56,6 @@ namespace Evvetia.Voice.Datasource.Data
         Places,
         PrepearingScanningAuditory,
         FinalProtocol,
-        SelectType,
-        EndExam,
-        Pincode,
-        Setup,
         LoadEvvetia,
         InfoNewScan,
         ExamInfo,
