@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Security.AccessControl;
@@ -48,7 +49,16 @@ namespace Evvetia.FileManager
             bool isRead = false;
             bool isDenied = false;
 
-            DirectorySecurity ds = Directory.GetAccessControl(directoryInfo.FullName);
+            DirectorySecurity ds;
+            try
+            {
+                ds = Directory.GetAccessControl(directoryInfo.FullName);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono has no Windows access rules; the file system's own rights answer when the files are read
+                return true;
+            }
             if (ds == null)
                 return false;
 

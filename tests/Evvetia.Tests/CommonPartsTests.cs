@@ -15,7 +15,7 @@ namespace Evvetia.Tests
     public class CommonPartsTests
     {
         [Fact]
-        public void DeleteFileManagerDeletesOlderDatabaseVersionsAndKeepsTheCurrent()
+        public void DeleteFileManagerDeletesOlderDatabaseVersionsAndLogsAndKeepsTheCurrent()
         {
             var root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             try
@@ -24,15 +24,25 @@ namespace Evvetia.Tests
                 var currentDb = Path.Combine(root, "Voice_DB_1.10");
                 foreach (var file in new[] { oldDb, currentDb })
                     File.WriteAllText(file, "data");
+                var logs = Directory.CreateDirectory(Path.Combine(root, "Logs")).FullName;
+                var oldLog = Path.Combine(logs, "voice.log.1");
+                var newLog = Path.Combine(logs, "voice.log");
+                foreach (var file in new[] { oldLog, newLog })
+                    File.WriteAllText(file, "log");
+                // Older than the DeleteOlder date of the shipped settings
+                File.SetLastWriteTime(oldLog, new DateTime(2026, 1, 1));
 
                 // The program runs from its folder, where DeleteFileSettings.xml ships.
                 Directory.SetCurrentDirectory(Path.GetDirectoryName(typeof(DeleteFileManager).Assembly.Location));
                 var manager = new DeleteFileManager(new QuietLogger());
                 manager.AddRepository(new DeletableDbVerRepository { RootDirectory = root, CurrentVersion = "1.10" });
+                manager.AddRepository(new DeletableLogRepository { RootDirectory = logs });
                 manager.Delete();
 
                 Assert.False(File.Exists(oldDb));
                 Assert.True(File.Exists(currentDb));
+                Assert.False(File.Exists(oldLog));
+                Assert.True(File.Exists(newLog));
             }
             finally
             {
