@@ -138,7 +138,16 @@ namespace Evvetia.Voice.Client.Core.Core.Maintenance
             var readAllow = false;
             var readDeny = false;
 
-            var accessControlList = Directory.GetAccessControl(directoryInfo.FullName);
+            DirectorySecurity accessControlList;
+            try
+            {
+                accessControlList = Directory.GetAccessControl(directoryInfo.FullName);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono has no Windows access rules; the file system's own rights answer when the files are read
+                return true;
+            }
             if (accessControlList == null) return false;
 
             // Inherited rules are included, and identities are read as SIDs so no name lookup is
