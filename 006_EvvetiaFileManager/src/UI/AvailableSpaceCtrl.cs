@@ -84,8 +84,8 @@ namespace Evvetia.FileManager.UI
             _synchronizationContext.Post(state =>
             {
                 // Always the disk holding the Windows system folder, such as "C:\", regardless of
-                // Drive; under Mono, which has none, the root of the file system.
-                var rootPathOfSystemPath = Path.GetPathRoot(Environment.SystemDirectory.Length > 0 ? Environment.SystemDirectory : "/");
+                // Drive.
+                var rootPathOfSystemPath = Evvetia.Common.Utils.SystemDiscManager.SystemDriveRoot;
                 var drive = new DriveInfo(rootPathOfSystemPath);
 
                 lblSystemDisk.Message = drive.Name;

@@ -18,11 +18,17 @@ namespace Evvetia.Common.Utils
     }
     public class SystemDiscManager
     {
+        /// <summary>
+        /// The disk of the Windows system folder, such as "C:\"; under Mono, which has no system
+        /// folder, the root of the file system
+        /// </summary>
+        public static string SystemDriveRoot =>
+            Path.GetPathRoot(Environment.SystemDirectory.Length > 0 ? Environment.SystemDirectory : "/");
+
         public static SysDiscInfo Calculate(long minSpace)
         {
             SysDiscInfo info = new SysDiscInfo();
-            // Under Mono, which has no system folder, the root of the file system
-            DriveInfo drive = new DriveInfo(Path.GetPathRoot(Environment.SystemDirectory.Length > 0 ? Environment.SystemDirectory : "/"));
+            DriveInfo drive = new DriveInfo(SystemDriveRoot);
             info.Name = drive.Name;
             var avail = Calculate(new Space { Value = drive.AvailableFreeSpace,Dimension = Dimension.Bytes});
             var space = Calculate(new Space { Value = minSpace,Dimension = Dimension.MBytes});

@@ -471,11 +471,11 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
                 _exams.SelectedIndex = _exams.Items.Count - 1;
             btnContinue.Click += (s, e) =>
             {
-                if (_exams.SelectedItem != null)
+                if (_exams.SelectedItem is Voice.Datasource.Data.ExamInfo exam)
                 {
-                    Core.Loggers.Events.SaveAuditoriumInfo((Voice.Datasource.Data.ExamInfo)_exams.SelectedItem);
+                    Core.Loggers.Events.SaveAuditoriumInfo(exam);
                     // The continued exam's recordings are opened, as a new exam's are after its workplace step
-                    Evvetia.Common.AutofacImpl.AutofacBuilder.Get<Configuration.IExamRecorderImpl>().Initialize((Voice.Datasource.Data.ExamInfo)_exams.SelectedItem);
+                    Evvetia.Common.AutofacImpl.AutofacBuilder.Get<Configuration.IExamRecorderImpl>().Initialize(exam);
                     Close(DialogResult.OK);
                 }
             };
