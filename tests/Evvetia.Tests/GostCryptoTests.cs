@@ -22,23 +22,23 @@ namespace Evvetia.Tests
 
         public GostCryptoTests()
         {
-            MakeContainer("station", "12345678", 365);
-            MakeContainer("rcoi", "87654321", 365);
-            MakeContainer("other", "11111111", 365);
+            MakeContainer(_token, "station", "12345678", 365);
+            MakeContainer(_token, "rcoi", "87654321", 365);
+            MakeContainer(_token, "other", "11111111", 365);
             Environment.SetEnvironmentVariable("CSP_STANDIN_TOKEN_DIR", _token);
         }
 
-        private void MakeContainer(string name, string pin, int days)
+        internal static void MakeContainer(string token, string name, string pin, int days)
         {
             var tool = Path.Combine(Path.GetDirectoryName(typeof(GostCryptoService).Assembly.Location), "csp-standin-mkcontainer");
-            using (var process = Process.Start(new ProcessStartInfo(tool, $"{_token} {name} {pin} \"{name}\" {days}") { UseShellExecute = false, RedirectStandardOutput = true }))
+            using (var process = Process.Start(new ProcessStartInfo(tool, $"{token} {name} {pin} \"{name}\" {days}") { UseShellExecute = false, RedirectStandardOutput = true }))
             {
                 process.WaitForExit();
                 Assert.Equal(0, process.ExitCode);
             }
         }
 
-        private static ICspProvider Container(string name) => new CryptoHelper().GetContainerNames().Single(x => x.Container == name);
+        internal static ICspProvider Container(string name) => new CryptoHelper().GetContainerNames().Single(x => x.Container == name);
 
         private static GostCryptoService Open(string name, string pin)
         {

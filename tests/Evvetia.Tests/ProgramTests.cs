@@ -1,14 +1,18 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Autofac;
 using Autofac.Features.Indexed;
 using Evvetia.Common.AutofacImpl;
+using Evvetia.Creator.ReadWriteCryptoEvvetia;
+using Evvetia.Crypto.Interfaces;
 using Evvetia.Voice.Client.Core;
 using Evvetia.Voice.Client.Core.Wizard;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Core.Loggers;
+using Evvetia.Voice.Client.Core.Services;
 using Evvetia.Voice.Client.Core.Services.ExportJournals;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Data;
@@ -26,6 +30,9 @@ namespace Evvetia.Tests
         {
             var program = Type.GetType("Evvetia.Voice.Client.Ege.Program, Evvetia.Voice.Client.Ege", true);
             const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+            // A store of its own: Mono's application data folder follows XDG_CONFIG_HOME
+            var config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
             try
             {
                 typeof(CoreConfigurator).GetMethod("RegistryIoc", flags).Invoke(null, null);
@@ -37,7 +44,105 @@ namespace Evvetia.Tests
             {
                 // The registrations stay queued on the static event; later containers must not get them
                 typeof(AutofacBuilder).GetField("OnInit", flags).SetValue(null, null);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+                // As at the start, no exam is current
+                typeof(Events).GetField("_currentExam", flags).SetValue(null, null);
             }
+        }
+
+        /// <summary>
+        /// A station of region 1, PPE 12, on the first exam of the schedule
+        /// </summary>
+        private static ExamInfo SaveStation(out Exam exam)
+        {
+            var store = AutofacBuilder.Get<IVoiceDatasourceService>();
+            exam = store.GetAll<Exam>().First(x => x.WaveCode < 90 && x.SubjectCode == 29);
+            var info = new ExamInfo(exam.WaveCode, store.Get<Subject>(x => x.SubjectCode == 29), exam.ExamGlobalId)
+            {
+                AuditoriumInfo = new AuditoriumInfo { RegionCode = 1, StationCode = 12, AuditoriumCode = 5, PositionNumber = 3 }
+            };
+            Events.SaveAuditoriumInfo(info);
+            return info;
+        }
+
+        /// <summary>
+        /// Exam materials for the station, written by the README's script on a stand-in token
+        /// </summary>
+        private static string MakeKimPackage(DateTime examDate)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            var token = Directory.CreateDirectory(Path.Combine(folder, "token")).FullName;
+            GostCryptoTests.MakeContainer(token, "station", "12345678", 365);
+            GostCryptoTests.MakeContainer(token, "rcoi", "87654321", 365);
+            Environment.SetEnvironmentVariable("CSP_STANDIN_TOKEN_DIR", token);
+            var bin = Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location);
+            var script = Path.GetFullPath(Path.Combine(bin, "../../../../../scripts/make-kim-package.cs"));
+            var references = string.Join(" ", new[] { "Crypto.Gost", "Creator", "Entities", "Serializer", "Crypto.Infrastructure", "Crypto.Interfaces" }.Select(x => $"-r:Evvetia.{x}.dll"));
+            var start = new ProcessStartInfo("csharp", $"{references} {script} -- {folder} 1 29 {examDate:yyyy-MM-dd} 12 Instructions/29_demo.pdf 0000000000001")
+            {
+                WorkingDirectory = bin,
+                UseShellExecute = false
+            };
+            using (var process = Process.Start(start))
+            {
+                process.WaitForExit();
+                Assert.True(File.Exists(Path.Combine(folder, "key.dat")));
+            }
+            return folder;
+        }
+
+        /// <summary>
+        /// J8: the key file as the key upload view loads it
+        /// </summary>
+        [Fact]
+        public void KeyOfTheStationLoadedAndOneOfAnotherRegionRefused()
+        {
+            WithProgramContainer(() =>
+            {
+                var info = SaveStation(out var exam);
+                var key = Path.Combine(MakeKimPackage(exam.ExamDate), "key.dat");
+
+                info.AuditoriumInfo.RegionCode = 2;
+                Assert.False(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
+                Assert.Equal(new[] { 104 }, AppConfigContainer.GetErrors().Select(x => x.Code));
+                Assert.Null(Events.GetAuditoriumInfo().SymmetricKey);
+
+                info.AuditoriumInfo.RegionCode = 1;
+                Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
+                Assert.Equal(29, AppConfigContainer.GetKey().Single().SubjectCode);
+            });
+        }
+
+        /// <summary>
+        /// J9 behind the token check: the GEK member's container loaded as the check loads it
+        /// </summary>
+        [Fact]
+        public void KimPackageDecryptedWithTheTokensKeyAndATamperedOneRefused()
+        {
+            WithProgramContainer(() =>
+            {
+                SaveStation(out var exam);
+                var folder = MakeKimPackage(exam.ExamDate);
+                var key = Path.Combine(folder, "key.dat");
+                Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
+                Assert.True(AutofacBuilder.Get<ICryptoService>().LoadContainer(GostCryptoTests.Container("station"), "12345678"));
+                var validator = AutofacBuilder.Get<IEvvetiaValidatorService>();
+                var data = AutofacBuilder.Get<IEvvetiaDataService>();
+                var kim = File.ReadAllBytes(Path.Combine(folder, "kim", "29_1.kim"));
+
+                Assert.True(validator.ValidateEvvetiaPackage(new[] { Tuple.Create("29_1.kim", kim) }, out var items));
+                Assert.True(data.DecryptPackage(items, IntPtr.Zero));
+                Assert.NotNull(data.Container.FindVariant("0000000000001", 1, 29, exam.ExamDate, exam.WaveCode));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location), "Instructions", "29_demo.pdf")),
+                    data.Container.SelectedVariant.GetDocument());
+
+                var creator = AutofacBuilder.Get<ICryptoEvvetiaCreator>();
+                var crypto = creator.ReadCryptoEvvetia(kim);
+                crypto.EncryptedEvvetia[crypto.EncryptedEvvetia.Length / 2] ^= 1;
+                var tampered = creator.CreateCryptoEvvetia(crypto.EvvetiaHeader, crypto.EncryptedEvvetia);
+                Assert.False(data.DecryptPackage(new[] { Tuple.Create("29_1.kim", tampered) }, IntPtr.Zero));
+                Assert.True(data.Container.IsEmpty);
+            });
         }
 
         [Fact]
@@ -77,13 +182,7 @@ namespace Evvetia.Tests
             var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             WithProgramContainer(() =>
             {
-                var store = AutofacBuilder.Get<IVoiceDatasourceService>();
-                var exam = store.GetAll<Exam>().First(x => x.WaveCode < 90);
-                var info = new ExamInfo(exam.WaveCode, store.Get<Subject>(x => x.SubjectCode == exam.SubjectCode), exam.ExamGlobalId)
-                {
-                    AuditoriumInfo = new AuditoriumInfo { RegionCode = 1, StationCode = 12, AuditoriumCode = 5, PositionNumber = 3 }
-                };
-                Events.SaveAuditoriumInfo(info);
+                var info = SaveStation(out var exam);
 
                 // On a pool thread, as the passport dialog runs it
                 var passport = new PassportData { Number = "77", Region = 1, RegionName = "Республика Адыгея", StationCode = 12 };

@@ -41,19 +41,20 @@ namespace Evvetia.Voice.Client.Core.Services
         public EvvetiaDataContainer Container { get; } = new EvvetiaDataContainer();
 
         public Task<bool> DecryptFiles(IEnumerable<IEvvetiaValidationItem> evvetiaOnDisk, IntPtr owner) =>
-            Task.Run(() => DecryptPackage(evvetiaOnDisk.Select(x => Tuple.Create(x.FileName, System.IO.File.ReadAllBytes(x.FileName))), owner));
+            Task.Run(() => DecryptPackage(evvetiaOnDisk.Select(x => Tuple.Create(x.FileName, System.IO.File.ReadAllBytes(x.Header.FileName))), owner));
 
         public bool DecryptPackage(IEnumerable<Tuple<string, byte[]>> kims, IntPtr owner)
         {
             Container.Clear();
-            if (!ImportKeys())
+            var keyIds = ImportKeys();
+            if (keyIds.Count == 0)
                 return false;
             foreach (var kim in kims)
             {
                 try
                 {
                     var crypto = _cryptoEvvetiaCreator.ReadCryptoEvvetia(kim.Item2);
-                    Container.Add(_evvetiaCreator.ReadEvvetia(_cryptoService.DecryptWithSalt(crypto.EncryptedEvvetia, true)));
+                    Container.Add(_evvetiaCreator.ReadEvvetia(Decrypt(crypto.EncryptedEvvetia, keyIds)));
                 }
                 catch (Exception ex)
                 {
@@ -65,9 +66,27 @@ namespace Evvetia.Voice.Client.Core.Services
         }
 
         /// <summary>
-        /// The session keys of the station's subject that were exported to the loaded token
+        /// With the first of the imported session keys whose decryption passes the hash check
         /// </summary>
-        private bool ImportKeys()
+        private byte[] Decrypt(byte[] data, List<int> keyIds)
+        {
+            for (var i = 0; ; i++)
+            {
+                try
+                {
+                    return _cryptoService.DecryptWithSalt(data, true, keyIds[i]);
+                }
+                catch (Exception) when (i < keyIds.Count - 1)
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// The session keys of the station's subject that were exported to the loaded token,
+        /// imported; their identifiers
+        /// </summary>
+        private List<int> ImportKeys()
         {
             var certificate = _cryptoService.IsContainerLoaded ? _cryptoService.GetCertificate() : null;
             var keys = (AppConfigContainer.GetKey() ?? new KeyExchange[0])
@@ -77,10 +96,10 @@ namespace Evvetia.Voice.Client.Core.Services
             if (keys.Count == 0)
             {
                 Message?.Invoke(EvvetiaValidatorMessage.GetByCode(ValidatorMessageTypes.ErrorLoadKeyFile), CheckRuleResult.Bad, null);
-                return false;
+                return new List<int>();
             }
             keys.ForEach(_cryptoService.ImportSessionKey);
-            return true;
+            return keys.Select(k => k.SystemIdentity).ToList();
         }
     }
 
