@@ -41,6 +41,15 @@ namespace Evvetia.FileManager
         }
 
         /// <summary>
+        /// Mono on Linux reports no drive as removable; there a drive mounted under /media, where
+        /// flash drives are mounted, counts as one
+        /// </summary>
+        public static bool IsRemovable(this DriveInfo drive)
+        {
+            return drive.DriveType == DriveType.Removable || (Type.GetType("Mono.Runtime") != null && drive.Name.StartsWith("/media/"));
+        }
+
+        /// <summary>
         /// True only when some rule, inherited ones included, grants every bit of the mask below
         /// and no Deny rule holds all those bits. GetAccessControl itself can throw.
         /// </summary>

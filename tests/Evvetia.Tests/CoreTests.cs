@@ -71,6 +71,21 @@ namespace Evvetia.Tests
             Assert.Same(token, steps.GetNextStepControl());
         }
 
+        /// <summary>
+        /// The media types the workplace step offers are the ones the KIM reading and key upload ask for
+        /// </summary>
+        [Fact]
+        public void OfferedMediaTypesSelectTheInternetPackageAndFlashPaths()
+        {
+            var info = new ExamInfo { ExamGlobalId = -1, AuditoriumInfo = new AuditoriumInfo { Source = Evvetia.Common.StationLogic.SourceType.FullPackage } };
+            Events.SaveAuditoriumInfo(info);
+            Assert.True(Events.IsInternet());
+            Assert.False(Events.IsUsb());
+            info.AuditoriumInfo.Source = Evvetia.Common.StationLogic.SourceType.Flash;
+            Assert.True(Events.IsUsb());
+            Assert.False(Events.IsInternet());
+        }
+
         [Fact]
         public void ActivationCodeFollowsTheDateAndTheAuditorium()
         {

@@ -23,13 +23,13 @@ namespace Evvetia.Common.StationLogic
         File,
         [Description("ОГЭ")]
         Oge,
-        [Description("Защищенный канал")]
-        Secret,
-        [Description("USB или ViPNet")]
-        UsbOrVipNet,
         [Description("Папка данных приложения")]
         AppData,
         [Description("CD-диск")]
-        CdRom = Cd
+        CdRom = Cd,
+        [Description("Интернет-пакет")]
+        Secret = FullPackage,
+        [Description("Флеш-накопитель")]
+        UsbOrVipNet = Flash
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Evvetia.FileManager;
 using System.Linq;
 using System.Collections.Generic;
 using Core = Evvetia.Voice.Client.Core.Core;
@@ -43,7 +44,7 @@ namespace Evvetia.Voice.Client.Core.Services
             return
             (
                 from drive in DriveInfo.GetDrives()
-                where drive.DriveType == DriveType.Removable && drive.IsReady
+                where drive.IsRemovable() && drive.IsReady
                 select drive.Name.Replace(@"\", "")
             ).ToList();
         }

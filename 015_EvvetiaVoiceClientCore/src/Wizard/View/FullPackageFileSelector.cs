@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using Evvetia.FileManager;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -80,7 +81,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             // button reflects only drives rescanned since then.
             _btnSeletDisk.Enabled = false;
             var removeDrives = new List<string>();
-            var changeDrives = DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Removable);
+            var changeDrives = DriveInfo.GetDrives().Where(x => x.IsRemovable());
             foreach (ListViewItem di in viewdisk.Items)
             {
                 // Items are matched by drive root name, such as "E:\". The "NoCard" placeholder
@@ -147,7 +148,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
             bt_Ok.Enabled = false;
             _btnSeletDisk.Enabled = false;
 
-            foreach (var di in DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Removable))
+            foreach (var di in DriveInfo.GetDrives().Where(x => x.IsRemovable()))
             {
                 AddDisk(di);
             }

@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using Evvetia.FileManager;
 using System.Linq;
 using System.Windows.Forms;
 using Files.Core;
@@ -68,7 +69,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 	        // Stays disabled until a background search finds a package folder again.
 	        _btnSeletDisk.Enabled = false;
 	        List<string> lostDisks = new List<string>();
-	        var currevent = DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Removable);
+	        var currevent = DriveInfo.GetDrives().Where(x => x.IsRemovable());
 	        foreach (ListViewItem di in viewdisk.Items)
 	        {
 	            var currDisk = currevent.FirstOrDefault(x => x.Name == di.Name);
@@ -119,7 +120,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 	        var drives = DriveInfo.GetDrives();
 	        foreach (DriveInfo di in drives)
 	        {
-                if (di.DriveType != DriveType.Removable) continue;
+                if (!di.IsRemovable()) continue;
 
 	            AddDisk(di);
 	        }
