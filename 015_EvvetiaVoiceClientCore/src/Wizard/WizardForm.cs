@@ -199,6 +199,10 @@ namespace Evvetia.Voice.Client.Core.Wizard
             };
 
             InitializeComponent();
+            // The views' background process (key upload) reports its start and end to the step shown
+            Processor.OnStart += () => (_step?.WizardControl as WizardViewBase)?.StartProcess();
+            Processor.OnComplete += a => (_step?.WizardControl as WizardViewBase)?.CompleteProcess(a);
+            Processor.OnCancel += a => (_step?.WizardControl as WizardViewBase)?.CancelProcess(a);
             _applicationMessage = applicationMessage;
             _ping = pingService;
             _iaApp = iaApp;

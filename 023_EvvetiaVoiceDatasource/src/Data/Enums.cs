@@ -114,13 +114,14 @@ namespace Evvetia.Voice.Datasource.Data
         Warning,
         [Description("Отменено")]
         Cancel,
-        [Description("Выполняется")]
-        AnswerRun,
-        [Description("Ошибка")]
-        AnswerError,
         [Description("Акт уже сохранен")]
         Exists,
         [Description("Акт скопирован")]
-        Copied
+        Copied,
+        // The passport dialog's conclusions: "Да" (with or without the melody) and "Нет"
+        [Description("Да")]
+        AnswerRun = Yes,
+        [Description("Неудовлетворительно")]
+        AnswerError = Bad
     }
 }

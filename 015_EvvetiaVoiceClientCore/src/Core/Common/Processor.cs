@@ -10,6 +10,24 @@ namespace Evvetia.Voice.Client.Core.Core.Common
     {
         private static readonly WorkerProcessor Worker = new WorkerProcessor();
 
+        public static event Action OnStart
+        {
+            add => Worker.OnStart += value;
+            remove => Worker.OnStart -= value;
+        }
+
+        public static event Action<WorkerProcessorArg> OnComplete
+        {
+            add => Worker.OnComplete += value;
+            remove => Worker.OnComplete -= value;
+        }
+
+        public static event Action<WorkerProcessorArg> OnCancel
+        {
+            add => Worker.OnCancel += value;
+            remove => Worker.OnCancel -= value;
+        }
+
         public static bool InProgress => Worker.InProgress;
 
         public static void RunProcess(Action step) => Worker.RunProcess(step);

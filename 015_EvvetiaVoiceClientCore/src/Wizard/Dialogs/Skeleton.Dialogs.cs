@@ -10,6 +10,7 @@ using CommonServiceLocator;
 using Evvetia.Common.Dialog;
 using Evvetia.Common.Helper;
 using Evvetia.Common.Infrastructure.Enums;
+using Evvetia.FileManager;
 using Evvetia.Voice.Client.Core.Core.Common;
 using Evvetia.Voice.Client.Core.Core.VersionConfiguration;
 using Evvetia.Voice.Client.Core.Wizard.Configuration;
@@ -176,7 +177,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             _drives.Items.Clear();
             var drives = DriveInfo.GetDrives().Where(d => d.IsReady).ToList();
             // Removable drives first; a station without them may still save to another disk
-            foreach (var drive in drives.Where(d => d.DriveType == DriveType.Removable).Concat(drives.Where(d => d.DriveType != DriveType.Removable)))
+            foreach (var drive in drives.Where(d => d.IsRemovable()).Concat(drives.Where(d => !d.IsRemovable())))
                 _drives.Items.Add(drive.RootDirectory.FullName);
             _error.Text = _drives.Items.Count == 0 ? "Диск не найден: " + ErrorInfo : string.Empty;
             if (_drives.Items.Count > 0)
