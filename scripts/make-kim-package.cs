@@ -34,8 +34,8 @@ var tokenFolder = Environment.GetEnvironmentVariable("CSP_STANDIN_TOKEN_DIR");
 var serializer = new CryptoSerializerEge();
 var cryptoEvvetiaCreator = new CryptoEvvetiaCreator(serializer);
 var variant = "<Variant ExamDate=\"" + Args[3] + "\" VariantCode=\"1\" SubjectCode=\"" + subject + "\">" +
-    "<Task Number=\"1\" Label=\"Задание 1\" Type=\"simple\"><Preparation Number=\"1\" Duration=\"30\" PDFPageNumber=\"1\">" +
-    "<Answer Number=\"1\" Duration=\"30\" PDFPageNumber=\"2\" /></Preparation></Task></Variant>";
+    "<Task Number=\"1\" Label=\"Задание 1\" Type=\"simple\"><Preparation Number=\"1\" Duration=\"5\" PDFPageNumber=\"1\">" +
+    "<Answer Number=\"1\" Duration=\"10\" PDFPageNumber=\"2\" /></Preparation></Task></Variant>";
 var plain = new MemoryStream();
 new EvvetiaCreator(cryptoEvvetiaCreator, serializer).CreateEvvetia(pdf, System.Text.Encoding.UTF8.GetBytes(variant), registrations, subject, region, examDate, 1, plain);
 

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Autofac;
 using Autofac.Features.Indexed;
 using Evvetia.Common.AutofacImpl;
@@ -11,8 +13,11 @@ using Evvetia.Crypto.Interfaces;
 using Evvetia.Voice.Client.Core;
 using Evvetia.Voice.Client.Core.Wizard;
 using Evvetia.Voice.Client.Core.Wizard.Base;
+using Evvetia.Voice.Client.Core.Wizard.MVP.Presenters.RegistrationNumberPresenters;
+using Evvetia.Voice.Client.Core.Wizard.View;
 using Evvetia.Voice.Client.Core.Core.Loggers;
 using Evvetia.Voice.Client.Core.Services;
+using Evvetia.Voice.Client.Core.Wizard.Configuration;
 using Evvetia.Voice.Client.Core.Services.ExportJournals;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Data;
@@ -78,7 +83,7 @@ namespace Evvetia.Tests
             var bin = Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location);
             var script = Path.GetFullPath(Path.Combine(bin, "../../../../../scripts/make-kim-package.cs"));
             var references = string.Join(" ", new[] { "Crypto.Gost", "Creator", "Entities", "Serializer", "Crypto.Infrastructure", "Crypto.Interfaces" }.Select(x => $"-r:Evvetia.{x}.dll"));
-            var start = new ProcessStartInfo("csharp", $"{references} {script} -- {folder} 1 29 {examDate:yyyy-MM-dd} 12 Instructions/29_demo.pdf 0000000000001")
+            var start = new ProcessStartInfo("csharp", $"{references} {script} -- {folder} 1 29 {examDate:yyyy-MM-dd} 12 Instructions/29_demo.pdf 1234567890128 2000000000008")
             {
                 WorkingDirectory = bin,
                 UseShellExecute = false
@@ -114,7 +119,20 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J9 behind the token check: the GEK member's container loaded as the check loads it
+        /// Behind the token check: the station's key loaded and the GEK member's container loaded as
+        /// the check loads it; the folder of the exam materials
+        /// </summary>
+        private static string LoadKeyBehindTheTokenCheck(Exam exam)
+        {
+            var folder = MakeKimPackage(exam.ExamDate);
+            var key = Path.Combine(folder, "key.dat");
+            Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
+            Assert.True(AutofacBuilder.Get<ICryptoService>().LoadContainer(GostCryptoTests.Container("station"), "12345678"));
+            return folder;
+        }
+
+        /// <summary>
+        /// J9 behind the token check
         /// </summary>
         [Fact]
         public void KimPackageDecryptedWithTheTokensKeyAndATamperedOneRefused()
@@ -122,17 +140,14 @@ namespace Evvetia.Tests
             WithProgramContainer(() =>
             {
                 SaveStation(out var exam);
-                var folder = MakeKimPackage(exam.ExamDate);
-                var key = Path.Combine(folder, "key.dat");
-                Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
-                Assert.True(AutofacBuilder.Get<ICryptoService>().LoadContainer(GostCryptoTests.Container("station"), "12345678"));
+                var folder = LoadKeyBehindTheTokenCheck(exam);
                 var validator = AutofacBuilder.Get<IEvvetiaValidatorService>();
                 var data = AutofacBuilder.Get<IEvvetiaDataService>();
                 var kim = File.ReadAllBytes(Path.Combine(folder, "kim", "29_1.kim"));
 
                 Assert.True(validator.ValidateEvvetiaPackage(new[] { Tuple.Create("29_1.kim", kim) }, out var items));
                 Assert.True(data.DecryptPackage(items, IntPtr.Zero));
-                Assert.NotNull(data.Container.FindVariant("0000000000001", 1, 29, exam.ExamDate, exam.WaveCode));
+                Assert.NotNull(data.Container.FindVariant("1234567890128", 1, 29, exam.ExamDate, exam.WaveCode));
                 Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location), "Instructions", "29_demo.pdf")),
                     data.Container.SelectedVariant.GetDocument());
 
@@ -144,6 +159,129 @@ namespace Evvetia.Tests
                 Assert.True(data.Container.IsEmpty);
             });
         }
+
+        /// <summary>
+        /// Runs the action and closes the message boxes it shows; their captions
+        /// </summary>
+        private static List<string> CloseMessageBoxes(Action action)
+        {
+            var captions = new List<string>();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        captions.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return captions;
+        }
+
+        /// <summary>
+        /// The number typed in the registration step's three boxes
+        /// </summary>
+        private static void TypeRegistrationNumber(IWizardStep registration, string number)
+        {
+            foreach (var (box, part) in new[] { ("tb_Number1", number.Substring(0, 1)), ("tb_Number2", number.Substring(1, 6)), ("tb_Number3", number.Substring(7)) })
+                ((Control)typeof(RegistrationNumberView).GetField(box, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(registration.WizardControl)).Text = part;
+        }
+
+        /// <summary>
+        /// J11 and the participant's way through J12 behind the token check: the registration number
+        /// typed in the step's boxes routes the participant by status to the steps Program.cs
+        /// registers; a malformed number and a finished exam are refused; the end of the exam offers
+        /// the next participant
+        /// </summary>
+        [Fact]
+        public void RegistrationNumberRoutesTheParticipantAndTheEndOffersTheNext()
+        {
+            WithProgramContainer(() =>
+            {
+                SaveStation(out var exam);
+                var folder = LoadKeyBehindTheTokenCheck(exam);
+                AutofacBuilder.Get<IEvvetiaDataService>().DecryptPackage(new[] { Tuple.Create("29_1.kim", File.ReadAllBytes(Path.Combine(folder, "kim", "29_1.kim"))) }, IntPtr.Zero);
+                var steps = AutofacBuilder.Get<IIndex<WizardPresenterStepEnum, IWizardStep>>();
+                var registration = (RegistrationNumberPresenterEge)steps[WizardPresenterStepEnum.RegnumberCheck];
+                IWizardStep target = null;
+                registration.OnSwitchToStep += step => target = step;
+                TypeRegistrationNumber(registration, "1234567890120");
+                Assert.Single(CloseMessageBoxes(() => registration.TryNext()));
+                Assert.Null(target);
+
+                TypeRegistrationNumber(registration, "1234567890128");
+                registration.TryNext();
+                Assert.Same(steps[WizardPresenterStepEnum.EvvetiaInstructions], target);
+                var participant = Events.GetEvvetiaInfoItem(x => x.RegistrationNumber == "1234567890128");
+                Assert.Equal(EvvetiaInfoStatusEnum.EvvetiaNumberGet, participant.Status);
+
+                participant.Status = EvvetiaInfoStatusEnum.ExamComplete;
+                Events.SaveEvvetiaInfo(participant);
+                target = null;
+                Assert.Single(CloseMessageBoxes(() => registration.TryNext()));
+                Assert.Null(target);
+
+                var finish = steps[WizardPresenterStepEnum.Finish];
+                finish.OnSwitchToStep += step => target = step;
+                AllButtons((Control)finish.WizardControl).First(b => b.Text == "Следующий участник").PerformClick();
+                Assert.Same(registration, target);
+            });
+        }
+
+        /// <summary>
+        /// J12f-g behind the token check: the exam step as the program shows it (its title, preparation
+        /// and answer timers) records the answer through VoiceApi from the stand-in microphone into the
+        /// exam folder, and goes on to listening to the answers, which lists the answer with its length
+        /// </summary>
+        [Fact]
+        public void ExamRecordsTheAnswerAndTheAnswersAreListedWithTheirLength()
+        {
+            WithProgramContainer(() =>
+            {
+                var info = SaveStation(out var exam);
+                var folder = LoadKeyBehindTheTokenCheck(exam);
+                AutofacBuilder.Get<IEvvetiaDataService>().DecryptPackage(new[] { Tuple.Create("29_1.kim", File.ReadAllBytes(Path.Combine(folder, "kim", "29_1.kim"))) }, IntPtr.Zero);
+                // The step is shown in a window of its own, which is the program's main window, as
+                // WizardForm is
+                var window = new Form();
+                window.Show();
+                AppManager.Instance.Owner = window;
+                var recorder = AutofacBuilder.Get<IExamRecorderImpl>();
+                recorder.Initialize(info);
+                var steps = AutofacBuilder.Get<IIndex<WizardPresenterStepEnum, IWizardStep>>();
+                var registration = (RegistrationNumberPresenterEge)steps[WizardPresenterStepEnum.RegnumberCheck];
+                TypeRegistrationNumber(registration, "2000000000008");
+                registration.TryNext();
+                // as the KIM number recording step does before the exam
+                recorder.ReadyRecording();
+
+                IWizardStep target = null;
+                var evvetia = steps[WizardPresenterStepEnum.Evvetia];
+                evvetia.OnSwitchToStep += step => target = step;
+                window.Controls.Add((Control)evvetia.WizardControl);
+                evvetia.DisplayStep();
+                var until = DateTime.Now.AddSeconds(90);
+                while (target == null && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+
+                Assert.Same(steps[WizardPresenterStepEnum.EvvetiaResultPlayer], target);
+                target.DisplayStep();
+                var answer = recorder.CurrentExam[Events.GetCurrentEvvetiaInfo().EvvetiaNumber].Values.Single();
+                Assert.InRange(answer.Duration.TotalSeconds, 9, 12);
+                Assert.NotEmpty(Directory.GetFiles(recorder.CurrentExam.Path, "*.audio"));
+                window.Close();
+            });
+        }
+
+        private static IEnumerable<Button> AllButtons(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => (c is Button b ? new[] { b } : Enumerable.Empty<Button>()).Concat(AllButtons(c)));
 
         [Fact]
         public void EveryRegisteredStepResolves()
@@ -157,8 +295,8 @@ namespace Evvetia.Tests
                 {
                     WizardPresenterStepEnum.CheckAuditorium, WizardPresenterStepEnum.CheckRequirements, WizardPresenterStepEnum.KEYS,
                     WizardPresenterStepEnum.RecordWrite, WizardPresenterStepEnum.DemoEvvetiaPrepare, WizardPresenterStepEnum.DemoEvvetiaShow,
-                    WizardPresenterStepEnum.CheckToken, WizardPresenterStepEnum.RegnumberCheck, WizardPresenterStepEnum.VerifideSelectedEvvetia,
-                    WizardPresenterStepEnum.EvvetiaInstructions, WizardPresenterStepEnum.VolumeLeveMusicStep, WizardPresenterStepEnum.BackGroundMusicShow,
+                    WizardPresenterStepEnum.CheckToken, WizardPresenterStepEnum.RegnumberCheck, WizardPresenterStepEnum.EvvetiaInstructions,
+                    WizardPresenterStepEnum.VolumeLeveMusicStep, WizardPresenterStepEnum.BackGroundMusicShow, WizardPresenterStepEnum.VerifideSelectedEvvetia,
                     WizardPresenterStepEnum.EvvetiaNumberRecorder, WizardPresenterStepEnum.ActivatExam, WizardPresenterStepEnum.Evvetia,
                     WizardPresenterStepEnum.EvvetiaResultPlayer, WizardPresenterStepEnum.Finish, WizardPresenterStepEnum.SaveResult,
                     WizardPresenterStepEnum.Export

@@ -17,13 +17,15 @@ namespace Evvetia.Integrations.Enums
         Choice = SelectOne,
         SelectAnswer = SelectOne,
         SingleChoice = SelectOne,
-        Voice = 3,
+        // The exam screens time a one-answer task (simple in the metadata) by its answer and a task
+        // of several answers (multiple) by their sum under these names
+        Voice = Simple,
+        Understanding = Multiple,
         Speech = 4,
         Speaking = 5,
         Read = 6,
         Reading = 7,
         Audio = 8,
-        Understanding = 9,
         QuestionReading = 10,
         QuestionWriting = 11,
         SinglePlanned = 12,

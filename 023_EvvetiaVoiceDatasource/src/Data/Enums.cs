@@ -16,10 +16,10 @@ namespace Evvetia.Voice.Datasource.Data
         DemoEvvetiaShow,
         CheckToken,
         RegnumberCheck,
-        VerifideSelectedEvvetia,
         EvvetiaInstructions,
         VolumeLeveMusicStep,
         BackGroundMusicShow,
+        VerifideSelectedEvvetia,
         EvvetiaNumberRecorder,
         ActivatExam,
         Evvetia,
@@ -28,11 +28,22 @@ namespace Evvetia.Voice.Datasource.Data
         SaveResult,
         Export,
 
-        Step10 = 100,
-        Step13,
-        Step14,
-        Step18,
-        // Names the presenters navigate by, for the steps the program registers under the names above
+        // The participant's steps by number, from the instruction (10) to the end of the exam (18),
+        // as the registration number step routes a participant by status
+        Step10 = EvvetiaInstructions,
+        Step13 = VerifideSelectedEvvetia,
+        Step14 = EvvetiaNumberRecorder,
+        Step18 = Finish,
+        // Names the presenters navigate by, for the steps the program registers under the names above:
+        // the first participant step after the KIM reading, back from the KIM number check, the next
+        // participant, the answers after the exam, the key upload, and the answers' saving that the
+        // end of the exam leaves for
+        SummaryPresenter = RegnumberCheck,
+        VerifideSelectedStep = RegnumberCheck,
+        WorkCompliteSessionNext = RegnumberCheck,
+        EvvetiaInfo = EvvetiaResultPlayer,
+        KeyProcessingPresenter = KEYS,
+        None = SaveResult,
         RecordTest = CheckRequirements,
         RecordState = RecordWrite,
         EvvetiaDisc = DemoEvvetiaPrepare,
@@ -46,22 +57,14 @@ namespace Evvetia.Voice.Datasource.Data
         Pincode = CheckToken,
         EndExam = SaveResult,
 
-        EvvetiaInfo = 104,
-        SummaryPresenter,
-        KeyProcessingPresenter,
-        VerifideSelectedStep,
-        WorkCompliteSessionNext,
-        Staff,
+        Staff = 100,
         Preparation,
         Places,
         PrepearingScanningAuditory,
         FinalProtocol,
         LoadEvvetia,
         InfoNewScan,
-        ExamInfo,
-
-        // No step is registered under it, so it must not come first: start-up begins at the first step
-        None = 1000
+        ExamInfo
     }
 
     /// <summary>
