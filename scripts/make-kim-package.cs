@@ -4,7 +4,7 @@
 //   CSP_STANDIN_TOKEN_DIR=<token folder> csharp -r:Evvetia.Crypto.Gost.dll -r:Evvetia.Creator.dll \
 //     -r:Evvetia.Entities.dll -r:Evvetia.Serializer.dll -r:Evvetia.Crypto.Infrastructure.dll \
 //     -r:Evvetia.Crypto.Interfaces.dll <this file> -- <out folder> <region> <subject> <yyyy-MM-dd> \
-//     <station (PPE) code> <KIM pdf> <registration number>...
+//     <station (PPE) code> <auditorium> <KIM pdf> <registration number>...
 // It writes into <out folder>: kim/<subject>_<variant>.kim (the KIM as on a CD or flash drive),
 // key.dat (the access key to the KIM), <region>_<subject>_<date>.pem (a package) and
 // <region>_<subject>_<date>.ipem (an internet package holding the package).
@@ -27,8 +27,9 @@ var region = int.Parse(Args[1]);
 var subject = int.Parse(Args[2]);
 var examDate = DateTime.ParseExact(Args[3], "yyyy-MM-dd", null);
 var station = int.Parse(Args[4]);
-var pdf = File.ReadAllBytes(Args[5]);
-var registrations = Args.Skip(6).Select((number, i) => new VoiceEvvetiaRegistration { Id = i + 1, RegistrationNumber = number, EvvetiaNumber = (1000000 + i + 1).ToString(), Variant = 1 }).ToArray();
+var auditorium = int.Parse(Args[5]);
+var pdf = File.ReadAllBytes(Args[6]);
+var registrations = Args.Skip(7).Select((number, i) => new VoiceEvvetiaRegistration { Id = i + 1, RegistrationNumber = number, EvvetiaNumber = (1000000 + i + 1).ToString(), Variant = 1 }).ToArray();
 var tokenFolder = Environment.GetEnvironmentVariable("CSP_STANDIN_TOKEN_DIR");
 
 var serializer = new CryptoSerializerEge();
@@ -56,6 +57,7 @@ Directory.CreateDirectory(Path.Combine(output, "kim"));
 File.WriteAllBytes(Path.Combine(output, "kim", kimName), kim);
 
 var key = new[] { new KeyExchangeInnerDto { RegionCode = region, StationCode = station, ExamDate = examDate, SubjectCode = subject, CreateDate = DateTime.Now,
+    AuditoryCode = auditorium, AuditoryPlanning = new[] { new AuditoryPlanning { SubjectCode = subject, AuditoryCode = auditorium, StationCode = station, ParticipantCount = registrations.Length } },
     PackageId = Guid.NewGuid(), IV = sessionKey.Vector, SenderPublicKey = sessionKey.PublicKey,
     Receivers = new List<KeyExchangeItem> { new KeyExchangeItem { SerialNumber = sessionKey.SerialNumber, SessionKey = sessionKey.SessionKey } } } }.ConvertToKeyExchange();
 File.WriteAllBytes(Path.Combine(output, "key.dat"), serializer.Serialize(key));

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Autofac;
 using Autofac.Features.Indexed;
+using Data.Transfer.Enities;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Creator.ReadWriteCryptoEvvetia;
 using Evvetia.Crypto.Interfaces;
@@ -21,6 +22,10 @@ using Evvetia.Voice.Client.Core.Wizard.Configuration;
 using Evvetia.Voice.Client.Core.Services.ExportJournals;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Data;
+using Evvetia.ProtocolEntities.Protocols;
+using Evvetia.Serializer.Serializer;
+using Evvetia.Voice.Client.Core.Core.ExportEventArgs;
+using VoiceApi;
 using Xunit;
 
 namespace Evvetia.Tests
@@ -83,7 +88,7 @@ namespace Evvetia.Tests
             var bin = Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location);
             var script = Path.GetFullPath(Path.Combine(bin, "../../../../../scripts/make-kim-package.cs"));
             var references = string.Join(" ", new[] { "Crypto.Gost", "Creator", "Entities", "Serializer", "Crypto.Infrastructure", "Crypto.Interfaces" }.Select(x => $"-r:Evvetia.{x}.dll"));
-            var start = new ProcessStartInfo("csharp", $"{references} {script} -- {folder} 1 29 {examDate:yyyy-MM-dd} 12 Instructions/29_demo.pdf 1234567890128 2000000000008")
+            var start = new ProcessStartInfo("csharp", $"{references} {script} -- {folder} 1 29 {examDate:yyyy-MM-dd} 12 5 Instructions/29_demo.pdf 1234567890128 2000000000008")
             {
                 WorkingDirectory = bin,
                 UseShellExecute = false
@@ -264,18 +269,139 @@ namespace Evvetia.Tests
                 evvetia.OnSwitchToStep += step => target = step;
                 window.Controls.Add((Control)evvetia.WizardControl);
                 evvetia.DisplayStep();
-                var until = DateTime.Now.AddSeconds(90);
-                while (target == null && DateTime.Now < until)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+                PumpUntil(() => target != null, 90);
 
                 Assert.Same(steps[WizardPresenterStepEnum.EvvetiaResultPlayer], target);
                 target.DisplayStep();
                 var answer = recorder.CurrentExam[Events.GetCurrentEvvetiaInfo().EvvetiaNumber].Values.Single();
                 Assert.InRange(answer.Duration.TotalSeconds, 9, 12);
                 Assert.NotEmpty(Directory.GetFiles(recorder.CurrentExam.Path, "*.audio"));
+                window.Close();
+            });
+        }
+
+        /// <summary>
+        /// Lets the window's messages run until the condition holds or the time is up
+        /// </summary>
+        private static bool PumpUntil(Func<bool> condition, int seconds)
+        {
+            var until = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// A flash drive: a folder that Mono's DriveInfo takes as the drive's root
+        /// </summary>
+        private static DriveInfo FlashDrive(string folder)
+        {
+            var drive = new DriveInfo(Directory.CreateDirectory(folder).FullName);
+            typeof(DriveInfo).GetField("path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(drive, folder);
+            return drive;
+        }
+
+        /// <summary>
+        /// The station behind the token check with one participant's answer recorded through VoiceApi,
+        /// as the exam step records it; the folder of the exam materials and token
+        /// </summary>
+        private static string RecordOneAnswer(out ExamInfo info, out Form window)
+        {
+            info = SaveStation(out var exam);
+            var folder = LoadKeyBehindTheTokenCheck(exam);
+            window = new Form();
+            window.Show();
+            AppManager.Instance.Owner = window;
+            var recorder = AutofacBuilder.Get<IExamRecorderImpl>();
+            recorder.Initialize(info);
+            recorder.ReadyRecording();
+            var done = false;
+            recorder.SoundRecorderOnRecordComplete += length => done = true;
+            recorder.Record("1000001", 1, "1", TimeSpan.FromSeconds(1));
+            Assert.True(PumpUntil(() => done, 20));
+            return folder;
+        }
+
+        /// <summary>
+        /// J13 and J14 behind the token check: the answers saved to a flash drive once (VoiceApi's
+        /// export, as saving the answers runs it), then the export service packs them for the
+        /// region's certificates into the .abnk, which the regional centre's key opens back to the
+        /// zipped answers; a region whose certificate has expired is refused
+        /// </summary>
+        [Fact]
+        public void AnswersSavedOnceAndTheirPackageOpensWithTheRegionalKey()
+        {
+            WithProgramContainer(() =>
+            {
+                var folder = RecordOneAnswer(out var info, out var window);
+                var drive = FlashDrive(Path.Combine(folder, "flash"));
+                var audio = AutofacBuilder.Get<IExamRecorderImpl>().CurrentExam;
+                audio.Export(drive);
+                Assert.Single(Directory.GetFiles(Path.Combine(folder, "flash", "exam"), "*.audio", SearchOption.AllDirectories));
+                Assert.Throws<DuplicateExportException>(() => audio.Export(drive));
+
+                var certificates = Path.Combine(folder, "rcoi.pkg");
+                var script = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location), "../../../../../scripts/make-cert-package.py"));
+                using (var process = Process.Start(new ProcessStartInfo("python3", $"{script} {certificates} 1 {Path.Combine(folder, "token", "rcoi", "certificate.cer")}") { UseShellExecute = false }))
+                    process.WaitForExit();
+                AutofacBuilder.Get<ICertificatePackageService>().Load(certificates, 1);
+                var export = AutofacBuilder.Get<IExportService>();
+                ExportCompletedEventArgs result = null;
+                export.ExportCompleted += (s, e) => result = e;
+                ExportCompletedEventArgs Export()
+                {
+                    result = null;
+                    // The export step reports the end in its own message box, which is closed
+                    CloseMessageBoxes(() =>
+                    {
+                        export.Export(new ExportParams(info, drive, IntPtr.Zero, (date, works, old) => new ExportConfirmationResult { Result = true }));
+                        PumpUntil(() => result != null, 60);
+                        PumpUntil(() => false, 2);
+                    });
+                    return result;
+                }
+
+                Assert.False(Export().HasError, result.Message);
+                DataPackage package;
+                using (var stream = File.OpenRead(Directory.GetFiles(Path.Combine(folder, "flash"), "*.abnk", SearchOption.AllDirectories).Single()))
+                    package = AutofacBuilder.Get<IDataPackageSerialiser>().Deserialize(stream);
+                byte[] zip;
+                using (var rcoi = new Evvetia.Crypto.Gost.GostCryptoService())
+                {
+                    Assert.True(rcoi.LoadContainer(GostCryptoTests.Container("rcoi"), "87654321"));
+                    zip = rcoi.DecryptMessage(package.DataPackageItem.Single().Data);
+                }
+                using (var archive = Ionic.Zip.ZipFile.Read(new MemoryStream(zip)))
+                    Assert.Contains(archive.EntryFileNames, name => name.EndsWith("1000001_1.audio"));
+
+                GostCryptoTests.MakeContainer(Path.Combine(folder, "token"), "expired", "11111111", -1);
+                var store = AutofacBuilder.Get<IVoiceDatasourceService>();
+                store.Remove<CertPackage>(x => x.RegionCode == 1);
+                store.Save(new CertPackage { RegionCode = 1, Certificates = { new CertificateItem { Data = File.ReadAllBytes(Path.Combine(folder, "token", "expired", "certificate.cer")) } } });
+                Assert.True(Export().HasError);
+                window.Close();
+            });
+        }
+
+        /// <summary>
+        /// J16: the station's journal written to the drive's export folder and read back
+        /// </summary>
+        [Fact]
+        public void JournalWrittenToTheDriveAndReadBack()
+        {
+            WithProgramContainer(() =>
+            {
+                var folder = RecordOneAnswer(out var info, out var window);
+                var drive = Path.Combine(folder, "flash");
+                var written = AutofacBuilder.Get<IExportJournalService>()
+                    .Export(AutofacBuilder.Get<IExamRecorderImpl>().CurrentExam, info, Events.GetEvvetiaInfo(x => true), drive);
+                Assert.True(PumpUntil(() => written.IsCompleted, 30));
+
+                var journal = AutofacBuilder.Get<IBSerializer>().Deserialize<ProtocolVoiceReport>(File.ReadAllBytes(Directory.GetFiles(drive, "*", SearchOption.AllDirectories).Single()));
+                Assert.Equal("1000001", journal.Participants.Single().Records.Single().Number);
                 window.Close();
             });
         }

@@ -48,7 +48,7 @@ namespace Evvetia.Voice.Client.Core.Services
 
         private static void Decode(string source, DriveInfo saveto)
         {
-            var saveDir = Path.Combine(saveto.RootDirectory.Name, "exam");
+            var saveDir = Path.Combine(saveto.RootDirectory.FullName, "exam");
             if (!Directory.Exists(saveDir))
             {
                 Directory.CreateDirectory(saveDir);

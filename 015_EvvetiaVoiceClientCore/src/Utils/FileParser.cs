@@ -478,7 +478,7 @@ namespace Evvetia.Voice.Client.Core.Utils
                 exam.Ppe,
                 exam.Auditory,
                 exam.Place);
-            var path = Path.Combine(drive.RootDirectory.Name, "exam", folderName);
+            var path = Path.Combine(drive.RootDirectory.FullName, "exam", folderName);
 
             return path;
         }

@@ -278,7 +278,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
                                 if (_versionConfiguration.IsUseCsp)
                                 {
                                     var kims = Events.GetEvvetiaInfo(evvetia => evvetia.ExamInfo.ExamGlobalId == exam.ExamGlobalId);
-                                    await _exportJournalService.Export(Exam, exam, kims, drive.RootDirectory.Name);
+                                    await _exportJournalService.Export(Exam, exam, kims, drive.RootDirectory.FullName);
                                 }
 
                                 // The journal backup goes to a "journals" folder beside the log
