@@ -12,6 +12,7 @@ using Evvetia.Common.AutofacImpl;
 using Evvetia.Creator.ReadWriteCryptoEvvetia;
 using Evvetia.Crypto.Interfaces;
 using Evvetia.Voice.Client.Core;
+using Evvetia.Voice.Client.Core.Common;
 using Evvetia.Voice.Client.Core.Wizard;
 using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.MVP.Presenters.RegistrationNumberPresenters;
@@ -162,6 +163,38 @@ namespace Evvetia.Tests
                 var tampered = creator.CreateCryptoEvvetia(crypto.EvvetiaHeader, crypto.EncryptedEvvetia);
                 Assert.False(data.DecryptPackage(new[] { Tuple.Create("29_1.kim", tampered) }, IntPtr.Zero));
                 Assert.True(data.Container.IsEmpty);
+            });
+        }
+
+        /// <summary>
+        /// J5f and J9's reading from the internet package behind the token check: the package loaded
+        /// as technical preparation loads it, the KIM unpacked from it, checked and decrypted as the
+        /// station preparation reads KIMs from their source
+        /// </summary>
+        [Fact]
+        public void KimReadFromTheLoadedInternetPackageAndDecrypted()
+        {
+            WithProgramContainer(() =>
+            {
+                var info = SaveStation(out var exam);
+                info.AuditoriumInfo.Source = Evvetia.Common.StationLogic.SourceType.FullPackage;
+                var folder = MakeKimPackage(exam.ExamDate);
+                var packages = AutofacBuilder.Get<IFullPackageManager>();
+                var package = Directory.GetFiles(folder, "*.ipem").Single();
+                global::Files.Core.FileManager.SaveFile(Path.Combine(packages.FullPackageFolder, Path.GetFileName(package)), package, true, false, true);
+                var metadata = packages.ReadFullPackageMetadata(package, false);
+                info.FullPackage = new FullPackage { FullPackageFileName = Path.GetFileName(package), SubjectCode = metadata.SubjectCode, ExamDate = metadata.ExamDate, RegionCode = metadata.RegionCode };
+                Events.SaveAuditoriumInfo(info);
+                var key = Path.Combine(folder, "key.dat");
+                Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
+                Assert.True(AutofacBuilder.Get<ICryptoService>().LoadContainer(GostCryptoTests.Container("station"), "12345678"));
+
+                var kims = AutofacBuilder.Get<ICdRomUtils>().ReadEvvetia(out var invalid, out var noKims)
+                    .Select(i => new Evvetia.Voice.Client.Core.Dto.EvvetiaValidationItem { FileName = i.Item1, Header = i.Item2, Key = i.Item3 }).ToList();
+                Assert.Empty(invalid);
+                Assert.True(AutofacBuilder.Get<IEvvetiaValidatorService>().Validate(kims, noKims));
+                Assert.True(AutofacBuilder.Get<IEvvetiaDataService>().DecryptFiles(kims, IntPtr.Zero).Result);
+                Assert.Equal(1, AutofacBuilder.Get<IEvvetiaDataService>().Container.Count);
             });
         }
 
