@@ -53,6 +53,8 @@ namespace Evvetia.Tests
             }
             finally
             {
+                // The station's devices, views and store end with their container, as they end with the program
+                AutofacBuilder.Container?.Dispose();
                 // The registrations stay queued on the static event; later containers must not get them
                 typeof(AutofacBuilder).GetField("OnInit", flags).SetValue(null, null);
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);

@@ -36,13 +36,14 @@ namespace Evvetia.Voice.Datasource.Data
         Step18 = Finish,
         // Names the presenters navigate by, for the steps the program registers under the names above:
         // the first participant step after the KIM reading, back from the KIM number check, the next
-        // participant, the answers after the exam, the key upload, and the answers' saving that the
-        // end of the exam leaves for
+        // participant, the answers after the exam, the key upload (also where "Подготовка к проверке
+        // ЭМ" finds the key upload view), and the answers' saving that the end of the exam leaves for
         SummaryPresenter = RegnumberCheck,
         VerifideSelectedStep = RegnumberCheck,
         WorkCompliteSessionNext = RegnumberCheck,
         EvvetiaInfo = EvvetiaResultPlayer,
         KeyProcessingPresenter = KEYS,
+        PrepearingScanningAuditory = KEYS,
         None = SaveResult,
         RecordTest = CheckRequirements,
         RecordState = RecordWrite,
@@ -60,7 +61,6 @@ namespace Evvetia.Voice.Datasource.Data
         Staff = 100,
         Preparation,
         Places,
-        PrepearingScanningAuditory,
         FinalProtocol,
         LoadEvvetia,
         InfoNewScan,
