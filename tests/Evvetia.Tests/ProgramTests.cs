@@ -232,10 +232,10 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J11 and the participant's way through J12 behind the token check: the registration number
-        /// typed in the step's boxes routes the participant by status to the steps Program.cs
-        /// registers; a malformed number and a finished exam are refused; the end of the exam offers
-        /// the next participant
+        /// J11, J10 and the participant's way through J12 behind the token check: the registration
+        /// number typed in the step's boxes routes the participant by status to the steps Program.cs
+        /// registers; a malformed number and a finished exam are refused; the exam's start shows the
+        /// KIM number; the end of the exam offers the next participant
         /// </summary>
         [Fact]
         public void RegistrationNumberRoutesTheParticipantAndTheEndOffersTheNext()
@@ -259,6 +259,15 @@ namespace Evvetia.Tests
                 var participant = Events.GetEvvetiaInfoItem(x => x.RegistrationNumber == "1234567890128");
                 Assert.Equal(EvvetiaInfoStatusEnum.EvvetiaNumberGet, participant.Status);
 
+                // J10: the exam's start shows the participant's KIM number and starts the exam
+                var activation = steps[WizardPresenterStepEnum.ActivatExam];
+                var started = false;
+                activation.GetType().GetEvent("OnToNextStep").AddEventHandler(activation, (Action)(() => started = true));
+                activation.DisplayStep();
+                Assert.Contains(AllControls((Control)activation.WizardControl).OfType<Label>(), label => label.Text.Contains(participant.EvvetiaNumber));
+                AllControls((Control)activation.WizardControl).OfType<Button>().First(b => b.Text == "Начать экзамен").PerformClick();
+                Assert.True(started);
+
                 participant.Status = EvvetiaInfoStatusEnum.ExamComplete;
                 Events.SaveEvvetiaInfo(participant);
                 target = null;
@@ -267,7 +276,7 @@ namespace Evvetia.Tests
 
                 var finish = steps[WizardPresenterStepEnum.Finish];
                 finish.OnSwitchToStep += step => target = step;
-                AllButtons((Control)finish.WizardControl).First(b => b.Text == "Следующий участник").PerformClick();
+                AllControls((Control)finish.WizardControl).OfType<Button>().First(b => b.Text == "Следующий участник").PerformClick();
                 Assert.Same(registration, target);
             });
         }
@@ -441,8 +450,8 @@ namespace Evvetia.Tests
             });
         }
 
-        private static IEnumerable<Button> AllButtons(Control control) =>
-            control.Controls.Cast<Control>().SelectMany(c => (c is Button b ? new[] { b } : Enumerable.Empty<Button>()).Concat(AllButtons(c)));
+        private static IEnumerable<Control> AllControls(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
         [Fact]
         public void EveryRegisteredStepResolves()
