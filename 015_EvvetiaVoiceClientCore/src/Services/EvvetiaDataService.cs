@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Evvetia.Creator;
 using Evvetia.Creator.ReadWriteCryptoEvvetia;
+using Evvetia.Crypto.Infrastructure.Extensions;
 using Evvetia.Crypto.Infrastructure.KeyExchangeItems.KeyExchangeEntities;
 using Evvetia.Crypto.Interfaces;
 using Evvetia.Crypto.Interfaces.Entities;
@@ -89,9 +90,9 @@ namespace Evvetia.Voice.Client.Core.Services
         private List<int> ImportKeys()
         {
             var certificate = _cryptoService.IsContainerLoaded ? _cryptoService.GetCertificate() : null;
-            var keys = (AppConfigContainer.GetKey() ?? new KeyExchange[0])
-                .SelectMany(k => k.Receivers.Where(r => certificate != null && string.Equals(r.SerialNumber, certificate.SerialNumber, StringComparison.OrdinalIgnoreCase))
-                    .Select(r => new ExportedKey { SerialNumber = r.SerialNumber, PublicKey = k.SenderPublicKey, Vector = k.IV, SessionKey = r.SessionKey }))
+            var keys = certificate == null ? new List<ExportedKey>() : (AppConfigContainer.GetKey() ?? new KeyExchange[0])
+                .Where(k => k.Receivers.Any(r => r.SerialNumber == certificate.SerialNumber))
+                .Select(k => k.ToCspKey(certificate))
                 .ToList();
             if (keys.Count == 0)
             {

@@ -23,9 +23,6 @@ namespace Evvetia.Voice.Client.Core.Services.Evvetia
             _evvetiaPdf = evvetiaPdf;
         }
 
-        /// <summary>
-        /// Parses the PDF again on each read.
-        /// </summary>
         private readonly IVersionConfiguration _versionConfiguration;
 
         /// <summary>
@@ -47,6 +44,9 @@ namespace Evvetia.Voice.Client.Core.Services.Evvetia
             return File.Exists(file) ? File.ReadAllBytes(file) : null;
         }
 
+        /// <summary>
+        /// Parses the PDF again on each read.
+        /// </summary>
         public int PageCount => PdfHelper.PdfPageCount(_evvetiaPdf);
 
         /// <summary>
