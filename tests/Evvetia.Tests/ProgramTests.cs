@@ -130,9 +130,10 @@ namespace Evvetia.Tests
         /// Behind the token check: the station's key loaded and the GEK member's container loaded as
         /// the check loads it; the folder of the exam materials
         /// </summary>
-        private static string LoadKeyBehindTheTokenCheck(Exam exam)
+        private static string LoadKeyBehindTheTokenCheck(Exam exam) => LoadKeyBehindTheTokenCheck(MakeKimPackage(exam.ExamDate));
+
+        private static string LoadKeyBehindTheTokenCheck(string folder)
         {
-            var folder = MakeKimPackage(exam.ExamDate);
             var key = Path.Combine(folder, "key.dat");
             Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
             Assert.True(AutofacBuilder.Get<ICryptoService>().LoadContainer(GostCryptoTests.Container("station"), "12345678"));
@@ -187,9 +188,7 @@ namespace Evvetia.Tests
                 var metadata = packages.ReadFullPackageMetadata(package, false);
                 info.FullPackage = new FullPackage { FullPackageFileName = Path.GetFileName(package), SubjectCode = metadata.SubjectCode, ExamDate = metadata.ExamDate, RegionCode = metadata.RegionCode };
                 Events.SaveAuditoriumInfo(info);
-                var key = Path.Combine(folder, "key.dat");
-                Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
-                Assert.True(AutofacBuilder.Get<ICryptoService>().LoadContainer(GostCryptoTests.Container("station"), "12345678"));
+                LoadKeyBehindTheTokenCheck(folder);
 
                 var kims = AutofacBuilder.Get<ICdRomUtils>().ReadEvvetia(out var invalid, out var noKims)
                     .Select(i => new Evvetia.Voice.Client.Core.Dto.EvvetiaValidationItem { FileName = i.Item1, Header = i.Item2, Key = i.Item3 }).ToList();
@@ -244,7 +243,7 @@ namespace Evvetia.Tests
             {
                 SaveStation(out var exam);
                 var folder = LoadKeyBehindTheTokenCheck(exam);
-                AutofacBuilder.Get<IEvvetiaDataService>().DecryptPackage(new[] { Tuple.Create("29_1.kim", File.ReadAllBytes(Path.Combine(folder, "kim", "29_1.kim"))) }, IntPtr.Zero);
+                ReadKim(folder);
                 var steps = AutofacBuilder.Get<IIndex<WizardPresenterStepEnum, IWizardStep>>();
                 var registration = (RegistrationNumberPresenterEge)steps[WizardPresenterStepEnum.RegnumberCheck];
                 IWizardStep target = null;
@@ -293,14 +292,8 @@ namespace Evvetia.Tests
             {
                 var info = SaveStation(out var exam);
                 var folder = LoadKeyBehindTheTokenCheck(exam);
-                AutofacBuilder.Get<IEvvetiaDataService>().DecryptPackage(new[] { Tuple.Create("29_1.kim", File.ReadAllBytes(Path.Combine(folder, "kim", "29_1.kim"))) }, IntPtr.Zero);
-                // The step is shown in a window of its own, which is the program's main window, as
-                // WizardForm is
-                var window = new Form();
-                window.Show();
-                AppManager.Instance.Owner = window;
-                var recorder = AutofacBuilder.Get<IExamRecorderImpl>();
-                recorder.Initialize(info);
+                ReadKim(folder);
+                var recorder = OpenRecordings(info, out var window);
                 var steps = AutofacBuilder.Get<IIndex<WizardPresenterStepEnum, IWizardStep>>();
                 var registration = (RegistrationNumberPresenterEge)steps[WizardPresenterStepEnum.RegnumberCheck];
                 TypeRegistrationNumber(registration, "2000000000008");
@@ -322,6 +315,26 @@ namespace Evvetia.Tests
                 Assert.NotEmpty(Directory.GetFiles(recorder.CurrentExam.Path, "*.audio"));
                 window.Close();
             });
+        }
+
+        /// <summary>
+        /// The script's KIM decrypted into the station's KIM container, as the station preparation reads it
+        /// </summary>
+        private static void ReadKim(string folder) =>
+            AutofacBuilder.Get<IEvvetiaDataService>().DecryptPackage(new[] { Tuple.Create("29_1.kim", File.ReadAllBytes(Path.Combine(folder, "kim", "29_1.kim"))) }, IntPtr.Zero);
+
+        /// <summary>
+        /// The exam's recordings opened as the workplace step opens them, in a shown window that is the
+        /// program's main window, as WizardForm is
+        /// </summary>
+        private static IExamRecorderImpl OpenRecordings(ExamInfo info, out Form window)
+        {
+            window = new Form();
+            window.Show();
+            AppManager.Instance.Owner = window;
+            var recorder = AutofacBuilder.Get<IExamRecorderImpl>();
+            recorder.Initialize(info);
+            return recorder;
         }
 
         /// <summary>
@@ -356,11 +369,7 @@ namespace Evvetia.Tests
         {
             info = SaveStation(out var exam);
             var folder = LoadKeyBehindTheTokenCheck(exam);
-            window = new Form();
-            window.Show();
-            AppManager.Instance.Owner = window;
-            var recorder = AutofacBuilder.Get<IExamRecorderImpl>();
-            recorder.Initialize(info);
+            var recorder = OpenRecordings(info, out window);
             recorder.ReadyRecording();
             var done = false;
             recorder.SoundRecorderOnRecordComplete += length => done = true;
