@@ -92,12 +92,22 @@ namespace VoiceApi
 
         public WaveFormat WaveFormat { get; }
 
+        private bool _ended;
+
+        /// <summary>
+        /// A position at or past the end ends the playback; there is nothing to seek
+        /// </summary>
         public TimeSpan Position
         {
             get => _reader.TimePosition;
-            set => _reader.TimePosition = value;
+            set
+            {
+                _ended = value >= _reader.TotalTime;
+                if (!_ended)
+                    _reader.TimePosition = value;
+            }
         }
 
-        public int Read(float[] buffer, int offset, int count) => _reader.ReadSamples(buffer, offset, count);
+        public int Read(float[] buffer, int offset, int count) => _ended ? 0 : _reader.ReadSamples(buffer, offset, count);
     }
 }

@@ -71,7 +71,6 @@ namespace Evvetia.Voice.Datasource.Data
                         break;
                     case EvvetiaInfoStatusEnum.ExamComplete:
                     case EvvetiaInfoStatusEnum.ExamInterrupted:
-                    case EvvetiaInfoStatusEnum.ExamNotFinished:
                         if (DateTimeCompleteExam == DateTime.MinValue) DateTimeCompleteExam = now;
                         break;
                 }

@@ -76,28 +76,31 @@ namespace Evvetia.Voice.Datasource.Data
         None = 0,
         [Description("Получен номер КИМ")]
         EvvetiaNumberGet,
-        [Description("Получен номер КИМ по талону")]
+        [Description("Номер КИМ проверен")]
         EvvetiaNumberTalonGet,
-        [Description("Начата запись номера КИМ")]
+        [Description("Инструктаж пройден")]
         EvvetiaNumberStarted,
-        [Description("Показ КИМ")]
-        IsShowing,
-        [Description("Неявка")]
-        IsTruancy,
-        [Description("Экзамен")]
-        Exam,
-        [Description("Тренировка пройдена")]
-        TrainingPassed,
-        [Description("Тренировка завершена")]
-        TrainingFinished,
-        [Description("Экзамен не завершен")]
+        [Description("Экзамен начат, но не завершен")]
         ExamNotFinished,
         [Description("Экзамен прерван")]
         ExamInterrupted,
         [Description("Экзамен завершен")]
         ExamComplete,
         [Description("Заблокирован для печати")]
-        BlockedForPrinting
+        BlockedForPrinting,
+        // The names the participant steps set, for the states the registration number step routes
+        // by: instructions done (to the KIM number check), KIM number checked (to its recording),
+        // KIM number recorded and the exam started (begun), answers listened to (finished)
+        [Description("Инструктаж пройден")]
+        Exam = EvvetiaNumberStarted,
+        [Description("Номер КИМ проверен")]
+        IsTruancy = EvvetiaNumberTalonGet,
+        [Description("Экзамен начат, но не завершен")]
+        TrainingPassed = ExamNotFinished,
+        [Description("Экзамен начат, но не завершен")]
+        IsShowing = ExamNotFinished,
+        [Description("Экзамен завершен")]
+        TrainingFinished = ExamComplete
     }
 
     /// <summary>

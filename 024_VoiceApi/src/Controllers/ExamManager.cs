@@ -176,7 +176,15 @@ namespace VoiceApi.Controllers
         public void PrintProtocol(DriveInfo drive, int region, string ppe, bool overwrite, int answers) =>
             Reports.PrintProtocol(drive, region, ppe, overwrite, answers);
 
-        public void Dispose() => StopRecording();
+        /// <summary>
+        /// A deliberate release of the microphone, not a device that stopped: no state is reported
+        /// </summary>
+        public void Dispose()
+        {
+            _microphone?.Dispose();
+            _microphone = null;
+            RecordingState = HardwareState.Stopped;
+        }
 
         internal void SaveConfig(string recorder)
         {

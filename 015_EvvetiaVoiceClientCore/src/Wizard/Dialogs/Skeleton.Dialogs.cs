@@ -96,6 +96,17 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             Buttons.Visible = !string.IsNullOrEmpty(closeButtonText);
             Run(owner, message, showDialog);
         }
+
+        /// <summary>
+        /// A modal wait ends as a dialog ends: under Mono a hidden modal form leaves its owner disabled
+        /// </summary>
+        public new void Hide()
+        {
+            if (Modal)
+                Close();
+            else
+                base.Hide();
+        }
     }
 
     /// <summary>
