@@ -19,7 +19,8 @@ namespace Evvetia.Common.Helper
 				control = control,
 				formCaption = caption,
 				formIcon = icon,
-				Size = size == default(Size) ? control.Size : size
+				// the given size, no smaller than the control's, so the whole control shows
+				Size = new Size(System.Math.Max(size.Width, control.Width), System.Math.Max(size.Height, control.Height))
 			};
 			if (borderStyle != null)
 				settings.BorderStype = borderStyle.Value;

@@ -202,6 +202,10 @@ namespace Evvetia.Common.WMI
 		/// </summary>
 		public List<string> FindRealCdDrivesLetters()
 		{
+			// Where WMI is absent (Mono): the drives Mono reports as CD-ROM, and a folder mounted at
+			// /media/cdrom, which stands in for a drive with its disc
+			if (Type.GetType("Mono.Runtime") != null)
+				return DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.CDRom || x.Name == "/media/cdrom").Select(x => x.Name).ToList();
 			var result = new List<string>();
 			try
 			{
@@ -449,9 +453,30 @@ namespace Evvetia.Common.WMI
 				catch (Exception e)
 				{
 					_logger.Error(e);
+					if (Type.GetType("Mono.Runtime") != null)
+						ReadMachineFacts(computerInfo);
 				}
 				return computerInfo;
 			});
+		}
+
+		/// <summary>
+		/// Where WMI is absent (Mono), the facts the requirements dialog and the passport show come
+		/// from the machine itself: processor (/proc/cpuinfo), memory (/proc/meminfo, kB), system, screen
+		/// </summary>
+		private static void ReadMachineFacts(ComputerInfo computerInfo)
+		{
+			ILookup<string, string> Read(string file) => File.ReadAllLines(file).Select(l => l.Split(new[] { ':' }, 2))
+				.Where(p => p.Length == 2).ToLookup(p => p[0].Trim(), p => p[1].Trim());
+			var cpu = Read("/proc/cpuinfo");
+			var memory = Read("/proc/meminfo");
+			computerInfo.Processor = cpu["model name"].FirstOrDefault();
+			computerInfo.Cores = cpu["cpu cores"].FirstOrDefault();
+			computerInfo.Memory = Math.Round(double.Parse(memory["MemTotal"].First().Split(' ')[0]) / 1024);
+			computerInfo.PhysicalMemoryFree = Math.Round(double.Parse(memory["MemAvailable"].First().Split(' ')[0]) / 1024);
+			computerInfo.Os = Environment.OSVersion.ToString();
+			computerInfo.ScreenWidth = Screen.PrimaryScreen.Bounds.Width;
+			computerInfo.ScreenHeight = Screen.PrimaryScreen.Bounds.Height;
 		}
 
 		private static bool IsAdministrator()

@@ -105,7 +105,17 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
         }
 
-        public float Value { get; set; }
+        private float _value;
+
+        public float Value
+        {
+            get => _value;
+            set
+            {
+                _value = value;
+                Invalidate();
+            }
+        }
 
         public ColorSchemaEnum ColorSchema { get; set; }
 
@@ -396,7 +406,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
     {
         private readonly Label _lblState = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft };
         private readonly LinkLabel _lnkChangeKey = new LinkLabel { Dock = DockStyle.Right, Width = 120, Text = "Изменить ключ", TextAlign = ContentAlignment.MiddleRight };
-        public Button btn_RefreshToken = new Button { Dock = DockStyle.Left, Width = 200, Text = "Проверить токен члена ГЭК" };
+        public Button btn_RefreshToken = new Button { Dock = DockStyle.Left, Width = 200, Text = "Обновить информацию о токене" };
 
         public event Action TokenValidated;
         public event Action ChangeKey;
@@ -479,7 +489,16 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
                     Close(DialogResult.OK);
                 }
             };
-            btnNew.Click += (s, e) => Close(DialogResult.OK);
+            btnNew.Click += (s, e) =>
+            {
+                // A new exam, none chosen yet, is current (it is saved once chosen), in the last exam's auditorium
+                var last = _exams.Items.Cast<Voice.Datasource.Data.ExamInfo>().LastOrDefault()?.AuditoriumInfo ?? new Voice.Datasource.Data.AuditoriumInfo();
+                Core.Loggers.Events.SaveAuditoriumInfo(new Voice.Datasource.Data.ExamInfo(0, new Voice.Datasource.Data.Subject(), -1)
+                {
+                    AuditoriumInfo = new Voice.Datasource.Data.AuditoriumInfo { RegionCode = last.RegionCode, StationCode = last.StationCode, AuditoriumCode = last.AuditoriumCode, PositionNumber = last.PositionNumber, Source = last.Source }
+                });
+                Close(DialogResult.OK);
+            };
             btnCancel.Click += (s, e) => Close(DialogResult.Cancel);
         }
 
