@@ -42,16 +42,17 @@ namespace Evvetia.FileManager
 
         /// <summary>
         /// Mono on Linux reports no drive as removable; there a drive mounted under /media, where
-        /// flash drives are mounted, counts as one
+        /// flash drives are mounted, counts as one, except the CD drive's stand-in /media/cdrom
         /// </summary>
         public static bool IsRemovable(this DriveInfo drive)
         {
-            return drive.DriveType == DriveType.Removable || (Type.GetType("Mono.Runtime") != null && drive.Name.StartsWith("/media/"));
+            return drive.DriveType == DriveType.Removable || (Type.GetType("Mono.Runtime") != null && drive.Name.StartsWith("/media/") && drive.Name != "/media/cdrom");
         }
 
         /// <summary>
         /// True only when some rule, inherited ones included, grants every bit of the mask below
-        /// and no Deny rule holds all those bits. GetAccessControl itself can throw.
+        /// and no Deny rule holds all those bits; under Mono, which has no access rules, true.
+        /// GetAccessControl itself can throw.
         /// </summary>
         public static bool CanRead(this DirectoryInfo directoryInfo)
         {

@@ -105,7 +105,7 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J8: the key file as the key upload view loads it
+        /// Key upload ("Загрузка ключа доступа к ЭМ"): the key file as the key upload view loads it
         /// </summary>
         [Fact]
         public void KeyOfTheStationLoadedAndOneOfAnotherRegionRefused()
@@ -141,7 +141,7 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J9 behind the token check
+        /// Reading the KIM ("Прочитать КИМ") behind the token check
         /// </summary>
         [Fact]
         public void KimPackageDecryptedWithTheTokensKeyAndATamperedOneRefused()
@@ -170,9 +170,9 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J5f and J9's reading from the internet package behind the token check: the package loaded
-        /// as technical preparation loads it, the KIM unpacked from it, checked and decrypted as the
-        /// station preparation reads KIMs from their source
+        /// The internet package of technical preparation and the KIM read from it behind the token
+        /// check: the package loaded as technical preparation loads it, the KIM unpacked from it,
+        /// checked and decrypted as the station preparation reads KIMs from their source
         /// </summary>
         [Fact]
         public void KimReadFromTheLoadedInternetPackageAndDecrypted()
@@ -231,10 +231,11 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J11, J10 and the participant's way through J12 behind the token check: the registration
-        /// number typed in the step's boxes routes the participant by status to the steps Program.cs
-        /// registers; a malformed number and a finished exam are refused; the exam's start shows the
-        /// KIM number; the end of the exam offers the next participant
+        /// The registration number, the exam's activation and the participant's way through the exam
+        /// behind the token check: the registration number typed in the step's boxes routes the
+        /// participant by the status the steps set to the steps Program.cs registers; a malformed
+        /// number, a started and a finished exam are refused; the exam's start shows the KIM number;
+        /// the end of the exam offers the next participant
         /// </summary>
         [Fact]
         public void RegistrationNumberRoutesTheParticipantAndTheEndOffersTheNext()
@@ -258,7 +259,7 @@ namespace Evvetia.Tests
                 var participant = Events.GetEvvetiaInfoItem(x => x.RegistrationNumber == "1234567890128");
                 Assert.Equal(EvvetiaInfoStatusEnum.EvvetiaNumberGet, participant.Status);
 
-                // J10: the exam's start shows the participant's KIM number and starts the exam
+                // The exam's activation: its start shows the participant's KIM number and starts the exam
                 var activation = steps[WizardPresenterStepEnum.ActivatExam];
                 var started = false;
                 activation.GetType().GetEvent("OnToNextStep").AddEventHandler(activation, (Action)(() => started = true));
@@ -267,11 +268,24 @@ namespace Evvetia.Tests
                 AllControls((Control)activation.WizardControl).OfType<Button>().First(b => b.Text == "Начать экзамен").PerformClick();
                 Assert.True(started);
 
-                participant.Status = EvvetiaInfoStatusEnum.ExamComplete;
-                Events.SaveEvvetiaInfo(participant);
-                target = null;
-                Assert.Single(CloseMessageBoxes(() => registration.TryNext()));
-                Assert.Null(target);
+                // Entered again with the status a step set: after the instructions to the KIM number
+                // check, after the check to its recording; once the KIM number is recorded (the exam
+                // begun) and after the answers were listened to, refused
+                foreach (var (status, step) in new[] { (EvvetiaInfoStatusEnum.Exam, WizardPresenterStepEnum.VerifideSelectedEvvetia), (EvvetiaInfoStatusEnum.IsTruancy, WizardPresenterStepEnum.EvvetiaNumberRecorder) })
+                {
+                    participant.Status = status;
+                    Events.SaveEvvetiaInfo(participant);
+                    registration.TryNext();
+                    Assert.Same(steps[step], target);
+                }
+                foreach (var status in new[] { EvvetiaInfoStatusEnum.TrainingPassed, EvvetiaInfoStatusEnum.TrainingFinished })
+                {
+                    participant.Status = status;
+                    Events.SaveEvvetiaInfo(participant);
+                    target = null;
+                    Assert.Single(CloseMessageBoxes(() => registration.TryNext()));
+                    Assert.Null(target);
+                }
 
                 var finish = steps[WizardPresenterStepEnum.Finish];
                 finish.OnSwitchToStep += step => target = step;
@@ -281,9 +295,10 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J12f-g behind the token check: the exam step as the program shows it (its title, preparation
-        /// and answer timers) records the answer through VoiceApi from the stand-in microphone into the
-        /// exam folder, and goes on to listening to the answers, which lists the answer with its length
+        /// The exam and listening to the answers behind the token check: the exam step as the program
+        /// shows it (its title, preparation and answer timers) records the answer through VoiceApi
+        /// from the stand-in microphone into the exam folder, and goes on to listening to the
+        /// answers, which lists the answer with its length
         /// </summary>
         [Fact]
         public void ExamRecordsTheAnswerAndTheAnswersAreListedWithTheirLength()
@@ -379,10 +394,11 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J13 and J14 behind the token check: the answers saved to a flash drive once (VoiceApi's
-        /// export, as saving the answers runs it), then the export service packs them for the
-        /// region's certificates into the .abnk, which the regional centre's key opens back to the
-        /// zipped answers; a region whose certificate has expired is refused
+        /// Saving the answers and exporting the package behind the token check: the answers saved to
+        /// a flash drive once (VoiceApi's export, as saving the answers runs it), then the export
+        /// service packs them for the region's certificates into the .abnk, which the regional
+        /// centre's key opens back to the zipped answers; a region whose certificate has expired is
+        /// refused
         /// </summary>
         [Fact]
         public void AnswersSavedOnceAndTheirPackageOpensWithTheRegionalKey()
@@ -440,7 +456,7 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// J16: the station's journal written to the drive's export folder and read back
+        /// Saving the journal: the station's journal written to the drive's export folder and read back
         /// </summary>
         [Fact]
         public void JournalWrittenToTheDriveAndReadBack()
