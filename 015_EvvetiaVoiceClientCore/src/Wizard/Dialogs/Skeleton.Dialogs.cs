@@ -62,6 +62,18 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
                 CancelButton = button;
             return button;
         }
+
+        /// <summary>
+        /// A modal dialog hidden by its caller ends as a dialog ends: under Mono a hidden modal form
+        /// leaves its owner disabled
+        /// </summary>
+        public new void Hide()
+        {
+            if (Modal)
+                Close();
+            else
+                base.Hide();
+        }
     }
 
     /// <summary>
@@ -95,17 +107,6 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             _close.Text = closeButtonText;
             Buttons.Visible = !string.IsNullOrEmpty(closeButtonText);
             Run(owner, message, showDialog);
-        }
-
-        /// <summary>
-        /// A modal wait ends as a dialog ends: under Mono a hidden modal form leaves its owner disabled
-        /// </summary>
-        public new void Hide()
-        {
-            if (Modal)
-                Close();
-            else
-                base.Hide();
         }
     }
 
