@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Serialization;
 
 using VoiceApi.Controllers;
@@ -56,6 +57,7 @@ namespace VoiceApi
     {
         private readonly ExamManager _manager;
         private readonly object _sync = new object();
+        private int _recordings;
 
         public Exam(ExamManager manager, string folder, ExamHeader header)
         {
@@ -80,9 +82,32 @@ namespace VoiceApi
             get
             {
                 lock (_sync)
+                {
+                    // A recording is read once it is stored, so one asked to stop is in the exam
+                    while (_recordings > 0)
+                        Monitor.Wait(_sync);
                     return Header.Records.GroupBy(x => x.Evvetia)
                         .Select(g => new Person(g.Key, g.ToDictionary(x => x.Number, x => (IRecord)new Record(_manager, System.IO.Path.Combine(Path, x.Name), x))))
                         .ToList();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A recording of the exam is made from its start until it is stored or dropped
+        /// </summary>
+        internal void RecordingBegun()
+        {
+            lock (_sync)
+                _recordings++;
+        }
+
+        internal void RecordingEnded()
+        {
+            lock (_sync)
+            {
+                _recordings--;
+                Monitor.PulseAll(_sync);
             }
         }
 

@@ -50,6 +50,7 @@ namespace VoiceApi
         private long _count;
         private int _secondsRaised;
         private IRecord _record;
+        private bool _ended;
 
         public SoundRecorder(ExamManager manager, Exam exam, RecordEntry entry, TimeSpan maxLength)
         {
@@ -57,6 +58,7 @@ namespace VoiceApi
             _exam = exam;
             _entry = entry;
             _maxSamples = (long)(maxLength.TotalSeconds * Audio.SampleRate);
+            _exam.RecordingBegun();
             _manager.SamplesRecorded += OnSamples;
         }
 
@@ -99,6 +101,7 @@ namespace VoiceApi
                     stream.Write(ogg, 0, ogg.Length);
                 _entry.DurationMs = _count * 1000L / Audio.SampleRate;
                 _exam.Add(_entry);
+                End();
                 return _record = new Record(_manager, file, _entry);
             }
         }
@@ -111,9 +114,17 @@ namespace VoiceApi
             _manager.SamplesRecorded -= OnSamples;
             lock (_sync)
             {
+                End();
                 if (_record == null)
                     _encoder.Cancel();
             }
+        }
+
+        private void End()
+        {
+            if (!_ended)
+                _exam.RecordingEnded();
+            _ended = true;
         }
     }
 }

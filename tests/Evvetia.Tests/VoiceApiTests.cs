@@ -75,6 +75,72 @@ namespace Evvetia.Tests
             }
         }
 
+        /// <summary>
+        /// The station stops an answer from its recording worker and reads the exam at once: the
+        /// exam read holds the answer once it is stored
+        /// </summary>
+        [Fact]
+        public void AnswerStoppedByAnotherThreadIsInTheExamReadMeanwhile()
+        {
+            using (var manager = new ExamManager(Path.Combine(_folder, "voiceapi.config")))
+            {
+                manager.StartRecording();
+                var exam = manager.CreateExam(Path.Combine(_folder, "exam"), 77, 29, "Английский язык", "2027.06.04", _ppe, "0007", "003");
+                var recorder = exam.StartRecording().Record("1234567", "301", false, 1, TimeSpan.FromSeconds(30));
+                var stopping = System.Threading.Tasks.Task.Run(() =>
+                {
+                    Thread.Sleep(1500);
+                    using (recorder)
+                        recorder.Stop();
+                });
+
+                Assert.InRange(exam["1234567"][1].Duration.TotalSeconds, 1, 3);
+                stopping.Wait();
+            }
+        }
+
+        /// <summary>
+        /// Releasing the devices at the end of the exam is no device failure; a microphone that stops
+        /// is one
+        /// </summary>
+        [Fact]
+        public void ReleasedMicrophoneReportsNoStoppedDevice()
+        {
+            var states = new System.Collections.Concurrent.ConcurrentQueue<HardwareState>();
+            using (var manager = new ExamManager(Path.Combine(_folder, "voiceapi.config")))
+            {
+                manager.RecordingStateChanged += (s, e) => states.Enqueue(e.NewState);
+                manager.StartRecording();
+                manager.Dispose();
+                Assert.Equal(new[] { HardwareState.Idle }, states.ToArray());
+
+                manager.StartRecording();
+                manager.StopRecording();
+                Assert.Equal(new[] { HardwareState.Idle, HardwareState.Idle, HardwareState.Stopped }, states.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// A voice prompt is ended by moving its position to its end
+        /// </summary>
+        [Fact]
+        public void PromptMovedToItsEndStopsWithoutError()
+        {
+            var prompt = (byte[])new System.Resources.ResourceManager("Evvetia.Voice.Client.Core.Resources.Waves",
+                typeof(Evvetia.Voice.Client.Core.Core.Loggers.Events).Assembly).GetObject("TestRecord1");
+            using (var manager = new ExamManager(Path.Combine(_folder, "voiceapi.config")))
+            {
+                var record = manager.LoadOggFile(prompt);
+                var stopped = new ManualResetEventSlim();
+                using (var player = record.Play())
+                {
+                    player.PlaybackStopped += (s, e) => stopped.Set();
+                    player.Played = record.Duration;
+                    Assert.True(stopped.Wait(TimeSpan.FromSeconds(1)));
+                }
+            }
+        }
+
         [Fact]
         public void TestRecordingPromptPlaysToItsEnd()
         {
