@@ -217,6 +217,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                     {
                         _evvetiaViewPrepare.SetTaskType(command.TaskType, command.PreparationNumber);
                         _evvetiaViewPrepare.CurrentPageNumber = command.CurrentPageNumber;
+                        _evvetiaViewPrepare.ShowTask(command);
                         StopPlayBackgroundMelody(command);
 
                         if (command.FirstPreparation)

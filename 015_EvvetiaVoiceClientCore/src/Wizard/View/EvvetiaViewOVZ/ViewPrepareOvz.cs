@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Evvetia.Integrations.Enums;
+using Evvetia.Voice.Client.Core.Resources;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
+using Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ.Logic;
 using Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts;
 
 namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ
@@ -27,7 +29,12 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ
             Controls.Add(_timeLine);
             Controls.Add(bottom);
             _part.OnVariantSelected += variant => OnVariantSelected?.Invoke(variant);
-            _next.Click += (s, e) => NextTask?.Invoke();
+            _next.Click += (s, e) =>
+            {
+                // the preparation left before its time: its countdown ends with it
+                _part.Abort();
+                NextTask?.Invoke();
+            };
         }
 
         public event Action NextTask;
@@ -54,6 +61,19 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ
         }
 
         public void LoadDocument(byte[] document) => _part.BindData(document);
+
+        /// <summary>
+        /// The task, its preparation and answer times and the preparation's countdown, as the main
+        /// variant's preparation shows them
+        /// </summary>
+        public void ShowTask(IEvvetiaViewCommand command)
+        {
+            _part.SetTaskNumber(string.Format(Strings.Task, command.TaskNumber));
+            _part.SetPreparationTitle(Strings.Preparation, command.PreparationDuration);
+            _part.SetPreparationLabel(Strings.PreparationLabel);
+            _part.SetAnswerTitle(Strings.Answer, command.AnswerDuration);
+            _part.StartTimer(command.CurrentPreparation.Duration);
+        }
 
         public void InitButtons(int variantCount) => _part.InitButtons(variantCount);
 
@@ -83,6 +103,16 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ
             Controls.Add(_time);
             Controls.Add(_top);
             Controls.Add(_bottom);
+        }
+
+        /// <summary>
+        /// Docked after the page header that the screen adds before it, so the header covers none of it
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null)
+                BringToFront();
         }
 
         public string Time
