@@ -121,39 +121,27 @@ namespace Evvetia.Tests
         }
 
         /// <summary>
-        /// A voice prompt is ended by moving its position to its end
+        /// The test recording's prompt plays to its end; a prompt moved to its end (as the station
+        /// ends a voice prompt) stops at once
         /// </summary>
         [Fact]
-        public void PromptMovedToItsEndStopsWithoutError()
+        public void TestRecordingPromptPlaysToItsEndOrStopsMovedThere()
         {
             var prompt = (byte[])new System.Resources.ResourceManager("Evvetia.Voice.Client.Core.Resources.Waves",
                 typeof(Evvetia.Voice.Client.Core.Core.Loggers.Events).Assembly).GetObject("TestRecord1");
             using (var manager = new ExamManager(Path.Combine(_folder, "voiceapi.config")))
             {
                 var record = manager.LoadOggFile(prompt);
-                var stopped = new ManualResetEventSlim();
-                using (var player = record.Play())
+                foreach (var movedToEnd in new[] { false, true })
                 {
-                    player.PlaybackStopped += (s, e) => stopped.Set();
-                    player.Played = record.Duration;
-                    Assert.True(stopped.Wait(TimeSpan.FromSeconds(1)));
-                }
-            }
-        }
-
-        [Fact]
-        public void TestRecordingPromptPlaysToItsEnd()
-        {
-            var prompt = (byte[])new System.Resources.ResourceManager("Evvetia.Voice.Client.Core.Resources.Waves",
-                typeof(Evvetia.Voice.Client.Core.Core.Loggers.Events).Assembly).GetObject("TestRecord1");
-            using (var manager = new ExamManager(Path.Combine(_folder, "voiceapi.config")))
-            {
-                var record = manager.LoadOggFile(prompt);
-                var stopped = new ManualResetEventSlim();
-                using (var player = record.Play())
-                {
-                    player.PlaybackStopped += (s, e) => stopped.Set();
-                    Assert.True(stopped.Wait(record.Duration + TimeSpan.FromSeconds(2)));
+                    var stopped = new ManualResetEventSlim();
+                    using (var player = record.Play())
+                    {
+                        player.PlaybackStopped += (s, e) => stopped.Set();
+                        if (movedToEnd)
+                            player.Played = record.Duration;
+                        Assert.True(stopped.Wait(movedToEnd ? TimeSpan.FromSeconds(1) : record.Duration + TimeSpan.FromSeconds(2)));
+                    }
                 }
             }
         }
