@@ -14,13 +14,15 @@ namespace Evvetia.Common.Helper
 			FormBorderStyle? borderStyle = null, Size size = default(Size), bool topMost = false, bool showInTaskbar = false,
 			bool controlBox = true)
 		{
+			// the given size, no smaller than the control and what it holds (scaled to Mono's fonts, the
+			// control can be smaller than its content), so the whole control shows
+			var whole = new Size(System.Math.Max(control.Width, control.PreferredSize.Width), System.Math.Max(control.Height, control.PreferredSize.Height));
 			var settings = new FormViewerSettings(owner)
 			{
 				control = control,
 				formCaption = caption,
 				formIcon = icon,
-				// the given size, no smaller than the control's, so the whole control shows
-				Size = new Size(System.Math.Max(size.Width, control.Width), System.Math.Max(size.Height, control.Height))
+				Size = new Size(System.Math.Max(size.Width, whole.Width), System.Math.Max(size.Height, whole.Height))
 			};
 			if (borderStyle != null)
 				settings.BorderStype = borderStyle.Value;
