@@ -94,6 +94,44 @@ namespace Evvetia.Tests
             Assert.All(pages, page => Assert.Equal(1, PdfHelper.PdfPageCount(page)));
         }
 
+        /// <summary>
+        /// "Технические требования" and the station passport show the computer's facts; where WMI is
+        /// absent they are read from the machine
+        /// </summary>
+        [Fact]
+        public void ComputerFactsReadFromTheMachineWhereWmiIsAbsent()
+        {
+            var info = new Evvetia.Common.WMI.WmiService(new QuietLogger()).GetComputerInfo().Result;
+
+            Assert.False(string.IsNullOrEmpty(info.Processor));
+            Assert.InRange(info.PhysicalMemoryFree, 1, info.Memory);
+            Assert.Equal(Environment.OSVersion.ToString(), info.Os);
+            Assert.Equal(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Size, new System.Drawing.Size(info.ScreenWidth, info.ScreenHeight));
+        }
+
+        /// <summary>
+        /// A view shown in a dialog of a smaller given size ("Подготовка к проверке ЭМ") shows all it holds
+        /// </summary>
+        [Fact]
+        public void DialogOfASmallerGivenSizeShowsItsWholeControl()
+        {
+            var view = new Evvetia.Common.MVP.Views.PrepareForCheckEMView();
+            var shown = System.Drawing.Size.Empty;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    shown = view.FindForm().ClientSize;
+                    view.FindForm().Close();
+                };
+                timer.Start();
+                FormViewer.ShowModal(null, view, "Подготовка к проверке ЭМ", null, System.Windows.Forms.FormBorderStyle.FixedDialog, new System.Drawing.Size(600, 400));
+            }
+            Assert.InRange(shown.Width, view.PreferredSize.Width, int.MaxValue);
+            Assert.InRange(shown.Height, view.PreferredSize.Height, int.MaxValue);
+        }
+
         private static void WritePackage(string file, int region, DateTime date)
         {
             using (var writer = new BinaryWriter(File.Create(file)))

@@ -157,6 +157,29 @@ namespace Evvetia.Tests
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> AllControls(System.Windows.Forms.Control parent) =>
             parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
 
+        /// <summary>
+        /// The wait shown while the KIM is read is hidden by its caller at the end: the station takes
+        /// input again
+        /// </summary>
+        [Fact]
+        public void ModalWaitHiddenAtItsEndLeavesTheStationEnabled()
+        {
+            using (var window = new System.Windows.Forms.Form())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                window.Show();
+                var waiting = new Evvetia.Voice.Client.Core.Wizard.Dialogs.WaitingForm(false);
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    waiting.Hide();
+                };
+                timer.Start();
+                waiting.Run(window, "Подождите, идет чтение ЭМ ...", true);
+                Assert.True((bool)typeof(System.Windows.Forms.Control).GetField("is_enabled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window));
+            }
+        }
+
         [Fact]
         public void ExportedAnswerFolderIsRecognisedByItsName()
         {

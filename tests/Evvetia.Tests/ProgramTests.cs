@@ -478,6 +478,28 @@ namespace Evvetia.Tests
         private static IEnumerable<Control> AllControls(Control control) =>
             control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
+        /// <summary>
+        /// "Новый экзамен" on a station that has an exam: a new exam, none chosen yet, is current in the
+        /// station's auditorium, and the workplace step offers wave, subject and exam anew
+        /// </summary>
+        [Fact]
+        public void NewExamOnAStationWithAnExamOffersTheExamAnew()
+        {
+            WithProgramContainer(() =>
+            {
+                var info = SaveStation(out _);
+                AllControls(new Evvetia.Voice.Client.Core.Wizard.Controls.SelectExamControl()).OfType<Button>().First(b => b.Text == "Новый экзамен").PerformClick();
+
+                var current = Events.GetAuditoriumInfo();
+                Assert.NotSame(info, current);
+                Assert.Equal(-1, current.ExamGlobalId);
+                Assert.Equal(5, current.AuditoriumInfo.AuditoriumCode);
+                var workplace = AutofacBuilder.Get<IIndex<WizardPresenterStepEnum, IWizardStep>>()[WizardPresenterStepEnum.CheckAuditorium];
+                workplace.DisplayStep();
+                Assert.All(AllControls((Control)workplace.WizardControl).OfType<ComboBox>(), box => Assert.True(box.Enabled));
+            });
+        }
+
         [Fact]
         public void EveryRegisteredStepResolves()
         {
