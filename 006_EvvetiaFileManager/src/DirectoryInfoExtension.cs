@@ -46,7 +46,7 @@ namespace Evvetia.FileManager
         /// </summary>
         public static bool IsRemovable(this DriveInfo drive)
         {
-            return drive.DriveType == DriveType.Removable || (Type.GetType("Mono.Runtime") != null && drive.Name.StartsWith("/media/") && drive.Name != "/media/cdrom");
+            return drive.DriveType == DriveType.Removable || (Type.GetType("Mono.Runtime") != null && drive.Name.StartsWith("/media/") && drive.Name != Evvetia.Common.WMI.WmiService.MonoCdRomMount);
         }
 
         /// <summary>

@@ -200,12 +200,17 @@ namespace Evvetia.Common.WMI
 		/// Returns drive letters such as "D:"; an error leaves the list empty or holding only what
 		/// was gathered before it.
 		/// </summary>
+		/// <summary>
+		/// Where WMI is absent (Mono), the folder that stands in for a CD drive with its disc
+		/// </summary>
+		public const string MonoCdRomMount = "/media/cdrom";
+
 		public List<string> FindRealCdDrivesLetters()
 		{
 			// Where WMI is absent (Mono): the drives Mono reports as CD-ROM, and a folder mounted at
 			// /media/cdrom, which stands in for a drive with its disc
 			if (Type.GetType("Mono.Runtime") != null)
-				return DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.CDRom || x.Name == "/media/cdrom").Select(x => x.Name).ToList();
+				return DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.CDRom || x.Name == MonoCdRomMount).Select(x => x.Name).ToList();
 			var result = new List<string>();
 			try
 			{
