@@ -29,7 +29,7 @@ namespace Evvetia.Extension
                 return false;
             }
 
-            return collection1.Union(collection2).Count() == collection2.Intersect(collection1).Count();
+            return !collection1.GroupBy(x => x).Any(g => collection2.Count(y => EqualityComparer<T>.Default.Equals(y, g.Key)) != g.Count());
         }
     }
 }
