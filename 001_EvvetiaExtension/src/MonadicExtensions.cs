@@ -13,7 +13,7 @@ namespace Evvetia.Extension
 			if (string.IsNullOrEmpty(text))
 				return default(T);
 
-			if (typeof(T) == typeof(bool))
+			if (typeof(T) == typeof(bool) || typeof(T) == typeof(bool?))
 			{
 				if (text.ToLower().Trim() == "true")
 				{
@@ -51,6 +51,10 @@ namespace Evvetia.Extension
 
 		static object To(this string text, Type type)
         {
+            if (type.IsEnum)
+                return System.Enum.Parse(type, text);
+            if (type == typeof(Guid))
+                return Guid.Parse(text);
             return Convert.ChangeType(text, type);
         }
 
