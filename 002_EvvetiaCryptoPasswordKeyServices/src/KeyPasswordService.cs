@@ -35,7 +35,7 @@ namespace Evvetia.Crypto.PasswordKeyServices
                         return ValidatorMessageTypes.DevicePasswordIPAddressNotMatch;
                     }
                 }
-                OnCheckKeyPassword(keyPassword, filename);
+                OnCheckKeyPassword?.Invoke(keyPassword, filename);
                 return ValidatorMessageTypes.Success;
             }
             catch (Exception e)
