@@ -92,6 +92,10 @@ namespace Evvetia.PdfViewer
                 }
                 if (_currentPage != value)
                 {
+                    if (_pageCollection?.ContainsKey(value) == false || _pageCollection[value].Content == null)
+                    {
+                        return;
+                    }
                     foreach (var con in _pageCollection)
                     {
                         if (con.Value?.Viwer != null)
@@ -126,10 +130,6 @@ namespace Evvetia.PdfViewer
                                 }
                             }, _currentPage);
                         }
-                    }
-                    if (_pageCollection?.ContainsKey(value) == false || _pageCollection[value].Content == null)
-                    {
-                        return;
                     }
                     if (_pageCollection[value].MustReOpen)
                     {
@@ -173,6 +173,7 @@ namespace Evvetia.PdfViewer
             {
                 ZoomMode(PdfZoom.ZoomViewer.FitWidth);
                 _currentPage = 0;
+                _pageCollection.Clear();
                 var listPdf = PdfHelper.SplitPdf(pdfDocument)
                .Select((content, index) => new { Index = index + 1, Content = content }).ToList();
                 PageCount = listPdf.Count();
