@@ -12,7 +12,7 @@ namespace Evvetia.FileManager.UI
     public partial class AvailableSpaceCtrl : UserControl
     {
         private readonly SynchronizationContext _synchronizationContext;
-        private readonly CancellationTokenSource _cts;
+        private CancellationTokenSource _cts;
 
         public AvailableSpaceCtrl()
         {
@@ -64,19 +64,23 @@ namespace Evvetia.FileManager.UI
         {
             IsStarted = true;
 
+            if (_cts.IsCancellationRequested)
+                _cts = new CancellationTokenSource();
+            var token = _cts.Token;
+
             Task.Factory.StartNew(t =>
             {
                 Logger?.Info("Start to check available space.");
 
                 // Checks once a minute. Stop takes effect only after the current sleep ends, up to
                 // a minute later.
-                while (!_cts.Token.IsCancellationRequested)
+                while (!token.IsCancellationRequested)
                 {
                     Calculate();
 
                     Thread.Sleep(TimeSpan.FromMinutes(1));
                 }
-            }, _cts.Token);
+            }, token);
         }
 
         private void Calculate()
