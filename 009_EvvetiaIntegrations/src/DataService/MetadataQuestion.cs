@@ -35,7 +35,7 @@ namespace Evvetia.Integrations.DataService
         /// <summary>
         /// Время задания
         /// </summary>
-        public int AnswerTime { get; private set; }
+        public int AnswerTime { get; private set; } = -1;
 
         /// <summary>
         /// Must be set before CheckAnswerCandidate or GetDenyReason is called.
