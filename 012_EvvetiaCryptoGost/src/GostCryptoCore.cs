@@ -45,6 +45,7 @@ namespace Evvetia.Crypto.Gost
             {
                 GetContainer = null;
                 _container?.Dispose();
+                _container = null;
                 return true;
             }
             _container = new ContainerContext(container);
