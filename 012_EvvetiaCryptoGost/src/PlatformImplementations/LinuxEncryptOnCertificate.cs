@@ -47,6 +47,7 @@ namespace Evvetia.Crypto.Gost.PlatformImplementations
                 throw new EncryptMessageException("Ошибка при шифровании для сертификата. sn-" + x509Certificate2.SerialNumber);
             }
 
+            System.Array.Resize(ref encryptedPacketBytes, encryptedPacketLength);
             return encryptedPacketBytes;
         }
 
@@ -70,8 +71,8 @@ namespace Evvetia.Crypto.Gost.PlatformImplementations
             }
             var packMsgBuf = new byte[decrMsgLenght];
 
-            // The length is updated by this call, yet the buffer sized by the first call is
-            // returned whole.
+            // The length is updated by this call, and the buffer is trimmed to it before being
+            // returned.
             if (!LinuxImports.ApiCryptDecryptMessage(
                     hProv,
                     hStoreHandle,
@@ -83,6 +84,7 @@ namespace Evvetia.Crypto.Gost.PlatformImplementations
                 throw new EncryptMessageException("Ошибка при расшифровке");
             }
 
+            System.Array.Resize(ref packMsgBuf, decrMsgLenght);
             return packMsgBuf;
         }
 
