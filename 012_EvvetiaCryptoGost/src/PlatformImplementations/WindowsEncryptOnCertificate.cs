@@ -27,8 +27,7 @@ namespace Evvetia.Crypto.Gost.PlatformImplementations
         public byte[] EncryptMessage(System.IntPtr hProv, byte[] data, X509Certificate2 x509Certificate2)
         {
             var certificateContext = new CertificateContext(hProv);
-            // The certificate context is freed only on the error paths below; on success it is not
-            // freed here.
+            // The certificate context is freed on every path below before leaving the method.
             var certificateContextHandle = certificateContext.GetCertHandle(x509Certificate2.RawData);
 
             var cryptAlgorithmIdentifier = new CRYPT_ALGORITHM_IDENTIFIER
@@ -78,6 +77,8 @@ namespace Evvetia.Crypto.Gost.PlatformImplementations
                 certificateContext.CertFreeCertificateContext(certificateContextHandle);
                 throw new EncryptMessageException("Ошибка при шифровании для сертификата. sn-" + x509Certificate2.SerialNumber);
             }
+            certificateContext.CertFreeCertificateContext(certificateContextHandle);
+            Array.Resize(ref encryptedPacketBytes, encryptedPacketLength);
             return encryptedPacketBytes;
         }
 
@@ -124,6 +125,7 @@ namespace Evvetia.Crypto.Gost.PlatformImplementations
                     throw new EncryptMessageException("Ошибка при расшифровке");
                 }
 
+                Array.Resize(ref packMsgBuf, decrMsgLenght);
                 return packMsgBuf;
             }
             finally
@@ -248,6 +250,7 @@ namespace Evvetia.Crypto.Gost.PlatformImplementations
                     if (bytes < len)
                         len = (int)bytes;
                 }
+                GC.KeepAlive(stinfo);
                 result = true;
             }
             catch (Exception exc)
