@@ -153,11 +153,17 @@ namespace Evvetia.Crypto.Gost.Scope
         /// <param name="x509Certificate2">Ñåðòèôèêàò</param>
         public bool EncryptMessage(MemoryStream data, IEnumerable<X509Certificate2> x509Certificate2)
         {
-            // The output stream is disposed as soon as this method returns, so only the success
-            // flag reaches the caller.
             using (var streamProvider = new MemoryStream())
             {
-                return _platformImplementator.EncryptMessage(_handler, x509Certificate2, data, streamProvider);
+                var result = _platformImplementator.EncryptMessage(_handler, x509Certificate2, data, streamProvider);
+                if (result)
+                {
+                    // The encrypted message replaces the contents of data, so the caller receives it.
+                    data.SetLength(0);
+                    streamProvider.WriteTo(data);
+                    data.Position = 0;
+                }
+                return result;
             }
         }
 

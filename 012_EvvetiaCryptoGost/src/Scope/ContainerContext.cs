@@ -127,7 +127,15 @@ namespace Evvetia.Crypto.Gost.Scope
         {
             using (var memoryStream = new MemoryStream())
             {
-                return _platformImplementator.EncryptMessage(_handler, x509Certificate2, data, memoryStream);
+                var result = _platformImplementator.EncryptMessage(_handler, x509Certificate2, data, memoryStream);
+                if (result)
+                {
+                    // The encrypted message replaces the contents of data, so the caller receives it.
+                    data.SetLength(0);
+                    memoryStream.WriteTo(data);
+                    data.Position = 0;
+                }
+                return result;
             }
         }
 
