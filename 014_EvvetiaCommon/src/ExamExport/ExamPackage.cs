@@ -235,11 +235,13 @@ namespace Evvetia.Common.ExamExport
                 byte[] fromEncrypt = new byte[EncryptedXml.Length];
 
                 //читаем поток и записываем дешифрованные данные в массив байтов
-                cs.Read(fromEncrypt, 0, fromEncrypt.Length);
+                int total = 0, n;
+                while ((n = cs.Read(fromEncrypt, total, fromEncrypt.Length - total)) > 0)
+                    total += n;
 
                 //получаем строку
                 UTF8Encoding utf = new UTF8Encoding();
-                return utf.GetString(fromEncrypt);
+                return utf.GetString(fromEncrypt, 0, total);
             }
             catch (CryptographicException)
             {
