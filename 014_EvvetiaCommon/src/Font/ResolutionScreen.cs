@@ -54,7 +54,7 @@ namespace Evvetia.Common.Font
 
         public bool CheckListFont(IEnumerable<string> fonts)
         {
-            return fonts.Any(f => FontFamily.Families.Contains(new FontFamily(f)));
+            return fonts.Any(f => FontFamily.Families.Any(ff => string.Equals(ff.Name, f, StringComparison.OrdinalIgnoreCase)));
         }
 
         private IEnumerable<VideoMode> GetScreenResolution()
