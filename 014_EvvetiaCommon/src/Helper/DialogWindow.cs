@@ -18,7 +18,7 @@ namespace Evvetia.Common.Helper
 		private bool handleCreated;
 		private CustomDialogResult _buttons;
 		private bool isClose;
-		private EventHandleLock _waitHandleLock;
+		private readonly EventHandleLock _waitHandleLock = new EventHandleLock();
 		private object locker = new object();
 		private CustomDialogResult WaitActionResult;
 		private Action actionOnLoad;
@@ -234,8 +234,7 @@ namespace Evvetia.Common.Helper
 		}
 
 		/// <summary>
-		/// Bound to bt_No ("Загрузить") and records SaveLocal. Requires WaitAction to have created
-		/// _waitHandleLock.
+		/// Bound to bt_No ("Загрузить") and records SaveLocal, then releases _waitHandleLock.
 		/// </summary>
 		private void OnLoadOnClick(object s, EventArgs e)
 		{
@@ -375,11 +374,10 @@ namespace Evvetia.Common.Helper
 
 		/// <summary>
 		/// Blocks the caller until a ContinueSkip or SaveLocalRemote button is clicked. If called
-		/// on the UI thread, no click can ever be handled. Each call replaces the lock.
+		/// on the UI thread, no click can ever be handled. A click made before the call is dropped.
 		/// </summary>
 		public CustomDialogResult WaitAction()
 		{
-			_waitHandleLock = new EventHandleLock();
 			_waitHandleLock.WaitEvent();
 
 			return WaitActionResult;
