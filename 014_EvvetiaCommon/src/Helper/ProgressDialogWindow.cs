@@ -16,7 +16,7 @@ namespace Evvetia.Common.Helper
 		#region Поля
 		private readonly EventHandleLock _handleLock = new EventHandleLock();
 
-		private readonly bool _isRunning = true;
+		private volatile bool _isRunning = true;
 		private bool isClose;
 
 		private System.ComponentModel.IContainer components;
@@ -178,6 +178,7 @@ namespace Evvetia.Common.Helper
 			var frm = FindForm();
 			// Releases a pending auto-hide wait early.
 			_handleLock.Set();
+			_isRunning = false;
 			frm?.Close();
 
 			isClose = true;
