@@ -18,11 +18,16 @@ namespace Evvetia.Common.MVP.Views
         {
             InitializeComponent();
             // Raising Close shuts the hosting form. A control with no parent form ignores it.
-            Close += CloseForm;
+            Close += CloseParentForm;
         }
 
 
         protected void CloseForm()
+        {
+            Close?.Invoke();
+        }
+
+        private void CloseParentForm()
         {
             // ParentForm stays null until the control is placed on a form.
             if (ParentForm != null)
