@@ -57,7 +57,7 @@ namespace Evvetia.Common.MVP.Wizard
             {
                 // The view's load is routed to this presenter's OnLoad override.
                 View.OnViewLoad += OnLoad;
-                View.OnSwitchToStep += OnSwitchToStep;
+                View.OnSwitchToStep += step => OnSwitchToStep(step);
             }
 
             WizardType = wizardType;
@@ -73,7 +73,7 @@ namespace Evvetia.Common.MVP.Wizard
             if (View != null)
             {
                 View.OnViewLoad += OnLoad;
-                View.OnSwitchToStep += OnSwitchToStep;
+                View.OnSwitchToStep += step => OnSwitchToStep(step);
             }
             WizardType = wizardType;
         }
