@@ -24,7 +24,7 @@ namespace Evvetia.Common.ParsePackage
         {
            // An empty array means the end of the stream. The check compares bytes read by this
            // Visitor, so it assumes the stream starts at position 0.
-           if(_pointer == _stream.Length)
+           if(_pointer >= _stream.Length)
                return new byte[0];
             var b = new Byte[4];
             _stream.Read(b,0,b.Length);
