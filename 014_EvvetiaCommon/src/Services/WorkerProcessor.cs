@@ -113,8 +113,13 @@ namespace Evvetia.Common.Services
             }
 
             // OnComplete is skipped when the run was aborted through BreakProcess. OnCancel
-            // reports that case instead.
-            if (!e.Cancelled)
+            // reports that case instead, and a failed run, whose error is logged, ends by OnCancel.
+            if (e.Error != null)
+            {
+                Logger.Error(e.Error, true);
+                OnCancel();
+            }
+            else if (!e.Cancelled)
                 OnComplete();
         }
         /// <summary>
@@ -122,7 +127,8 @@ namespace Evvetia.Common.Services
         /// </summary>
         public void BreakProcess()
         {
-            _stopWorker = true;
+            if (InProgress)
+                _stopWorker = true;
             if (_thread != null)
             {
                 // Thread.Abort raises ThreadAbortException inside DoWork. The handler there resets
@@ -141,9 +147,9 @@ namespace Evvetia.Common.Services
         /// <param name="e"></param>
         private void DoWork(object sender, DoWorkEventArgs e)
         {
-            _thread = Thread.CurrentThread;
             if (_stopWorker)
                 return;
+            _thread = Thread.CurrentThread;
             try
             {
                 while (true)
@@ -179,6 +185,10 @@ namespace Evvetia.Common.Services
                 e.Cancel = true;
                 // Without ResetAbort the exception would be rethrown when the catch block ends.
                 Thread.ResetAbort();
+            }
+            finally
+            {
+                _thread = null;
             }
 
 
