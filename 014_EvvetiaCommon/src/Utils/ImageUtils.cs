@@ -244,9 +244,9 @@ namespace Evvetia.Common.Utils
 		{
 			int findStep = length;
 			double treshold = length *length * 0.95;
-			for (int x = rectangle.X; x < rectangle.X + rectangle.Width - length; x+= findStep)
+			for (int x = rectangle.X; x <= rectangle.X + rectangle.Width - length; x+= findStep)
 			{
-				for (int y = rectangle.Y; y < rectangle.Y + rectangle.Height - length; y += findStep)
+				for (int y = rectangle.Y; y <= rectangle.Y + rectangle.Height - length; y += findStep)
 				{
 					var qwont = GetBlackPixelCount(x, y, length, length);
 					if (qwont >= treshold)
