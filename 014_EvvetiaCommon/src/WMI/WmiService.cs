@@ -279,6 +279,11 @@ namespace Evvetia.Common.WMI
 			return value?.Replace("\\", "\\\\").Replace("'", "\\'");
 		}
 
+		private static string EscapeWqlLike(string value)
+		{
+			return EscapeWqlString(value)?.Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]");
+		}
+
 		public WmiPrintJobStatusMask GetPrintJobStatusMask(string documentName)
 		{
 			try
@@ -353,9 +358,8 @@ namespace Evvetia.Common.WMI
 
 		public bool ClearPrintingQueue(string printerName)
 		{
-			// LIKE with wildcards clears every job whose Name contains printerName, so other
-			// printers whose names contain it are cleared too.
-			var printJobs = new ManagementObjectSearcher($"SELECT * FROM Win32_PrintJob WHERE Name LIKE '%{EscapeWqlString(printerName)}%'").Get();
+			// Job names have the form "printer, jobId", so only jobs of this printer match.
+			var printJobs = new ManagementObjectSearcher($"SELECT * FROM Win32_PrintJob WHERE Name LIKE '{EscapeWqlLike(printerName)},%'").Get();
 			if (printJobs.Count > 0)
 			{
 				try
