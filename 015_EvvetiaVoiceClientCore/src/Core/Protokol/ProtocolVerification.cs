@@ -94,13 +94,13 @@ namespace Evvetia.Voice.Client.Core.Core.Protokol
                 return ProtokolState.Success;
             }
 
-            // If either side has no "header" entry, FirstOrDefault returns null and .Hash throws.
-            if (oldHash.FirstOrDefault(h => h.File.StartsWith("header")).Hash
-                != compareFiles.FirstOrDefault(h => h.File.StartsWith("header")).Hash)
+            // If either side has no "header" entry, FirstOrDefault returns null and the hash is taken as null.
+            if (oldHash.FirstOrDefault(h => h.File.StartsWith("header"))?.Hash
+                != compareFiles.FirstOrDefault(h => h.File.StartsWith("header"))?.Hash)
             {
                 // A changed header is not treated as failure. The stored hash is overwritten,
                 // Change is set, and the state drops to Warning.
-                ChangeHash("header", compareFiles.FirstOrDefault(h => h.File.StartsWith("header")).Hash);
+                ChangeHash("header", compareFiles.FirstOrDefault(h => h.File.StartsWith("header"))?.Hash);
                 resultState = ProtokolState.Warning;
             }
 
