@@ -116,8 +116,8 @@ namespace Evvetia.Voice.Client.Core.Core.Protokol
         public void AddAttributeValue(string key, string attr, string value)
         {
             // The root is addressed by its Name. Before Save, or on a file without that attribute,
-            // this throws.
-            if (this._rootDocument.Attribute("Name").Value == key)
+            // the root itself is not matched.
+            if ((string)this._rootDocument.Attribute("Name") == key)
             {
                 this._rootDocument.SetAttributeValue(attr, value);
             }
@@ -135,7 +135,7 @@ namespace Evvetia.Voice.Client.Core.Core.Protokol
         /// </summary>
         private bool TravelTree(XElement node, string key, string attr, string value)
         {
-            if (node.Attribute("Name").Value == key)
+            if ((string)node.Attribute("Name") == key)
             {
                 node.SetAttributeValue(attr, value);
                 return true;
