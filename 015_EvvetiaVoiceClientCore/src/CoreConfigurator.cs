@@ -151,12 +151,12 @@ namespace Evvetia.Voice.Client.Core
         static void NetworkChange_NetworkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e)
         {
             // Only the change to connected acts. Losing the connection is ignored.
-            if (e.IsAvailable)
+            if (e.IsAvailable && ConfigurationManager.AppSettings["AllowInternet"] != "BF499633-789C-42F7-8421-9B933650A780")
             {
                 try
                 {
                     // Any network becoming available ends the application, whatever stage it is
-                    // in.
+                    // in, unless the station is configured to allow internet.
                     MessageBox.Show(
                        @"Внимание!
 
@@ -275,16 +275,13 @@ namespace Evvetia.Voice.Client.Core
                 WrapCall(AutofacBuilder.Get<IExamRecorderImpl>().StopRecord);
                 WrapCall(AutofacBuilder.Get<IExamRecorderImpl>().StopPlay);
                 WrapCall(AutofacBuilder.Get<IExamRecorderImpl>().Dispose);
+                WrapCall(() => AutofacBuilder.Get<IVoiceDatasourceService>().SaveJournal(ActionEnum.ExamExitApp.Set()));
                 WrapCall(((IDisposable)AutofacBuilder.Get<IVoiceDatasourceService>()).Dispose);
             }
             catch (Exception ex)
             {
                 AutofacBuilder.Get<ILogger>().Error(ex, true);
             }
-
-
-            AutofacBuilder.Get<IVoiceDatasourceService>()
-               .SaveJournal(ActionEnum.ExamExitApp.Set());
         }
 
         static void RegistryIoc()
