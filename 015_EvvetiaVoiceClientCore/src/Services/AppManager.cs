@@ -62,8 +62,8 @@ namespace Evvetia.Voice.Client.Core.Services
         }
 
         /// <summary>
-        /// The action is invoked without an argument, so a delegate that takes a parameter causes
-        /// Control.Invoke to throw, which is then logged.
+        /// The action is invoked with a new instance of T as its argument; exceptions raised by
+        /// Control.Invoke are logged, not rethrown.
         /// </summary>
         public void Invoke<T>(Action<T> action) where T : new()
         {
@@ -71,7 +71,7 @@ namespace Evvetia.Voice.Client.Core.Services
             {
                 if (Owner != null && Owner.IsHandleCreated)
                 {
-                    Owner.Invoke(action);
+                    Owner.Invoke(action, new T());
                 }
             }
             catch (Exception ex)
