@@ -133,7 +133,13 @@ namespace Evvetia.Voice.Client.Core.Services
                                         var sourceEvvetia = creator.ReadEvvetia(evvetia.File);
                                         if (sourceEvvetia != null)
                                         {
-                                            result.Add(new Tuple<string, EvvetiaHeader, Guid>(cdFile.Name, sourceEvvetia,Guid.Empty));
+                                            lock (result)
+                                            {
+                                                if (!source.IsCancellationRequested)
+                                                {
+                                                    result.Add(new Tuple<string, EvvetiaHeader, Guid>(cdFile.Name, sourceEvvetia,Guid.Empty));
+                                                }
+                                            }
                                         }
                                     }
                                 }
@@ -152,9 +158,12 @@ namespace Evvetia.Voice.Client.Core.Services
             }, (source).Token, TaskCreationOptions.LongRunning, TaskScheduler.Default).Wait(TimeSpan.FromSeconds(60)))
             {
                 // After 60 seconds the wait gives up and requests cancellation. The task keeps
-                // running in the background while result may still be growing, so the caller gets
+                // running in the background but adds nothing more to result, so the caller gets
                 // only the KIMs read so far.
-                source.Cancel();
+                lock (result)
+                {
+                    source.Cancel();
+                }
             }
             noCd = internalNoCd;
 
