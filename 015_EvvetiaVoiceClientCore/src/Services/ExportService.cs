@@ -201,7 +201,8 @@ namespace Evvetia.Voice.Client.Core.Services
             // confirmation can warn about overwriting them, and they are then deleted by Export.
             exportItemList.AddRange(FileParser.GetKbnkFiles(exportFolderFullPath, new DateTime?(exam.ExamDateDate), new int?(exam.AuditoriumInfo.RegionCode), new int?(exam.AuditoriumInfo.StationCode)));
             exportItemList.AddRange(FileParser.GetBlank(exportFolderFullPath, new DateTime?(exam.ExamDateDate), new int?(exam.AuditoriumInfo.RegionCode), new int?(exam.AuditoriumInfo.StationCode)));
-            if (!this.ExportConfirmation(exam.ExamDateDate, savedWorks1, exportItemList.Any()).Result)
+            var confirmation = this.ExportConfirmation(exam.ExamDateDate, savedWorks1, exportItemList.Any());
+            if (!confirmation.Result)
             {
                 throw new OperationCanceledException("Операция отменена.");
             }
@@ -210,7 +211,8 @@ namespace Evvetia.Voice.Client.Core.Services
             {
                 ForDelete = exportItemList,
                 ForExport = savedWorks1,
-                Broken = savedWorks2
+                Broken = savedWorks2,
+                ZipToArchive = confirmation.ZipToArchive
             };
         }
 
@@ -271,8 +273,8 @@ namespace Evvetia.Voice.Client.Core.Services
             public IntPtr Handle { get; private set; }
 
             /// <summary>
-            /// Prepare never sets ExportData.ZipToArchive, so this stays false unless a subclass
-            /// fills it in.
+            /// Prepare sets ExportData.ZipToArchive from the user's choice in the export
+            /// confirmation, and Export passes it on here.
             /// </summary>
             public bool ZipToArchive { get; set; }
         }
