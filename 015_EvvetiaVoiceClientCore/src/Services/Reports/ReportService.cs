@@ -147,8 +147,10 @@ namespace Evvetia.Voice.Client.Core.Services.Reports
 			{
 				var ad = package.Value.Auditorium.OfType<Data.Transfer.Enities.VoiceAuditoryPackage>().ToList();
 				var rows = ad.Count;
+				if (rows == 0)
+					continue;
 				// Subject and package cells span one row per voice room of the package; a package
-				// with no voice rooms gives a row span of zero.
+				// with no voice rooms is not listed.
 				packageTable.AddCell(new PdfPCell(new Phrase($"{package.Value.SubjectCode}", _regularFont)) { Rowspan = rows }.SetCenterTopStyle());
 				packageTable.AddCell(new PdfPCell(new Phrase($"{Path.GetFileName(package.Key)}", _regularFont)) { Rowspan = rows }.SetCenterTopStyle());
 				foreach (var auditory in ad)
