@@ -58,11 +58,16 @@ namespace Evvetia.Voice.Client.Core.Services
         }
 
         /// <summary>
-        /// OnComplete is raised only when the run was not cancelled; an abort sets Cancel, which
-        /// the worker reports as Cancelled.
+        /// A failed run reports its error through OnMessage. OnComplete, which ends the callers'
+        /// waits, is raised only when the run was not cancelled; an abort sets Cancel, which the
+        /// worker reports as Cancelled.
         /// </summary>
         private void ProcessCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                OnMessage.Invoke(e.Error.Message);
+            }
             if (!e.Cancelled)
             {
                 OnComplete.Invoke(args);
@@ -103,6 +108,10 @@ namespace Evvetia.Voice.Client.Core.Services
                 // ResetAbort stops the abort from propagating further, so the pool thread survives
                 // and the completion handler still runs.
                 Thread.ResetAbort();
+            }
+            finally
+            {
+                _thread = null;
             }
         }
 
