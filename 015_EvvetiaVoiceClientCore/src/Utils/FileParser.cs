@@ -104,6 +104,7 @@ namespace Evvetia.Voice.Client.Core.Utils
                     new WaitingForm(false))
                 ;
             var result = new List<Station>();
+            Exception scanError = null;
             // The scan runs on a worker thread while the UI thread is blocked in the modal wait
             // form. The result list is only filled before ContinueWith closes that form.
             Task.Run(() =>
@@ -134,6 +135,7 @@ namespace Evvetia.Voice.Client.Core.Utils
                 }
             }).ContinueWith(r =>
             {
+                scanError = r.Exception;
                 AppManager.Instance.Invoke(() => { _waitWindow.Close(); });
             });
             // Run is modal (true), so this call does not return until the continuation closes the
@@ -143,6 +145,10 @@ namespace Evvetia.Voice.Client.Core.Utils
                     _waitWindow.Run(AppManager.Instance.Owner, "Выполняется чтение, подождите...", true);
                 })
                 ;
+            if (scanError != null)
+            {
+                throw scanError;
+            }
             return result;
         }
 
@@ -467,9 +473,9 @@ namespace Evvetia.Voice.Client.Core.Utils
 
         public static string GetAnswerFolder(VoiceApi.IExam exam, DriveInfo drive)
         {
-            // Region and subject are padded to two digits. The date drops its dots, so
-            // "31.10.2018" becomes "31102018". This is day-first, unlike the yyyyMMdd that
-            // ExportItem_Pattern expects.
+            // Region and subject are padded to two digits. The exam's date is kept as
+            // "yyyy.MM.dd", so dropping its dots gives the yyyyMMdd that ExportItem_Pattern
+            // expects: "2018.10.31" becomes "20181031".
             var folderName = String.Format(
                 "{0:00}-{1:00}-{2}-{3}-{4}-{5}",
                 exam.Region,
