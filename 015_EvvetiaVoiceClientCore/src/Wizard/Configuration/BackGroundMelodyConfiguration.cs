@@ -191,10 +191,11 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
                     _backgroundEventLock.Set();
                 }
                 UIidentity = uIidentity;
-                // Only non-empty bytes start playback; Record itself is not loaded here, so the
-                // record set by Select or Play is what InitMelody plays.
+                // Only non-empty bytes start playback; they are loaded into Record, which is what
+                // InitMelody plays.
                 if (melodyBytes != null && melodyBytes.Length > 0)
                 {
+                    Record = _managerAudio.LoadOggFile(melodyBytes);
                     MelodyState = BackGroundMelodyState.Play;
                     CurrentDuration = TimeSpan.Zero;
                     // Short pause so the worker released above can leave before the new one
