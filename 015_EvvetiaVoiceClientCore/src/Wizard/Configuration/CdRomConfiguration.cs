@@ -45,6 +45,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
             // The initial list comes from the shared SelectedCdRom value, so a selection survives
             // new instances.
             _cdRomNames = Core.Loggers.Events.SelectedCdRom;
+            IsSelected = _cdRomNames != null && _cdRomNames.Any(s => !string.IsNullOrEmpty(s));
         }
 
         /// <summary>
