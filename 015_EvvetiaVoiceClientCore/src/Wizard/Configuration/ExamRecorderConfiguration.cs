@@ -584,9 +584,10 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
             {
                 _recorderesetEvent.Set();
             }
-            // Each recording gets its own event. StopRecord and the completion handler signal
-            // whichever event is current at that moment.
+            // Each recording gets its own event. StopRecord signals whichever event is current at
+            // that moment, while the worker and its completion handler use their own recording's event.
             _recorderesetEvent = new AutoResetEvent(false);
+            var recordResetEvent = _recorderesetEvent;
 
             ThreadPool
                 .QueueUserWorkItem(state =>
@@ -622,7 +623,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
                                 // before the device message is shown.
                                 if (e.Record == null)
                                 {
-                                    _recorderesetEvent.Set();
+                                    recordResetEvent.Set();
                                     var message = $"e.Record == null. In void Record({evvetiaNumber}, {true}, {recordNum}, {recordLength})";
                                     _logger.LoggerState(e, message, false);
                                     if (_testExam)
@@ -646,7 +647,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
                                     _record.Photo = selectedVariant;
 
 
-                                _recorderesetEvent.Set();
+                                recordResetEvent.Set();
 
                                 OnSoundRecorderOnRecordComplete(e.Record == null ? TimeSpan.Zero : e.Record.Duration);
                             };
@@ -654,7 +655,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
                             // Waits at most the requested length plus 6 seconds for completion or
                             // a stop. For example, a 30 s test recording waits up to 36 s, and
                             // then the recorder is stopped anyway.
-                            _recorderesetEvent.WaitOne(recordLength + TimeSpan.FromSeconds(6));
+                            recordResetEvent.WaitOne(recordLength + TimeSpan.FromSeconds(6));
 
                             soundRecorder.Stop();
                         }
@@ -664,25 +665,25 @@ namespace Evvetia.Voice.Client.Core.Wizard.Configuration
                     catch (DeviceUnpluggedException ex)
                     {
                         _logger.LoggerState(ex);
-                        _recorderesetEvent.Set();
+                        recordResetEvent.Set();
                         InterruptExam();
                     }
                     catch (RecordersNotFoundException ex)
                     {
                         _logger.LoggerState(ex);
-                        _recorderesetEvent.Set();
+                        recordResetEvent.Set();
                         InterruptExam();
                     }
                     catch (TimeoutException ex)
                     {
                         _logger.LoggerState(ex);
-                        _recorderesetEvent.Set();
+                        recordResetEvent.Set();
                         InterruptExam();
                     }
                     catch (Exception ex)
                     {
                         _logger.LoggerState(ex);
-                        _recorderesetEvent.Set();
+                        recordResetEvent.Set();
                         InterruptExam();
                     }
                 });
