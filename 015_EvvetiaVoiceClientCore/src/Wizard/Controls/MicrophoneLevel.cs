@@ -58,17 +58,17 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
                 // is still lit.
                 if (cur > _value)
                 {
-                    graphics.FillRectangle(new SolidBrush(colorNotCurrent), rect1);
+                    using (var brush = new SolidBrush(colorNotCurrent)) graphics.FillRectangle(brush, rect1);
                 }
                 else if (cur > min)
                 {
-                    graphics.FillRectangle(new SolidBrush(colorRed), rect1);
-                    graphics.FillRectangle(new SolidBrush(colorRedActive), rect2);
+                    using (var brush = new SolidBrush(colorRed)) graphics.FillRectangle(brush, rect1);
+                    using (var brushActive = new SolidBrush(colorRedActive)) graphics.FillRectangle(brushActive, rect2);
                 }
                 else
                 {
-                    graphics.FillRectangle(new SolidBrush(colorGreen), rect1);
-                    graphics.FillRectangle(new SolidBrush(colorGreenActive), rect2);
+                    using (var brush = new SolidBrush(colorGreen)) graphics.FillRectangle(brush, rect1);
+                    using (var brushActive = new SolidBrush(colorGreenActive)) graphics.FillRectangle(brushActive, rect2);
                 }
             }
         }
