@@ -82,6 +82,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
                 }
 
                 _melody = value;
+                panel9.Visible = true;
+                IsEmpty = false;
                 // Duration is cached here for the progress and remaining-time calculations.
                 Duration = _backGroundMelody.GetDuration(_melody);
                 Initialization();
@@ -342,6 +344,11 @@ namespace Evvetia.Voice.Client.Core.Wizard.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _backGroundMelody != null)
+            {
+                _backGroundMelody.OnCompletePlay -= Melody_OnCompletePlay;
+                _backGroundMelody.OnNextSecond -= Melody_OnNextSecond;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
