@@ -49,6 +49,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
                                                         {
                                                             AppManager.Instance.Invoke(() =>
                                                                                            {
+                                                                                               if (Success == SuccessState.Error) return;
                                                                                                lbError.Text = _error;
                                                                                                lbError.Visible = true;
                                                                                                FunllProgressRed();
@@ -162,7 +163,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
                     "Проверка привода CD-ROM {0} не пройдена.\n - Проверьте, что привод CD-ROM {0} подключен к компьютеру и драйвер для него установлен корректно.\n - Убедитесь, что в привод CD-ROM {0} вставлен компакт-диск.\n - Убедитесь, что компакт-диск не повреждён и содержит данные.\nЕсли для проверки используется корректный компакт-диск, замените привод CD-ROM или используйте для проведения экзамена другой компьютер.",
                     cdRom);
                 AppManager.Instance.Invoke(() => { lbError.TextAlign = ContentAlignment.MiddleLeft; });
-                return SuccessState.Error;
+                return SuccessState.None;
             }
         }
 
