@@ -198,7 +198,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs.MVP
                         View.SetEm(result, isSuccess); 
                         waiting.Close(); 
                     });
-                });
+                }, TaskScheduler.FromCurrentSynchronizationContext());
 
                 // The form is shown only if the continuation has not set the flag yet, since that
                 // continuation closes it.
@@ -292,9 +292,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs.MVP
             // вносим изменения в настройки касательно выбранного драйвера и устройства записи
             if (!string.IsNullOrEmpty(deviceName) || list.Any(d => d == _examInfo.AudioDeviceRecorder))
             {
-                // A null name reuses the saved device. An empty string keeps the saved value on
-                // the next line.
-                if (deviceName == null && list.Count > 0)
+                // A null or empty name reuses the saved device.
+                if (string.IsNullOrEmpty(deviceName) && list.Count > 0)
                 {
                     deviceName = _examInfo.AudioDeviceRecorder;
                 }
