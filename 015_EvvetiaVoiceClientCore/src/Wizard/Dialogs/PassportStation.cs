@@ -120,7 +120,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
             if (_exportPassport != null)
             {
                 // Replaces the number hint with a generated name, so the number check in
-                // FormCorrect passes unless the user types the hint text back in.
+                // FormCorrect passes unless the user clears the box or types the hint text back in.
                 tb_Number.Text = _exportPassport.PassportName(Core.Loggers.Events.GetAuditoriumInfo());
             }
             ResetAllChecks();
@@ -216,8 +216,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.Dialogs
         /// </summary>
         private bool FormCorrect()
         {
-            // The untouched hint text counts as an unfilled number.
-            if (tb_Number.Text == NumberText)
+            // The untouched hint text or an empty box counts as an unfilled number.
+            if (tb_Number.Text == NumberText || string.IsNullOrWhiteSpace(tb_Number.Text))
             { return false; }
             return IsButtonsChecked(table);
         }
