@@ -205,11 +205,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
 
         private void _cryptoService_TryInitializeTokenContext(CheckTokenState checkState)
         {
-            // A failed container check only drops the selection and returns without revalidating
+            // A failed container check drops the selection, clears the token flag and revalidates
             // the step.
             if (checkState == CheckTokenState.CheckContainerFail)
             {
                 Events.CspContainerSelected = null;
+                View.CspChecked = false;
+                View.SetStepCompleted(View.ValidateForm(false));
                 return;
             }
             else if (checkState == CheckTokenState.CheckTokenSuccessfully)
@@ -302,12 +304,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
                     {
                         View.SwitchFullPackageToState(Enum.ImageType.Bad, e.Message);
                     }
-
+                }).ContinueWith(task =>
+                {
                     isComlete = true;
                     waiting.DoInvoke(() => { waiting.Close(); });
-                });
+                }, TaskScheduler.FromCurrentSynchronizationContext());
                 // The flag guards against opening the waiting form after the worker already
-                // finished, though the check can race with the task.
+                // finished; the continuation runs on this thread, so it cannot come in between.
                 if(!isComlete)
                     waiting.Run(CurrentView, "Идет загрузка интернет-пакета...");
             }
