@@ -351,9 +351,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
           View.UnLockControl();
         });
 
-        // The empty-sequence comparison is by reference and is not a count check; an empty header
-        // list passes it.
-        if (!result || evvetiaOnDiskHeaders == Enumerable.Empty<Tuple<string, VoiceEvvetiaItem, Guid>>())
+        // Stop here when validation fails or no headers were read from the drive.
+        if (!result || !evvetiaOnDiskHeaders.Any())
         {
           return;
         }
