@@ -240,8 +240,14 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
                                 isError = true;
                         });
 
-                        // The export time and IsExported flags are written even if ExportRecords
-                        // reported an error; isError only affects the eject and the final message.
+                        // The export time and IsExported flags are written only when ExportRecords
+                        // reported no error; otherwise the package stays for another attempt.
+                        if (isError)
+                        {
+                            CurrentView.DoInvoke(CloseExport);
+                            return;
+                        }
+
                         exam.DateTimeExportRecords = DateTime.Now;
                         Events.SaveAuditoriumInfo(exam);
 
@@ -448,15 +454,19 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
                             "\r\nВозможно носитель повреждён или отсутствует.\r\nПовторить запись на этот носитель?",
                             "Станция записи", MessageBoxButtons.YesNo);
                     Directory.Delete(container, true);
-                    // Declining a retry leaves isError false, so the caller still proceeds as if
-                    // the export had succeeded.
+                    // Declining a retry sets isError, so the caller does not treat the export
+                    // as successful.
                     if (result == DialogResult.No)
+                    {
+                        isError = true;
                         break;
+                    }
                     continue;
                 }
                 catch (UnauthorizedAccessException e)
                 {
                     _logger.LoggerState(e);
+                    isError = true;
                     MessageBox.Show(CurrentView, string.Format("Отказано в доступе к {0}", drive.RootDirectory.Name),
                         "Расположение не доступно", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
