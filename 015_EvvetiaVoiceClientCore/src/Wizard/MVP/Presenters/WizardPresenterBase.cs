@@ -61,10 +61,9 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
             if (View != null)
             {
                 View.OnViewLoad += OnLoad;
-                // This subscribes the current invocation list of OnSwitchToStep, which at this
-                // point holds only the empty initial handler; handlers added later are not reached
-                // through the view.
-                View.OnSwitchToStep += OnSwitchToStep;
+                // Forwards to the handlers OnSwitchToStep holds when the view raises its event, so
+                // handlers added later are reached through the view too.
+                View.OnSwitchToStep += step => OnSwitchToStep.Invoke(step);
             }
 
             Logger = logger;
@@ -86,7 +85,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
             if (View != null)
             {
                 View.OnViewLoad += OnLoad;
-                View.OnSwitchToStep += OnSwitchToStep;
+                View.OnSwitchToStep += step => OnSwitchToStep.Invoke(step);
             }
 
             Logger = logger;
