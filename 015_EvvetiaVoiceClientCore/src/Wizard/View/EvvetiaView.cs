@@ -173,7 +173,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
                         preparePart1.SetAnswerTitle(GlobalResources.Answer, command.AnswerDuration);
                     });
                     StopPlayBackgroundMelody(command);
-                    preparePart1.StartTimer(command.CurrentPreparation.Duration);
+                    if (command.CurrentPreparation != null)
+                        preparePart1.StartTimer(command.CurrentPreparation.Duration);
                     if (command.CurrentPreparation != null && !String.IsNullOrEmpty(command.CurrentPreparation.WavName))
                     {
                         // The audio is matched by name in the selected variant. If no entry
