@@ -65,7 +65,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ.Logic
                 // The page number is refreshed even when no further preparation exists, so it
                 // stays on the last one.
                 case EvvetiaStep.ChooseVariantPreparator:
-                    next = MoveToNextPreparator();
+                    next = EvvetiaStep != EvvetiaStep.ChooseVariantPreparator && MoveToNextPreparator();
                     CurrentPageNumber = CurrentPreparation.PageNumber;
                     if (!next)
                     {
