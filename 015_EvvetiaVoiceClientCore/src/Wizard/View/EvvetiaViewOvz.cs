@@ -123,9 +123,9 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
         private void mainVoiceTimer_OnProsecc(TimeSpan operationTime)
         {
-            // Only the Minutes and Seconds components are shown. For example, 1 h 05 min 30 s
-            // displays as "05:30".
-            var timeTitle = $"{operationTime.Minutes.ToString("00")}:{operationTime.Seconds.ToString("00")}";
+            // Hours are folded into the minutes shown. For example, 1 h 05 min 30 s
+            // displays as "65:30".
+            var timeTitle = $"{((int)operationTime.TotalMinutes).ToString("00")}:{operationTime.Seconds.ToString("00")}";
             TaskPool.WorkItem(() =>
             {
                 DoInvoke(() => _evvetiaViewAnswer.TimeDigit = _evvetiaViewPrepare.TimeDigit = timeTitle);
