@@ -19,6 +19,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         private IEvvetiaViewCommand _command;
         private int titleTimerCount;
         private bool _aborted;
+        private int _timerRun;
 
         /// <summary>
         /// Время записи, полученное из api
@@ -60,6 +61,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         {
             // Cleared so a countdown can run again after Abort.
             _aborted = false;
+            var run = Interlocked.Increment(ref _timerRun);
             titleTimerCount = 0;
             this.DoInvoke(() => progressBarAnswer1.Init(_command.CurrentAnswer.Duration));
             TaskPool.RunTask(
@@ -71,7 +73,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
                     while (titleTimerCount >= 0)
                     {
                         //Если таймер прерван, выходим
-                        if (_aborted)
+                        if (_aborted || run != Volatile.Read(ref _timerRun))
                         {
                             // Leaves without raising AfterTimer, so an aborted countdown does not
                             // stop the recording or close the dialog.
@@ -89,6 +91,11 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
                         
                         progressBarAnswer1.SetValue(titleTimerCount);
                         Thread.Sleep(GetSleepTime(titleTimerCount));
+                        // A newer countdown has started; this one leaves without touching its count.
+                        if (run != Volatile.Read(ref _timerRun))
+                        {
+                            return;
+                        }
                         titleTimerCount--;
                     }
                     
