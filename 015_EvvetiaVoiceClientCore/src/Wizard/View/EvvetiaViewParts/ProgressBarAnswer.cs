@@ -22,6 +22,9 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         private bool localStopRedraw;
         private int _titleTimerCount;
 
+        private readonly object _drawLock = new object();
+        private volatile int _drawGeneration;
+
         private float _duration , _chunkCount;
         private TimeSpan chunck = TimeSpan.FromMilliseconds(40);
 
@@ -131,9 +134,17 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
             this.prgAnswer.Value = 0;
             // Number of 40 ms steps: 60 s gives 1500.
             this._chunkCount = TimeSpan.FromSeconds(duration).Ticks / this.chunck.Ticks;
+            int generation = ++this._drawGeneration;
             TaskPool.WorkItem(() =>
                 {
-                    this.DrawTimeLine();
+                    // Only one loop draws at a time, and only the one from the latest Init.
+                    lock (this._drawLock)
+                    {
+                        if (generation == this._drawGeneration)
+                        {
+                            this.DrawTimeLine();
+                        }
+                    }
                 });
         }
 
