@@ -9,6 +9,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
     {
         bool _aborted;
 
+        volatile int _abortCount;
+
         public event Action BeforeTimer;
 
         public event Action AfterTimer;
@@ -26,6 +28,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         {
             // Cleared here so that an Abort from an earlier run does not cancel this one.
             _aborted = false;
+            var abortCount = _abortCount;
             TaskPool.WorkItem(a =>
             {
                 if (BeforeTimer != null)
@@ -36,7 +39,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
                 {
                     // Checked once per second. After an abort, neither onTimerStop nor AfterTimer
                     // runs, but BeforeTimer has already run.
-                    if (_aborted)
+                    if (_aborted || abortCount != _abortCount)
                         return;
                     this.DoInvoke(() =>
                     {
@@ -112,6 +115,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         public void Abort()
         {
             _aborted = true;
+            _abortCount++;
         }
     }
 }
