@@ -187,7 +187,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
       // without asking again. An empty list still stores the drive, but export stays disabled
       // because it needs at least one listed entry.
       _checkedDrive = !flag ? drive : null;
-      lnkSaveErrors.Visible = false;
+      lnkSaveErrors.Visible = flag;
       SetCheckTokenEnable();
       UpdateCheckState();
     }
