@@ -335,17 +335,24 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 
         private bool ExistType(string packagePath)
         {
-            using (var fs = new FileStream(packagePath, FileMode.Open, FileAccess.Read))
+            try
             {
-                // This second read restricts the validator to the allowed type and checks the
-                // hash, so each valid package file is opened twice.
-                var pmd = _fullPackageCreator.ReadFullPackageMetadata(fs, new FullPackageMetadataValidator() { PackageType = new[] { _fullPackageValidator.AllowPackageType }, IgnoreHash = false });
-                if (pmd != null)
+                using (var fs = new FileStream(packagePath, FileMode.Open, FileAccess.Read))
                 {
-                    // A package may hold several items. It passes if any one of them has the
-                    // allowed type.
-                    return pmd.Items.Any(x => x.PackageType == _fullPackageValidator.AllowPackageType);
+                    // This second read restricts the validator to the allowed type and checks the
+                    // hash, so each valid package file is opened twice.
+                    var pmd = _fullPackageCreator.ReadFullPackageMetadata(fs, new FullPackageMetadataValidator() { PackageType = new[] { _fullPackageValidator.AllowPackageType }, IgnoreHash = false });
+                    if (pmd != null)
+                    {
+                        // A package may hold several items. It passes if any one of them has the
+                        // allowed type.
+                        return pmd.Items.Any(x => x.PackageType == _fullPackageValidator.AllowPackageType);
+                    }
                 }
+            }
+            catch (Exception)
+            {
+                return false;
             }
             return false;
         }
