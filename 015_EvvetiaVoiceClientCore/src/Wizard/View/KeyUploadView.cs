@@ -213,7 +213,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 					var examInfo = Loggers.Events.GetAuditoriumInfo();
 					// Copies the code from exam info into the box and notifies listeners, only
 					// when it differs.
-					if (examInfo != null && tb_AuditoriumCode.Value != examInfo.AuditoriumInfo.AuditoriumCode)
+					if (examInfo != null && examInfo.AuditoriumInfo != null && tb_AuditoriumCode.Value != examInfo.AuditoriumInfo.AuditoriumCode)
 					{
 						tb_AuditoriumCode.Value = examInfo.AuditoriumInfo.AuditoriumCode;
 						OnAuditoriumCodeChanged(tb_AuditoriumCode.Value);
