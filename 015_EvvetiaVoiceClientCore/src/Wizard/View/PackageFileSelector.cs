@@ -374,7 +374,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 	        // missing symmetric key fails the package.
 	        bool result = (keyStatus == KeyLoadStatus.StringKey
 	                || (symmetricKeyInfo?.SymmetricKey != null) &&
-	                packageMetadata.ExamDate == symmetricKeyInfo.SymmetricKey.ExamDate.Date)
+	                packageMetadata.ExamDate.Date == symmetricKeyInfo.SymmetricKey.ExamDate.Date)
 	            && (keyStatus == KeyLoadStatus.StringKey || (symmetricKeyInfo?.SymmetricKey != null) &&
 	                packageMetadata.RegionCode == symmetricKeyInfo.SymmetricKey.RegionCode)
 	            && (packageMetadata.SubjectCode == currentExamInfo.SubjectCode.SubjectCode);
