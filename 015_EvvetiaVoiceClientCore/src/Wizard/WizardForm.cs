@@ -314,6 +314,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
                 if (dialogForm.ShowDialog(this) != DialogResult.OK)
                 {
                     Application.Exit();
+                    return;
                 }
             }
 
@@ -1013,8 +1014,15 @@ namespace Evvetia.Voice.Client.Core.Wizard
                                 });
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            _logger.LoggerState(ex);
+                            this.DoInvoke(() =>
+                            {
+                                MessageBox.Show(this, ex.Message,
+                                    "Ошибка загрузки резервного пакета",
+                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            });
                         }
                     }).ContinueWith(task =>
                     {
@@ -1023,7 +1031,7 @@ namespace Evvetia.Voice.Client.Core.Wizard
                         {
                             waiting.Close();
                         });
-                    });
+                    }, TaskScheduler.FromCurrentSynchronizationContext());
                     // If the task has already finished, the waiting form is not shown, because
                     // nothing would be left to close it.
                     if (!isComlete)
