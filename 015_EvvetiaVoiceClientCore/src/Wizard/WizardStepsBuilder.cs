@@ -102,10 +102,10 @@ namespace Evvetia.Voice.Client.Core.Wizard
         {
             var nextStepEnum = _wizardSteps.First.Value;
             var nextStep = Get(nextStepEnum);
-            // Skips ahead over steps already marked completed.
-            while (nextStep.IsStepCompleted)
+            // Skips ahead over missing steps and steps already marked completed, stopping at the last step.
+            while ((nextStep == null || nextStep.IsStepCompleted) && _wizardSteps.Find(nextStepEnum).Next != null)
             {
-                if (nextStep.WizardType != WizardType.TechSpec || nextStep.WizardType != WizardType.Organizator)
+                if (nextStep?.WizardType != WizardType.TechSpec || nextStep?.WizardType != WizardType.Organizator)
                 {
                     nextStepEnum = _wizardSteps.Find(nextStepEnum).Next.Value;
                     nextStep = Get(nextStepEnum);
