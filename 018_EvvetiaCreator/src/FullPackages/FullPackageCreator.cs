@@ -50,7 +50,7 @@ namespace Evvetia.Creator.FullPackages
                 .Where(x => File.Exists(x.Item1))
                 .OrderBy(x => x.Item2)
                 .Select(x => new { path = x.Item1, metadata = new PackageCreator(_read(x.Item1), _serializer).ReadEvvetiaPackage() })
-                .Where(x => x != null)
+                .Where(x => x.metadata != null)
                 .ToArray();
 
             if (packMetadata.Length < packs.Length)
@@ -75,6 +75,9 @@ namespace Evvetia.Creator.FullPackages
                 Items = metadataItems
             };
 
+            //Сериализуем мета данные
+            _fullPackageSerialiser.Serialize(fileMetadata, fullPackageStream);
+
             // Удаляем исходники
             if (deleteSource)
             {
@@ -87,8 +90,6 @@ namespace Evvetia.Creator.FullPackages
                     }
                 }
             }
-            //Сериализуем мета данные
-            _fullPackageSerialiser.Serialize(fileMetadata, fullPackageStream);
             return packMetadata.Length;
         }
 
@@ -156,7 +157,7 @@ namespace Evvetia.Creator.FullPackages
             {
                 var items =
                     _fullPackageSerialiser.Deserialize(stream, null)
-                        .Items.Select((x, i) => new { Package = x, Pos = i }).Where(x => x.Package.PackageType == packageType);
+                        .Items.Select((x, i) => new { Package = x, Pos = i }).Where(x => x.Package.PackageType == packageType && (!usePackageId || packageIds.Contains(x.Package.PackageId)));
                 foreach (var item in items)
                 {
                     result.Add(new Tuple<Guid, int, IEnumerable<PackageEvvetia>>(item.Package.PackageId, item.Pos, item.Package.PackageEvvetia));
