@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Evvetia.Entities.Packages;
 
 namespace Evvetia.Creator.Package
@@ -9,12 +10,13 @@ namespace Evvetia.Creator.Package
         public IEnumerable<int> PositionInPackage { get; set; }
 
         /// <summary>
-        /// Only the package type is compared; currentItem and PositionInPackage have no effect on
-        /// the result.
+        /// The package type is compared, and, when both are given, the position against
+        /// PositionInPackage.
         /// </summary>
         public bool IsValid(PackageMetadata metadata, int? currentItem=null)
         {
-            return PackageType == metadata.PackageType;
+            return PackageType == metadata.PackageType
+                && (PositionInPackage == null || currentItem == null || PositionInPackage.Contains(currentItem.Value));
         }
     }
 }

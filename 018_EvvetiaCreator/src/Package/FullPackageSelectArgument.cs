@@ -1,5 +1,6 @@
 using Evvetia.Entities.Packages;
 using System.Collections.Generic;
+using System.Linq;
 using Evvetia.Creator.Infrastructure;
 
 namespace Evvetia.Creator.Package
@@ -12,7 +13,8 @@ namespace Evvetia.Creator.Package
 
     public bool IsValid(PackageMetadata metadata, int? currentItem = null)
     {
-      return PackageType == metadata.PackageType;
+      return PackageType == metadata.PackageType
+        && (PositionInPackage == null || currentItem == null || PositionInPackage.Contains(currentItem.Value));
     }
   }
 }
