@@ -28,7 +28,7 @@ namespace Evvetia.Creator.Package
             writer.Write("".PadLeft(hashLength));
 
             var packageMetaDataPosition = packageStream.Position;
-            metadata.EvvetiaCount = evvetiaData.Count();
+            metadata.EvvetiaCount = evvetiaData.Count(p => p.Evvetia != null);
             var metadataBytes = _serializer.Serialize(metadata);
             writer.Write(metadataBytes.Length);
             writer.Write(metadataBytes);
