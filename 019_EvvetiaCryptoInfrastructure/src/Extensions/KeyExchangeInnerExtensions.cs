@@ -101,7 +101,8 @@ namespace Evvetia.Crypto.Infrastructure.Extensions
                     IsReserveKey = z.IsReserveKey
                 }).ToArray();
 
-                resultItem.AuditoiesInfo = item.Where(z => z.AuditoryPlanning != null).SelectMany(z => z.AuditoryPlanning).Distinct().ToArray();
+                if (resultItem.AuditoiesInfo.Length == 0)
+                    resultItem.AuditoiesInfo = item.Where(z => z.AuditoryPlanning != null).SelectMany(z => z.AuditoryPlanning).Distinct().ToArray();
 
                 result.Add(resultItem);
             }
