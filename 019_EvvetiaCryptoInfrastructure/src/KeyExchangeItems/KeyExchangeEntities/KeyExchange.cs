@@ -12,7 +12,7 @@ namespace Evvetia.Crypto.Infrastructure.KeyExchangeItems.KeyExchangeEntities
     /// With ImplicitFields.AllPublic, field numbers depend on the order of the public members. Add
     /// new members only at the end.
     /// </summary>
-    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic, SkipConstructor = true)]
     public class KeyExchangeInnerDto
     {
         public KeyExchangeInnerDto()
