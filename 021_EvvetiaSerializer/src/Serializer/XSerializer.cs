@@ -3,12 +3,24 @@ using System.Text;
 using System.Xml.Serialization;
 using System.IO;
 using System;
+using System.Collections.Concurrent;
 
 
 namespace Evvetia.Serializer.Serializer
 {
     public static class XSerializer
     {
+        private static readonly ConcurrentDictionary<Tuple<Type, string, string, string, bool>, XmlSerializer> RootedSerializers =
+            new ConcurrentDictionary<Tuple<Type, string, string, string, bool>, XmlSerializer>();
+
+        private static XmlSerializer GetSerializer(Type type, XmlRootAttribute root)
+        {
+            if (root == null)
+                return new XmlSerializer(type);
+            var key = Tuple.Create(type, root.ElementName, root.Namespace, root.DataType, root.IsNullable);
+            return RootedSerializers.GetOrAdd(key, k => new XmlSerializer(type, root));
+        }
+
         public static T Deserialize<T>(string filePath) where T : class
         {
             // A missing file or a zero-length file yields null instead of an exception; malformed
@@ -151,7 +163,7 @@ namespace Evvetia.Serializer.Serializer
         public static string SerializeAsXml<T>(this T entity, XmlRootAttribute root = null)
         {
             // A null root falls back to the type's own root mapping.
-            var serializer = new XmlSerializer(typeof(T), root);
+            var serializer = GetSerializer(typeof(T), root);
             using (var writer = new StringWriter())
             {
                 serializer.Serialize(writer, entity);
@@ -173,7 +185,7 @@ namespace Evvetia.Serializer.Serializer
                 return default(T);
             // Null, empty or unparseable XML all give default(T), so a failure cannot be told
             // apart from a genuine default value.
-            var serializer = new XmlSerializer(typeof(T), root);
+            var serializer = GetSerializer(typeof(T), root);
             using (var reader = new StringReader(xml))
             {
                 try
