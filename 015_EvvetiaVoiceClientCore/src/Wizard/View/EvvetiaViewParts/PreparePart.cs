@@ -31,6 +31,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         private EventHandleLock _eventLock = new EventHandleLock();
         private bool localStopRedraw;
         private bool _aborted = false;
+        private volatile int _abortCount;
         private IContainer components;
         private Panel pnlPrepare;
         private PdfViewer pdfViewer1;
@@ -205,6 +206,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         public void StartTimer(int duration)
         {
             this._aborted = false;
+            var abortCount = this._abortCount;
             // Stays true until the first redraw is queued. The worker clears it just before the
             // loop.
             this._halt = true;
@@ -220,7 +222,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
                     {
                         // An abort returns without writing the StartAnswer journal entry and
                         // without raising AfterTimer.
-                        if (this._aborted)
+                        if (this._aborted || abortCount != this._abortCount)
                         {
                             return;
                         }
@@ -308,6 +310,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         {
             // The countdown loop checks this once per second.
             this._aborted = true;
+            this._abortCount++;
         }
 
         protected override void Dispose(bool disposing)
