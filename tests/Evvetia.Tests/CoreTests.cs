@@ -2,10 +2,13 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Autofac;
 using Data.Transfer.Enities;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Infrastructure;
+using Evvetia.Creator;
+using Evvetia.Integrations.Enums;
 using Evvetia.Serializer.Serializer;
 using Evvetia.Serializer.Serializer.ToFuture;
 using Evvetia.Voice.Client.Core.Core.Common;
@@ -17,6 +20,8 @@ using Evvetia.Voice.Client.Core.Wizard.Base;
 using Evvetia.Voice.Client.Core.Wizard.Configuration;
 using Evvetia.Voice.Client.Core.Wizard.Controls;
 using Evvetia.Voice.Client.Core.Wizard.Enum;
+using Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ.Logic;
+using Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts;
 using Evvetia.Voice.Datasource;
 using Evvetia.Voice.Datasource.Data;
 using Evvetia.Voice.Datasource.ScheduleInit;
@@ -69,6 +74,59 @@ namespace Evvetia.Tests
 
             Assert.Same(requirements, steps.GetStartupControl());
             Assert.Same(token, steps.GetNextStepControl());
+
+            // every step completed: the startup stops at the last one
+            builder = new ContainerBuilder();
+            builder.RegisterInstance(new Step(WizardType.TechSpec, true)).Keyed<IWizardStep>(WizardPresenterStepEnum.CheckAuditorium);
+            var last = new Step(WizardType.RecordState, true);
+            builder.RegisterInstance(last).Keyed<IWizardStep>(System.Enum.GetValues(typeof(WizardPresenterStepEnum)).Cast<WizardPresenterStepEnum>().Max());
+            builder.RegisterType<QuietLogger>().As<ILogger>();
+            builder.RegisterType<WizardStepsBuilder>().As<IWizardStepBuilder>();
+            Assert.Same(last, builder.Build().Resolve<IWizardStepBuilder>().GetStartupControl());
+        }
+
+        /// <summary>
+        /// The OVZ exam's choice of a variant: the variant chosen before the last one is the one whose
+        /// question follows
+        /// </summary>
+        [Fact]
+        public void OvzVariantChosenBeforeTheLastIsTheOneAnswered()
+        {
+            var task = new MetaDataTask { Number = 1, Type = TaskType.Chooser };
+            for (var number = 1; number <= 2; number++)
+            {
+                var variant = new MetaDataPreparation { Number = number, PageNumber = number };
+                variant.Answers.Add(new MetaDataAnswer { Number = 1, PageNumber = 10 + number });
+                task.Preparations.Add(variant);
+            }
+            var command = new EvvetiaViewCommand(new[] { task }, new QuietLogger());
+            command.NextStep();
+            command.NextStep();
+            command.ChooseVariant(0);
+            command.NextStep();
+            Assert.Equal(EvvetiaStep.TitleQuestion, command.EvvetiaStep);
+            command.NextStep();
+            Assert.Equal(11, command.CurrentPageNumber);
+        }
+
+        /// <summary>
+        /// The preparation's countdown aborted by "Далее" and started at once for the next
+        /// preparation ends once
+        /// </summary>
+        [Fact]
+        public void PreparationCountdownAbortedAndStartedAnewEndsOnce()
+        {
+            using (var part = new PreparePart())
+            {
+                var ends = 0;
+                part.AfterTimer += () => Interlocked.Increment(ref ends);
+                part.StartTimer(3);
+                Thread.Sleep(300);
+                part.Abort();
+                part.StartTimer(1);
+                Thread.Sleep(4500);
+                Assert.Equal(1, ends);
+            }
         }
 
         /// <summary>
