@@ -131,7 +131,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         private void AnswerPart_AfterTimer()
         {
             progressBarAnswer1.Stop();
-            _recorder.StopIfNotLastRecord();
+            _recorder.StopIfLastQuestion();
             // AfterTimer runs on the countdown's pool thread, so closing the dialog is passed to
             // the UI thread.
             this.DoBeginInvoke(CloseEndAnswerForm);     

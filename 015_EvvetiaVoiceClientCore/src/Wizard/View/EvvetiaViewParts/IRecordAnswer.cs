@@ -20,8 +20,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         void StopRecord();
 
         /// <summary>
-        /// Stops the recording unless it is the last one.
+        /// Stops the recording after the task's last question; one recording runs through its questions.
         /// </summary>
-        void StopIfNotLastRecord();
+        void StopIfLastQuestion();
     }
 }

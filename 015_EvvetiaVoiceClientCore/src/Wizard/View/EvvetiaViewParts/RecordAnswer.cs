@@ -90,7 +90,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewParts
         }
 
 
-        public void StopIfNotLastRecord()
+        public void StopIfLastQuestion()
         {
             if (_command.LastQuestion)
             {
