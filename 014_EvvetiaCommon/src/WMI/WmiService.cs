@@ -197,14 +197,14 @@ namespace Evvetia.Common.WMI
 
 
 		/// <summary>
-		/// Returns drive letters such as "D:"; an error leaves the list empty or holding only what
-		/// was gathered before it.
-		/// </summary>
-		/// <summary>
 		/// Where WMI is absent (Mono), the folder that stands in for a CD drive with its disc
 		/// </summary>
 		public const string MonoCdRomMount = "/media/cdrom";
 
+		/// <summary>
+		/// Returns drive letters such as "D:"; an error leaves the list empty or holding only what
+		/// was gathered before it.
+		/// </summary>
 		public List<string> FindRealCdDrivesLetters()
 		{
 			// Where WMI is absent (Mono): the drives Mono reports as CD-ROM, and a folder mounted at
