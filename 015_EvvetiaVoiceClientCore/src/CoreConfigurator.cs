@@ -148,10 +148,15 @@ namespace Evvetia.Voice.Client.Core
             }
         }
 
+        /// <summary>
+        /// The station is configured to allow internet
+        /// </summary>
+        static bool InternetAllowed => ConfigurationManager.AppSettings["AllowInternet"] == "BF499633-789C-42F7-8421-9B933650A780";
+
         static void NetworkChange_NetworkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e)
         {
             // Only the change to connected acts. Losing the connection is ignored.
-            if (e.IsAvailable && ConfigurationManager.AppSettings["AllowInternet"] != "BF499633-789C-42F7-8421-9B933650A780")
+            if (e.IsAvailable && !InternetAllowed)
             {
                 try
                 {
@@ -193,7 +198,7 @@ namespace Evvetia.Voice.Client.Core
             AutofacBuilder.Get<IAppEnvironment>().SetCulture();
 
             //Проверка запуска в сети
-            if (ConfigurationManager.AppSettings["AllowInternet"] != "BF499633-789C-42F7-8421-9B933650A780" && AutofacBuilder.Get<PingService>().DetectInternet())
+            if (!InternetAllowed && AutofacBuilder.Get<PingService>().DetectInternet())
             {
                 MessageBox.Show(
                     @"Внимание!
