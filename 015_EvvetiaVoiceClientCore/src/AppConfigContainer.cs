@@ -230,17 +230,22 @@ namespace Evvetia.Voice.Client.Core
 
                 // The check against the downloaded package runs only on a saving call. RefreshKey
                 // passes false, so a refresh never opens the package file and only repeats the
-                // date, region, station and subject checks.
+                // date, region, station and subject checks. Without the package file the metadata
+                // stays null, which the package check reports as message 107.
                 if (saveKey)
                 {
-                    using (var stream = new FileStream(VoiceApplicationContainer.Instance.FullPackageManager.GetFullPackage(auditorium), FileMode.Open, FileAccess.Read))
+                    var fullPackagePath = VoiceApplicationContainer.Instance.FullPackageManager.GetFullPackage(auditorium);
+                    if (File.Exists(fullPackagePath))
                     {
-                        // The hash is ignored because only the package metadata is needed to match
-                        // the key.
-                        fullPackageMetadata = CommonServiceLocator.ServiceLocator.Current.GetInstance<FullPackageSerialiser>().ReadFullPackageMetadata(stream, new FullPackageMetadataValidator()
+                        using (var stream = new FileStream(fullPackagePath, FileMode.Open, FileAccess.Read))
                         {
-                            IgnoreHash = true
-                        });
+                            // The hash is ignored because only the package metadata is needed to match
+                            // the key.
+                            fullPackageMetadata = CommonServiceLocator.ServiceLocator.Current.GetInstance<FullPackageSerialiser>().ReadFullPackageMetadata(stream, new FullPackageMetadataValidator()
+                            {
+                                IgnoreHash = true
+                            });
+                        }
                     }
 
                     var internetKeyMessages = VoiceApplicationContainer.Instance.KeyFullPackageValidator

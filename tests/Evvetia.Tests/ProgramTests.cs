@@ -26,6 +26,9 @@ using Evvetia.Voice.Datasource.Data;
 using Evvetia.ProtocolEntities.Protocols;
 using Evvetia.Serializer.Serializer;
 using Evvetia.Voice.Client.Core.Core.ExportEventArgs;
+using Evvetia.Voice.Client.Core.Core.Protokol;
+using Evvetia.Voice.Client.Core.Core.Verification;
+using Evvetia.Voice.Client.Core.Core.VersionConfiguration;
 using VoiceApi;
 using Xunit;
 
@@ -123,6 +126,12 @@ namespace Evvetia.Tests
                 info.AuditoriumInfo.RegionCode = 1;
                 Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
                 Assert.Equal(29, AppConfigContainer.GetKey().Single().SubjectCode);
+
+                // Online, with no file of the internet package: refused as not matching it
+                info.AuditoriumInfo.Source = Evvetia.Common.StationLogic.SourceType.FullPackage;
+                info.FullPackage = new FullPackage { FullPackageFileName = "absent.ipem", SubjectCode = 29, ExamDate = exam.ExamDate, RegionCode = 1 };
+                Assert.False(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
+                Assert.Equal(new[] { 107 }, AppConfigContainer.GetErrors().Select(x => x.Code));
             });
         }
 
@@ -500,6 +509,29 @@ namespace Evvetia.Tests
             });
         }
 
+        /// <summary>
+        /// The hashes stored beside exported answers, compared by a later check of the folder
+        /// </summary>
+        [Fact]
+        public void ExportedFilesComparedWithTheHashesStoredBesideThem()
+        {
+            WithProgramContainer(() =>
+            {
+                SaveStation(out _);
+                var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+                File.WriteAllText(Path.Combine(folder, "header.xd"), "header");
+                File.WriteAllText(Path.Combine(folder, "1_1.audio"), "answer");
+                var versions = AutofacBuilder.Get<IVersionConfiguration>();
+                var export = new ProtocolVerification(versions, folder);
+                export.Execute(new Md5Verification(folder));
+                export.Save();
+
+                Assert.Equal(ProtokolState.Success, new ProtocolVerification(versions, folder).Compare());
+                File.WriteAllText(Path.Combine(folder, "1_1.audio"), "changed");
+                Assert.Equal(ProtokolState.Error, new ProtocolVerification(versions, folder).Compare());
+            });
+        }
+
         [Fact]
         public void EveryRegisteredStepResolves()
         {
@@ -524,6 +556,8 @@ namespace Evvetia.Tests
                 Assert.Same(steps[WizardPresenterStepEnum.RecordWrite], builder.GetControl(WizardPresenterStepEnum.RecordState));
                 Assert.Same(steps[WizardPresenterStepEnum.DemoEvvetiaPrepare], builder.GetControl(WizardPresenterStepEnum.EvvetiaDisc));
                 Assert.Same(steps[WizardPresenterStepEnum.CheckRequirements], builder.GetControl(WizardPresenterStepEnum.StartupTestFont32Presenter));
+                // The fonts that the start wrote are registered again on a later start
+                Assert.True(new FontService(AutofacBuilder.Get<IEnvironmentSpecialFolder>(), AutofacBuilder.Get<Evvetia.Common.Infrastructure.ILogger>()).CheckFont());
             });
         }
 

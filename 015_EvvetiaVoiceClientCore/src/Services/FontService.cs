@@ -28,30 +28,29 @@ namespace Evvetia.Voice.Client.Core.Services
         /// </summary>
         public bool CheckFont()
         {
-            // Stays false when both files already exist, because only newly written fonts are
-            // registered.
+            // True when a font is registered; the registration lasts for the session, so it is made
+            // on every run.
             bool isInstall = false;
             try
             {
                 var fontDir = new DirectoryInfo(_environmentSpecialFolder.FontPath);
                 if (!Directory.Exists(fontDir.FullName))
                     fontDir.Create();
-                // A font is written and registered only if its file is missing; a file that exists
-                // but was never registered is not registered again.
+                // A font file is written only if it is missing, and registered on every run.
                 if (!File.Exists(Path.Combine(fontDir.FullName, "segoeuil")))
                 {
                     File.WriteAllBytes(Path.Combine(fontDir.FullName, "segoeuil"), Properties.Resources.segoeuil);
-                    var answer1 = AddFontResource(Path.Combine(fontDir.FullName, "segoeuil"));
-                    // AddFontResource returns the number of fonts added; zero means registration
-                    // failed.
-                    isInstall |= answer1 > 0;
                 }
+                var answer1 = AddFontResource(Path.Combine(fontDir.FullName, "segoeuil"));
+                // AddFontResource returns the number of fonts added; zero means registration
+                // failed.
+                isInstall |= answer1 > 0;
                 if (!File.Exists(Path.Combine(fontDir.FullName, "Segoe_UI")))
                 {
                     File.WriteAllBytes(Path.Combine(fontDir.FullName, "Segoe_UI"), Properties.Resources.Segoe_UI);
-                    var answer2 = AddFontResource(Path.Combine(fontDir.FullName, "Segoe_UI"));
-                    isInstall |= answer2 > 0;
                 }
+                var answer2 = AddFontResource(Path.Combine(fontDir.FullName, "Segoe_UI"));
+                isInstall |= answer2 > 0;
             }
             catch (Exception ex)
             {

@@ -33,7 +33,7 @@ namespace Evvetia.Voice.Client.Core.Core.Protokol
         /// ХЭШ экспортированных файлов
         /// </summary>
         private IEnumerable<Verification.MapVerification> _mapsHash;
-        private readonly IFormatFile _source;
+        private IFormatFile _source;
         /// <summary>
         /// Версия текущего эекспорта
         /// </summary>
@@ -62,8 +62,7 @@ namespace Evvetia.Voice.Client.Core.Core.Protokol
             _name = new DirectoryInfo(_driveFolder).Name;
             _mapsHash = Enumerable.Empty<MapVerification>();
             FileVerification = CreateFileName();
-            // The document is started fresh (read = false), so the constructor never reads an
-            // existing file from disk.
+            // The document is started fresh (read = false) for Save; Compare reads the stored file.
             _source = new XmlFormatFile(FilePath, false);
         }
 
@@ -80,6 +79,7 @@ namespace Evvetia.Voice.Client.Core.Core.Protokol
         public ProtokolState Compare()
         {
             var resultState = ProtokolState.Error;
+            _source = new XmlFormatFile(FilePath, File.Exists(FilePath));
             Execute(new Md5Verification(_driveFolder));
             // Both sides are sorted by file name, so SequenceEqual compares them position by
             // position. It also requires both sides to have the same count.
