@@ -111,7 +111,7 @@ namespace Evvetia.Tests
 
         /// <summary>
         /// The preparation's countdown aborted by "Далее" and started at once for the next
-        /// preparation ends once
+        /// preparation ends once; so does the OVZ exam's timer started again while it runs
         /// </summary>
         [Fact]
         public void PreparationCountdownAbortedAndStartedAnewEndsOnce()
@@ -120,12 +120,18 @@ namespace Evvetia.Tests
             {
                 var ends = 0;
                 part.AfterTimer += () => Interlocked.Increment(ref ends);
+                var timer = new VoiceTimer();
+                var stops = 0;
+                timer.OnTimeStop += () => Interlocked.Increment(ref stops);
+                timer.Start(TimeSpan.FromSeconds(2));
                 part.StartTimer(3);
                 Thread.Sleep(300);
                 part.Abort();
                 part.StartTimer(1);
+                timer.Start(TimeSpan.FromSeconds(1));
                 Thread.Sleep(4500);
                 Assert.Equal(1, ends);
+                Assert.Equal(1, stops);
             }
         }
 
@@ -235,6 +241,24 @@ namespace Evvetia.Tests
                 timer.Start();
                 waiting.Run(window, "Подождите, идет чтение ЭМ ...", true);
                 Assert.True((bool)typeof(System.Windows.Forms.Control).GetField("is_enabled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window));
+            }
+        }
+
+        /// <summary>
+        /// A step handed to the background worker as a typed action runs before its completion
+        /// </summary>
+        [Fact]
+        public void TypedStepRunByTheWorkerRunsBeforeItsCompletion()
+        {
+            var ran = false;
+            using (var done = new ManualResetEventSlim())
+            {
+                var worker = new WorkerProcessor();
+                worker.OnComplete += a => done.Set();
+                // From a pool thread, whose completion comes back on the pool
+                System.Threading.Tasks.Task.Run(() => worker.RunProcess<string>(s => ran = true)).Wait();
+                Assert.True(done.Wait(5000));
+                Assert.True(ran);
             }
         }
 

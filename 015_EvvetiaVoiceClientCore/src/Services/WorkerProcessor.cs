@@ -116,13 +116,12 @@ namespace Evvetia.Voice.Client.Core.Services
         }
 
         /// <summary>
-        /// The step is passed as Action&lt;T&gt;, which fails the "as Action" cast in DoWork, so it
-        /// is never run while OnStart and OnComplete still fire.
+        /// The step is run as an Action with the default value of T, as DoWork runs Actions only.
         /// </summary>
         public void RunProcess<T>(Action<T> step)
         {
             OnStart();
-            _worker.RunWorkerAsync(step);
+            _worker.RunWorkerAsync(new Action(() => step(default(T))));
         }
 
         /// <summary>

@@ -21,12 +21,15 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ.Logic
                 AutofacBuilder.Get<ILogger>().Error("Таймер не прионициализарован", true);
                 throw new Exception("Таймер не прионициализарован");
             }
-            // Clearing the flag stops a running countdown before the new one starts.
+            // Clearing the flag stops a running countdown before the new one starts. Each countdown
+            // runs only while its number is the latest, so an earlier one ends without reporting.
             IsStart = false;
-            ThreadPool.QueueUserWorkItem(TimerWork, time);
+            var run = ++_run;
+            ThreadPool.QueueUserWorkItem(s => TimerWork(s, run), time);
         }
+        private volatile int _run;
         public bool IsStart { get; private set; }
-        private void TimerWork(object time)
+        private void TimerWork(object time, int run)
         {
             var thread = new Thread(() =>
             {
@@ -37,7 +40,7 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ.Logic
                 IsStart = true;
                 // Ticks include zero, so a 3 s time fires 3, 2, 1, 0: four reports over about four
                 // seconds.
-                while (IsStart && tick >= TimeSpan.Zero)
+                while (IsStart && run == _run && tick >= TimeSpan.Zero)
                 {
                     OnProcess?.Invoke(tick);
                     // Share of time used: 15 s left of 60 gives 1 - 0.25 = 0.75.
@@ -46,6 +49,8 @@ namespace Evvetia.Voice.Client.Core.Wizard.View.EvvetiaViewOVZ.Logic
                     Thread.Sleep(1000);
                     tick = TimeSpan.FromSeconds(tick.TotalSeconds - 1);
                 }
+                if (run != _run)
+                    return;
                 IsStart = false;
                 OnTimeStop?.Invoke();
             });
