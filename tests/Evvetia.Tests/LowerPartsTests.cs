@@ -18,6 +18,7 @@ using Evvetia.Crypto.PasswordKeyServices.Execptions;
 using Evvetia.Entities.Entity;
 using Evvetia.Extension;
 using Evvetia.ProtocolEntities.Acts;
+using Evvetia.Serializer.Extensions;
 using Evvetia.Serializer.Serializer;
 using Evvetia.Serializer.Serializer.ToFuture;
 using Evvetia.ValidationMessage.Enums;
@@ -63,6 +64,32 @@ namespace Evvetia.Tests
                 stream.WriteByte(0xFF);
                 Assert.False(packageSerialiser.CheckHash(stream));
             }
+        }
+
+        /// <summary>
+        /// The serializer's helpers: JSON written into the caller's stream leaves it open, the
+        /// formatter decrypts from the position given, and a switch case runs only on its condition
+        /// </summary>
+        [Fact]
+        public void SerializerHelpersKeepTheStreamReadFromThePositionAndTestTheCondition()
+        {
+            var serializer = (CryptoSerializerBase)_serializer;
+            using (var stream = new MemoryStream())
+            {
+                serializer.SerializeJson(new[] { 1, 2 }, stream);
+                stream.Position = 0;
+                Assert.Equal(new[] { 1, 2 }, serializer.DeserializeJson<int[]>(stream));
+            }
+
+            var formatter = new Evvetia.Serializer.Serializer.SerializeFormatters.SerializeFormatterEge();
+            using (var stream = new MemoryStream(new byte[] { 7 }.Concat(formatter.Encrypt("text")).ToArray()))
+                Assert.Equal("text", Encoding.UTF8.GetString(formatter.Decrypt(stream, 1)));
+
+            var taken = new List<string>();
+            new Switch(typeof(int), 5)
+                .Case<int>(x => x > 10, x => taken.Add("large"), o => { })
+                .Case<int>(x => taken.Add("any"), o => { });
+            Assert.Equal(new[] { "any" }, taken);
         }
 
         [Fact]

@@ -71,7 +71,8 @@ namespace Evvetia.Serializer.Serializer.ToFuture
         {
             var json = new JsonSerializer();
 
-            using (var _streamWriter = new StreamWriter(stream))
+            // The caller's stream stays open; the writer only flushes into it.
+            using (var _streamWriter = new StreamWriter(stream, new UTF8Encoding(false, true), 1024, true))
                 using (var _jsonWriter = new JsonTextWriter(_streamWriter))
                     json.Serialize(_jsonWriter, source);
         }
@@ -445,10 +446,10 @@ namespace Evvetia.Serializer.Serializer.SerializeFormatters
 
         public byte[] Decrypt(Stream data, int position = 0)
         {
-            var buffer = new byte[data.Length];
+            // The data from position to the end; ReadBytes reads on until it has them all.
             data.Position = position;
-            data.Read(buffer, 0, (int)data.Length);
-            return Decrypt(buffer);
+            using (var reader = new BinaryReader(data, System.Text.Encoding.UTF8, true))
+                return Decrypt(reader.ReadBytes((int)(data.Length - position)));
         }
     }
 }
@@ -549,9 +550,12 @@ namespace Evvetia.Serializer.Extensions
                     return null;
                 }
 
+                // A value that fails the condition leaves the switch to the next case.
                 if (tToCheck == typeof(T))
                 {
                     rvalue = s.ObjectValue != null ? (T)Convert.ChangeType(s.ObjectValue, typeof(T)) : default;
+                    if (!c(rvalue))
+                        return s;
                     a(rvalue);
                     return null;
                 }                
@@ -559,6 +563,8 @@ namespace Evvetia.Serializer.Extensions
                 if (typeof(T) == typeof(Enum) && tToCheck.IsEnum)
                 {
                     rvalue = s.ObjectValue != null ? (T)Enum.Parse(tToCheck, (s.ObjectValue).ToString()) : default;
+                    if (!c(rvalue))
+                        return s;
                     a(rvalue);
                     return null;
                 }
