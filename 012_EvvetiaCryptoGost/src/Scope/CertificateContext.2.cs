@@ -106,22 +106,30 @@ namespace Evvetia.Crypto.Gost.Scope
 
             import.CertFreeCertificateContext(hCertContext);
 
-            // ýêñïîðòèðóåì êëþ÷ â áëîá
-            if (!import.CryptExportKey(phKey, IntPtr.Zero, CryptConst.CryptConst.PUBLICKEYBLOB, 0, null, ref pcbData))
+            // The imported key is destroyed once exported, and when the export fails.
+            try
             {
-                throw new CertificateContextException("Ошибка экспорта открытого ключа. метод GetPublicKeyBlob");
+                // ýêñïîðòèðóåì êëþ÷ â áëîá
+                if (!import.CryptExportKey(phKey, IntPtr.Zero, CryptConst.CryptConst.PUBLICKEYBLOB, 0, null, ref pcbData))
+                {
+                    throw new CertificateContextException("Ошибка экспорта открытого ключа. метод GetPublicKeyBlob");
+                }
+
+                var pbData = new byte[pcbData];
+
+                // pcbData is passed by reference again and may shrink to the number of bytes actually
+                // written.
+                if (!import.CryptExportKey(phKey, IntPtr.Zero, CryptConst.CryptConst.PUBLICKEYBLOB, 0, pbData, ref pcbData))
+                {
+                    throw new CertificateContextException("Ошибка экспорта открытого ключа. метод GetPublicKeyBlob");
+                }
+
+                return pbData;
             }
-
-            var pbData = new byte[pcbData];
-
-            // pcbData is passed by reference again and may shrink to the number of bytes actually
-            // written.
-            if (!import.CryptExportKey(phKey, IntPtr.Zero, CryptConst.CryptConst.PUBLICKEYBLOB, 0, pbData, ref pcbData))
+            finally
             {
-                throw new CertificateContextException("Ошибка экспорта открытого ключа. метод GetPublicKeyBlob");
+                import.CryptDestroyKey(phKey);
             }
-
-            return pbData;
         }
 
 

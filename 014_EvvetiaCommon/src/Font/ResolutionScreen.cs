@@ -60,7 +60,7 @@ namespace Evvetia.Common.Font
         private IEnumerable<VideoMode> GetScreenResolution()
         {
             var lVideModes = new List<VideoMode>();
-            var vDevMode = new DevMode();
+            var vDevMode = new DevMode { dmSize = (short)Marshal.SizeOf(typeof(DevMode)) };
             var i = 0;
             while (EnumDisplaySettings(null, i, ref vDevMode))
             {

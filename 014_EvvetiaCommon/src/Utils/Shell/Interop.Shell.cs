@@ -14,10 +14,10 @@ namespace Evvetia.Common.Utils.Shell
         public int iIcon;
         public uint dwAttributes;
 
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 254)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
         public string szDisplayName;
 
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
         public string szTypeName;
     }
 

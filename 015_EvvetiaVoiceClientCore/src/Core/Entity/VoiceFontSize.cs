@@ -69,7 +69,7 @@ namespace Evvetia.Voice.Client.Core.Core.Entity
         private IEnumerable<VideoMode> GetScreenResolution()
         {
             var result = new List<VideoMode>();
-            var devMode = new DevMode();
+            var devMode = new DevMode { dmSize = (short)Marshal.SizeOf(typeof(DevMode)) };
             var i = 0;
             while (EnumDisplaySettings(null, i, ref devMode))
             {

@@ -100,13 +100,13 @@ namespace Evvetia.Voice.Client.Core.Wizard.MVP.Presenters
 
         private void RecordWritePresenter_SoundPlayerOnPlaybackStopped(TimeSpan played)
         {
-            View.SwapSate(ButtonState.Stop);
-
-            View.DoAction(RecorderState.Stopped);
             // The playback-stopped event may arrive off the UI thread, so control changes are
             // marshalled through AppManager.
             AppManager.Instance.Invoke(() =>
             {
+                View.SwapSate(ButtonState.Stop);
+
+                View.DoAction(RecorderState.Stopped);
                 View.ToolBarVisible(true);
                 View.VisableMelodyVoice(false);
                 // Only the Seconds component is checked, so a playback of exactly one minute
