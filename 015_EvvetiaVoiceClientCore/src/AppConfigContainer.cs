@@ -209,10 +209,10 @@ namespace Evvetia.Voice.Client.Core
 
             var auditorium = Events.GetAuditoriumInfo();
 
-            // In online mode the date and region come from the downloaded package. Offline they
-            // come from the auditorium settings.
-            var examDate = Events.IsInternet() ? auditorium.FullPackage.ExamDate : auditorium.ExamDateDate;
-            var regionCode = Events.IsInternet() ? auditorium.FullPackage.RegionCode : auditorium.AuditoriumInfo.RegionCode;
+            // In online mode the date and region come from the downloaded package. Offline, and
+            // online with no package loaded, they come from the auditorium settings.
+            var examDate = Events.IsInternet() ? auditorium.FullPackage?.ExamDate ?? auditorium.ExamDateDate : auditorium.ExamDateDate;
+            var regionCode = Events.IsInternet() ? auditorium.FullPackage?.RegionCode ?? auditorium.AuditoriumInfo.RegionCode : auditorium.AuditoriumInfo.RegionCode;
              
             var checkMessages = VoiceApplicationContainer.Instance.KeyFullPackageValidator
                 .ValidateKey(_keyMetadata, examDate,

@@ -127,11 +127,14 @@ namespace Evvetia.Tests
                 Assert.True(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
                 Assert.Equal(29, AppConfigContainer.GetKey().Single().SubjectCode);
 
-                // Online, with no file of the internet package: refused as not matching it
+                // Online, with no file of the internet package or none loaded: refused as not matching it
                 info.AuditoriumInfo.Source = Evvetia.Common.StationLogic.SourceType.FullPackage;
-                info.FullPackage = new FullPackage { FullPackageFileName = "absent.ipem", SubjectCode = 29, ExamDate = exam.ExamDate, RegionCode = 1 };
-                Assert.False(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
-                Assert.Equal(new[] { 107 }, AppConfigContainer.GetErrors().Select(x => x.Code));
+                foreach (var package in new[] { new FullPackage { FullPackageFileName = "absent.ipem", SubjectCode = 29, ExamDate = exam.ExamDate, RegionCode = 1 }, null })
+                {
+                    info.FullPackage = package;
+                    Assert.False(AppConfigContainer.SetKey(File.ReadAllBytes(key), key));
+                    Assert.Equal(new[] { 107 }, AppConfigContainer.GetErrors().Select(x => x.Code));
+                }
             });
         }
 
