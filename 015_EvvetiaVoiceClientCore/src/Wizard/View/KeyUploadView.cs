@@ -149,23 +149,18 @@ namespace Evvetia.Voice.Client.Core.Wizard.View
 				Entities.Packages.FullPackageMetadata fullPackageMetadata = null;
 				if (examInfo.ReservePackage == null)
 				{
-					var fullPackagePath = VoiceApplicationContainer.Instance.FullPackageManager.GetFullPackage(examInfo);
-					// A missing package file leaves the metadata null, as a damaged one does.
-					if (System.IO.File.Exists(fullPackagePath))
+					using (var stream = new System.IO.FileStream(
+														VoiceApplicationContainer.Instance.FullPackageManager.GetFullPackage(examInfo),
+														System.IO.FileMode.Open,
+														System.IO.FileAccess.Read))
 					{
-						using (var stream = new System.IO.FileStream(
-															fullPackagePath,
-															System.IO.FileMode.Open,
-															System.IO.FileAccess.Read))
-						{
-							// IgnoreHash is false, so a hash mismatch gives null metadata, which is
-							// treated as a damaged package.
-							fullPackageMetadata = CommonServiceLocator.ServiceLocator.Current.GetInstance<Creator.FullPackages.FullPackageSerialiser>().ReadFullPackageMetadata(stream,
-								new Creator.FullPackages.FullPackageMetadataValidator
-								{
-									IgnoreHash = false,
-								});
-						}
+						// IgnoreHash is false, so a hash mismatch gives null metadata, which is
+						// treated as a damaged package.
+						fullPackageMetadata = CommonServiceLocator.ServiceLocator.Current.GetInstance<Creator.FullPackages.FullPackageSerialiser>().ReadFullPackageMetadata(stream,
+							new Creator.FullPackages.FullPackageMetadataValidator
+							{
+								IgnoreHash = false,
+							});
 					}
 
 					if (fullPackageMetadata == null)
